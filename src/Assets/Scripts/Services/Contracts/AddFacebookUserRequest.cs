@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Services.Contracts
+{
+    public class AddFacebookUserRequest
+    {
+        public string myKey { get; set; }
+        public string playerID { get; set; }
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Services.Contracts
+{
+    public class GetGlobalPositionRequest
+    {
+        public string myKey { get; set; }
+        public int playerScore { get; set; }
+
+    }
+}

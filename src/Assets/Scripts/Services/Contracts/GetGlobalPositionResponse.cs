@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Services.Contracts
+{
+    public class GetGlobalPositionResponse
+    {
+        public int position { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Services.Contracts
+{
+    public class LoadFacebookFriendsRequest
+    {
+        public string myKey { get; set; }
+
+        public virtual string token { get; set; }
+    }
+}

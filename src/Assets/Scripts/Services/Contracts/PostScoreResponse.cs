@@ -1,0 +1,7 @@
+namespace Assets.Scripts.Services.Contracts
+{
+    public class PostScoreResponse
+    {
+        public string status { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class AttachColliderToCloth : MonoBehaviour
+{
+	public Cloth cloth;
+
+
+	void Start ()
+	{
+		
+
+    }
+	
+	
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+public class CharacterChildBuck : CharacterParent {
+	public enum CharacterToBuck{
+		SONNY_HOLIDAY,
+		OL_ZAGGAI,
+		DAVINA_BROWN,
+		PINKY,
+		BIGGA_D,
+		PATRICK_PENFOLD,
+		PATRICIA_PENFOLD,
+		WINSTON_HURST,
+		CHEF_DIXON,
+		LLOYD_LOVELL,
+		BRIAN_SANDAL,
+		CROSSY_CHICKEN,
+		LEQUISHA_HENRY,
+		TANISHA_HENRY,
+		CLINTON_BLACK,
+		SHIRLEY_ALTIERI,
+		MITSY_ANNE_PALMER,
+		GORDAN_HACKETT,
+		DELROY_D_SILVA,
+		NEIL_GOATER,
+		OFFICER_B_WOYDEM,
+		SHELLY_ANNE_KINGSTON,
+		OFFICER_P_A_GUNN,
+		RICHIE_RYDER,
+		RUFUS_BACARI,
+		REGINALD_ROBINSON,
+		BOBBY_BARRINGTON,
+		DEXTER_ARMSTRONG,
+		CURTIS_MILLER,
+		ICEBERG,
+		JEAN_PAUL,
+		VIBES,
+		ENERGY_MAN,
+		W_YARDIE,
+		MARION_TAYLOR,
+		VADO,
+		B_BATON,
+		STEVE_STERLING,
+		RIYU,
+		GARFIELD_DAVIS,
+		MISS_HEN,
+		D_WAYNE_THUNDER,
+		NULL
+	}
+	
+	public CharacterToBuck characterToBuck;
+	public int NumberToBuck{get;set;}
+
+	void Start () {
+	}
+
+	void Awake () {
+	}
+}

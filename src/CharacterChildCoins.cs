@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CharacterChildCoins : CharacterParent {
+	public int CoinsToPurchase{get;set;}
+}

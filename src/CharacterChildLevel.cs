@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CharacterChildLevel : CharacterParent {
+	public int LevelUnlockedAt {get;set;}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using System.Collections;
+using EZ_Pooling;
+
+public class CoinAI : MonoBehaviour
+{
+	public AreaMovement thisAreaMovement;
+	bool collected;
+
+	public void MagnetEnabled(float magnetReenableScript)
+	{
+		thisAreaMovement.enabled = false;
+		StartCoroutine(MagnetDisabled(magnetReenableScript));
+	}
+	
+	public System.Collections.IEnumerator MagnetDisabled(float x)
+	{
+		yield return new WaitForSeconds (x);
+		thisAreaMovement.enabled = true;
+	}
+	
+	void OnCollisionEnter(Collision other)
+	{
+		if(other.gameObject.CompareTag("Goat") && !collected)
+		{
+			collected = true;
+			Coins.Earn1Coin();
+			
+			References.goat.GetComponent<AudioSource>().PlayOneShot(References.coinCollect);
+			EZ_PoolManager.Despawn(gameObject.transform);
+		}
+	}
+	
+	void OnEnable()
+	{
+		if(!thisAreaMovement.enabled)
+			thisAreaMovement.enabled = true;
+		
+		collected = false;
+	}
+}

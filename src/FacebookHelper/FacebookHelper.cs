@@ -1,0 +1,100 @@
+/*
+ * Asks the Graph API which permissions the signed-in player has granted. GetPermissions runs the
+ * request as a coroutine on OnlineStatic's instance; after a one-second wait it sends the stored
+ * token, then either deserializes the JSON into FacebookPermissions for the success callback or
+ * reports an invalid token to the failure callback.
+ */
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using UnityEngine;
+
+namespace FacebookHelper
+{
+    /// <summary>
+    /// Property names match the response's data list and its permission and status fields, so
+    /// JsonConvert fills them directly.
+    /// </summary>
+    public class FacebookPermissions
+    {
+        public List<FacebookPermission> data { get; set; }
+    }
+
+    public class FacebookPermission
+    {
+        public string permission { get; set; }
+        public string status { get; set; }
+    }
+
+    public class FacebookHelper
+    {
+        /// <summary>
+        /// Shared by all calls, so a later request replaces the callbacks of one still pending.
+        /// </summary>
+        private static Action<object> _successCallback;
+        private static Action<object> _failedCallback;
+
+        public static void GetPermissions(Action<object> successCallback, Action<object> failedCallback)
+        {
+            OnlineStatic.instance.StartCoroutine(_GetPermissions(successCallback, failedCallback));
+        }
+
+        private static IEnumerator _GetPermissions(Action<object> successCallback, Action<object> failedCallback)
+        {
+            yield return new WaitForSeconds(1);
+
+            _successCallback = successCallback;
+            _failedCallback = failedCallback;
+
+            var PERMISS_SERVICE = string.Format("https://graph.facebook.com/v2.2/me/permissions?access_token={0}", OnlineStatic.instance.userDetails.FacebookToken);
+            var headers = new Dictionary<string, string>();
+            headers.Add("Accept", "application/json");
+            // The method-override header asks for a GET.
+            headers.Add("X-HTTP-Method-Override", "GET");
+
+            WWW client = new WWW(PERMISS_SERVICE, null, headers);
+
+            FacebookPermissions deserialized = null;
+
+            Debug.Log("Requesting");
+
+            // Yields each frame until the WWW download finishes.
+            while (!client.isDone)
+            {
+                yield return client;
+            }
+
+            if (client.error != null)
+            {
+                // Only an error whose WWW-AUTHENTICATE header mentions invalid_token reaches the
+                // failure callback; any other error calls neither callback.
+                if (client.responseHeaders.ContainsKey("WWW-AUTHENTICATE"))
+                {
+                    if (client.responseHeaders["WWW-AUTHENTICATE"].Contains("invalid_token"))
+                    {
+                        if (_failedCallback != null)
+                        {
+                            _failedCallback("invalid_token");
+                        }
+                        yield break;
+                    }
+                }
+
+            }
+            else
+            {
+                // On success the body is deserialized, and the result object is what the success
+                // callback receives.
+                deserialized = JsonConvert.DeserializeObject<FacebookPermissions>(client.text);
+                if (_successCallback != null)
+                {
+                    _successCallback(deserialized);
+                }
+            }
+        }
+
+    }
+
+
+}// end of the namespace

@@ -1,0 +1,8 @@
+/*
+ * Declares an empty component with no fields or behaviour.
+ */
+using UnityEngine;
+
+public class HeadFollowGoat : MonoBehaviour
+{
+}

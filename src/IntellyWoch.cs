@@ -1,0 +1,47 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class IntellyWoch : MonoBehaviour {
+
+	//-------------------VARIABLES --------------------------
+	public Text disRan;
+	public GameObject lolGO;
+	public Animation lolAnim;
+
+	void Start () 
+	{
+		StartCoroutine(UpdateWatchDistance());
+		StartCoroutine(PlayLolAnimation(Random.Range(3, 30)));
+	}
+
+	IEnumerator UpdateWatchDistance()
+	{
+		while(true == true)
+		{
+			yield return new WaitForSeconds(0.2f);
+			disRan.text = UICurryGoat.FinalDistance() + "m";
+		}
+	}
+
+	IEnumerator PlayLolAnimation(float x)
+	{
+		yield return new WaitForSeconds(x);
+		lolGO.SetActive(true);
+		lolAnim.Play();
+		StartCoroutine(DrizzableLolGO(3.2f));
+	}
+
+	IEnumerator DrizzableLolGO(float x)
+	{
+		yield return new WaitForSeconds(x);
+		lolGO.SetActive(false);
+		StartCoroutine(PlayLolAnimation(Random.Range(15, 25)));
+	}
+
+	void OnDisable() 
+	{
+		StopAllCoroutines();
+	}
+
+}
