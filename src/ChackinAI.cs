@@ -686,7 +686,7 @@ public class ChackinAI : MonoBehaviour {
 		MansFrozen = false;
 
 
-		lowBuckPower = PlayerPrefs.GetInt ("BuckLowAngle") == 1 ? 
+		lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption ("BuckLowAngle") == 1 ? 
 			true : 
 			false;
 		increasedBuckPower = SaveAndLoadItemsChosen.buckPower;

@@ -11,7 +11,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ENUMS;
+using static ENUMS;
 using UnityEngine;
 using UnityEngine.UI;
 

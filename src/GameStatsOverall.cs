@@ -257,7 +257,7 @@ public class GameStatsOverall : MonoBehaviour {
     public int BestSingleCoinsEarned {
         get { return bestSingleCoinsEarned; }
         set {
-            bestSingleCoinsEarned += value;
+            bestSingleCoinsEarned = value;
         }
     }
 

@@ -37,10 +37,10 @@ public class MagnetSpawner : MonoBehaviour {
 		StartCoroutine(SpawnMagnet(Random.Range(5,15)));
 		//Figure out the duration of the magnet powerup using data from player prefs
 		magnetDuration = EncryptionTelsavan._thisEncryption.FetchValueFloatLowEncryption("MagnetTimer") +  
-			EncryptionTelsavan._thisEncryption.FetchValueFloatLowEncryption("MagnetBonus");
+			EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("MagnetBonus");
 		//Figure out the duration of the magic hay powerup using data from player perfs
 		magicDuration = EncryptionTelsavan._thisEncryption.FetchValueFloatLowEncryption("MagicTimer") + 
-			EncryptionTelsavan._thisEncryption.FetchValueFloatLowEncryption("HerbBonus");
+			EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("HerbBonus");
 		magicDuration /= 2.0f;
 	}
 

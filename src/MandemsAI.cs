@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using SampleClassLibrary;
 
 public class MandemsAI : MonoBehaviour
 {
@@ -847,7 +846,7 @@ public class MandemsAI : MonoBehaviour
  
         MansFrozen = false;
 
-        lowBuckPower = PlayerPrefs.GetInt("BuckLowAngle") == 1 ? true : false;
+        lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("BuckLowAngle") == 1 ? true : false;
         increasedBuckPower = SaveAndLoadItemsChosen.buckPower;
 
         extraBuckPower = increasedBuckPower == 0 ? false : true;

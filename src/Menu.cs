@@ -102,6 +102,7 @@ public class Menu : MonoBehaviour
     public void BeingPractiseMode()
     {
         gameMode = ENUMS.GAME_MODE.NORMAL;
+        SaveLoadedLevel.UpdateCurrentScene(2);
         Application.LoadLevel("Main");
     }
 

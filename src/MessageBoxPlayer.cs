@@ -37,7 +37,7 @@ public class MessageBoxPlayer : MonoBehaviour {
 		DontDestroyOnLoad (instance.gameObject);
 	}
 	
-	public static void ShowBasicMessage(string message, Action<System.Object> _okCallback)
+	public static void ShowBasicMessage(string message, Action<System.Object> _okCallback = null)
 	{
 		instance.MessageBox1Label.text = message;
 		okCallback = _okCallback;

@@ -6,7 +6,6 @@ using Facebook;
 using Newtonsoft.Json.Bson;
 using Newtonsoft.Json;
 using Assets.Scripts.Services.Contracts;
-using Assets.Scripts.Services.Services;
 
 public class OnlineAuthenticator : MonoBehaviour {
 
@@ -349,7 +348,10 @@ public class OnlineAuthenticator : MonoBehaviour {
 
 	public void Run_LogutWithFacebook()
 	{
-
+		OnlineStatic.instance.userDetails.UserName = string.Empty;
+		OnlineStatic.instance.userDetails.Password = string.Empty;
+		WARAccountService.ResetService();
+		OnlineStatic.LogUserIn(null);
 	}
 
 }

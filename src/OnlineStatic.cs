@@ -8,11 +8,9 @@ using Newtonsoft.Json.Bson;
 using Newtonsoft.Json;
 using System.IO;
 using Newtonsoft.Json.Linq;
-using Helpers;
 using UnityEngine.Cloud.Analytics;
 using FacebookHelper;
 using UnityEngine.UI;
-using Scripts.Factories;
 
 
 #pragma warning disable 1591
@@ -549,7 +547,7 @@ public class OnlineStatic : MonoBehaviour
                     go.name = user.Name;
                     go.SetActive(true);
 
-                    go.transform.FindChild("Nickname").GetComponent<Text>().text = GlobalFunctions.TruncateString(user.Name, 18, Assets.Scripts.Services.Contracts.ENUMS.TruncateOptions.IncludeEllipsis);
+                    go.transform.FindChild("Nickname").GetComponent<Text>().text = GlobalFunctions.TruncateString(user.Name, 18, ENUMS.TruncateOptions.IncludeEllipsis);
                     go.transform.FindChild("Rank").GetComponent<Text>().text = user.Rank.ToString();
 
                     //assign user to gameobject.
@@ -887,7 +885,7 @@ public class OnlineStatic : MonoBehaviour
                     go.name = user.Name;
                     go.SetActive(true);
 
-                    go.transform.FindChild("Nickname").GetComponent<Text>().text = GlobalFunctions.TruncateString(user.Name, 24, Assets.Scripts.Services.Contracts.ENUMS.TruncateOptions.IncludeEllipsis);
+                    go.transform.FindChild("Nickname").GetComponent<Text>().text = GlobalFunctions.TruncateString(user.Name, 24, ENUMS.TruncateOptions.IncludeEllipsis);
                     go.transform.FindChild("Rank").GetComponent<Text>().text = user.Rank.ToString();
                     go.transform.FindChild("Score").GetComponent<Text>().text = user.HighestScore.ToString("N0");
                     go.transform.FindChild("Level").GetComponent<Text>().text = user.Level.ToString();
@@ -1034,7 +1032,7 @@ public class OnlineStatic : MonoBehaviour
                         go.name = user.Name;
                         go.SetActive(true);
 
-                        go.transform.FindChild("Nickname").GetComponent<Text>().text = GlobalFunctions.TruncateString(user.Name, 24, Assets.Scripts.Services.Contracts.ENUMS.TruncateOptions.IncludeEllipsis);
+                        go.transform.FindChild("Nickname").GetComponent<Text>().text = GlobalFunctions.TruncateString(user.Name, 24, ENUMS.TruncateOptions.IncludeEllipsis);
                         go.transform.FindChild("Rank").GetComponent<Text>().text = user.Rank.ToString();
                         go.transform.FindChild("Score").GetComponent<Text>().text = user.HighestScore.ToString();
                         go.transform.FindChild("Level").GetComponent<Text>().text = user.Level.ToString();

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.System;
 using Unibill;
 using Unibill.Impl;
 using System;
@@ -376,6 +375,8 @@ public class Shop : MonoBehaviour {
         moniesText.text = currentCoints.ToString();
 		garmsList = initialiseGarms.FetchAllGarms();
 		hornsList = initialiseItems.FetchHorns();
+		visionItemsList = initialiseItems.FetchVision();
+		accessoriesList = initialiseItems.FetchAccessory();
 
 		GarmsSelected(SaveAndLoadItemsChosen.GarmChosen);
 		lastLegalGarmTextureSelected = SaveAndLoadItemsChosen.GarmChosen;
@@ -1416,6 +1417,13 @@ public class Shop : MonoBehaviour {
 	
 	public void AccessorySelected(int _numPressed)
 	{
+		for(int i = 0 ; i < accessoryGOs.Length ; i++)
+		{
+			accessoryGOs[i].SetActive(i == _numPressed);
+		}
+		
+		itemsTitle.text = accessoriesList[_numPressed].ShopItemName;
+		itemsDetail.text = accessoriesList[_numPressed].ShopItemDescription;
 	}
 	
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ES2;
 using System.Net.Mail;
 
 public class SocialMenuButtons_Search : MonoBehaviour

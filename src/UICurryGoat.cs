@@ -90,7 +90,7 @@ public class UICurryGoat : MonoBehaviour {
 	
 		void Awake(){
 			SaveData();
-			magnamDuration = EncryptionTelsavan._thisEncryption.FetchValueFloatLowEncryption("MagnamTimer") + EncryptionTelsavan._thisEncryption.FetchValueFloatLowEncryption("MagnamBonus");
+			magnamDuration = EncryptionTelsavan._thisEncryption.FetchValueFloatLowEncryption("MagnamTimer") + EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("MagnamBonus");
 			magnamOriginal = magnamFXMaterial.material.GetColor("_TintColor");
 			magnamCurrent = magnamOriginal;
 			nightmode = false;

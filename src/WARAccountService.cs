@@ -172,6 +172,7 @@ public class WARAccountService : ServiceBase
 
             // Credentials are stored before the login state and user data are saved below.
             OnlineStatic.instance.StoreUserAndPassCredentials();
+            OnlineStatic.instance.userDetails.LoggedInMethod = ENUMS.LoggedInMethod.LocalUser;
 
             // Default view to see highscores
             OnlineStatic.instance.FriendScores_CurrentToggleSelection = ENUMS.ToggleGlobalFriendsOptions.Global;

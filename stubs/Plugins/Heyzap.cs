@@ -1,0 +1,79 @@
+// Stand-in for the Heyzap ads SDK: fetched ads become available, shows are reported to the listener.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class HeyzapAds
+{
+    public const int FLAG_NO_OPTIONS = 0;
+
+    public static void start(string publisherId, int options) => Debug.Log("Heyzap: started for " + publisherId);
+}
+
+public static class HZIncentivizedAd
+{
+    public delegate void AdDisplayListener(string state, string tag);
+
+    static AdDisplayListener listener;
+    static readonly HashSet<string> available = new HashSet<string>();
+
+    public static void setDisplayListener(AdDisplayListener l) => listener = l;
+
+    public static void fetch(string tag)
+    {
+        available.Add(tag);
+        Report("available", tag);
+    }
+
+    public static bool isAvailable(string tag) => available.Contains(tag);
+
+    public static void show(string tag)
+    {
+        if (!available.Remove(tag)) { Report("failed", tag); return; }
+        Report("show", tag);
+        Report("hide", tag);
+        Report("incentivized_result_complete", tag);
+    }
+
+    static void Report(string state, string tag)
+    {
+        Debug.Log("Heyzap incentivized ad: " + state + " (" + tag + ")");
+        listener?.Invoke(state, tag);
+    }
+}
+
+public static class HZInterstitialAd
+{
+    static readonly HashSet<string> available = new HashSet<string>();
+
+    public static void fetch(string tag) => available.Add(tag);
+
+    public static bool isAvailable(string tag) => available.Contains(tag);
+
+    public static void show(string tag)
+    {
+        if (!available.Remove(tag)) { Debug.Log("Heyzap interstitial ad: failed (" + tag + ")"); return; }
+        Debug.Log("Heyzap interstitial ad: show (" + tag + ")");
+        Debug.Log("Heyzap interstitial ad: hide (" + tag + ")");
+    }
+}
+
+public static class HZBannerAd
+{
+    public const string POSITION_BOTTOM = "bottom";
+
+    public static bool IsShown { get; private set; }
+    public static string Position { get; private set; }
+
+    public static void show(string position)
+    {
+        IsShown = true;
+        Position = position;
+        Debug.Log("Heyzap banner: shown at " + position);
+    }
+
+    public static void hide()
+    {
+        IsShown = false;
+        Debug.Log("Heyzap banner: hidden");
+    }
+}

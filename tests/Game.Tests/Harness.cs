@@ -1,0 +1,40 @@
+// Drives the game the way the start does: the start's own scene composition and commands, on a fresh save folder.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Harness
+{
+    public static readonly StringBuilder Log = new StringBuilder();
+
+    /// A first run of the game on an empty save folder (or the same folder again, for a later run).
+    public static string Boot(string dataDir = null)
+    {
+        dataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Engine.DataPath = dataDir;
+        Log.Clear();
+        Engine.Output = s => Log.AppendLine(s);
+        UnityEngine.Random.HostSeed(1);
+        Scenes.Open();
+        return dataDir;
+    }
+
+    /// Runs command lines as a player types them into the start.
+    public static void Do(params string[] lines) { foreach (var l in lines) Commands.Run(l); }
+
+    public static string Screen() { return Commands.Show(); }
+
+    /// The live (active) component of a type.
+    public static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    /// Plays from the menu into a run of "Main" (the PLAY button, its transition clip, the load).
+    public static void PlayHard()
+    {
+        Do("call UiButtons3D.PlayGame", "wait 3");
+    }
+}
