@@ -42,6 +42,7 @@ public static partial class Scenes
         Build.Obj("EncryptionTelsavan", (Transform)null, typeof(EncryptionTelsavan));
         Build.Obj("GameStatsOverall", (Transform)null, typeof(GameStatsOverall));
         Build.Obj("XP", (Transform)null, typeof(XP));
+        GalleryUnlocks();
     }
 
     static void TitleScene()
@@ -72,4 +73,6 @@ public static partial class Scenes
     static partial void PostGame();
     static partial void MainOnline();
     static partial void Area(int index);
+    static partial void GalleryUnlocks();
+    static partial void Scenery(GameObject area, int index);
 }
