@@ -445,6 +445,7 @@ public class GalleryUnlockedItems : MonoBehaviour
 				// branches do the same through UpdateCoinsBoughtItem.
 				GameStatsOverall._thisGameStats.SpoolReturnType = -lockedAreaCost;
 				unlockBoxBankText.text = GameStatsOverall._thisGameStats.SpoolReturnType.ToString();
+				UpdateAllBankTexts();
 				// The save key is written here, and the in-memory dictionary is updated on the
 				// next lines, because UnlockNewArea only writes the key.
 				UnlockNewArea(this.lockedAreaCurrentlyViewing);

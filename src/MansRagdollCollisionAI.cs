@@ -8,7 +8,7 @@ public class MansRagdollCollisionAI : MonoBehaviour {
 	{
 		if (other.gameObject.CompareTag("Mandems") && other.transform.root != this.transform.root) 
         {
-            if (gameObject.name == "Chicken" || gameObject.name == "MissHen")
+            if (other.gameObject.name == "Chicken" || other.gameObject.name == "MissHen")
             {
                 References.goat.GetComponent<CarHandler>().MansBruckMans(other.gameObject, true, _thisRigidbody.velocity);
             }

@@ -512,12 +512,12 @@ public class PostGameStatsScreen : MonoBehaviour
     IEnumerator AnimateXPBar()
     {
         int tempCurrentLevel = xPScript._Level;
+        int tempMaxLevelXP = xPScript._NextLevel();
         xPScript.ComputationateXPEndOfGayme();
         var tempDicionary = xPScript.AnimationValues();
         float tempXPEarned = tempDicionary["XPEarned"];
         float tempTime = tempXPEarned / 1.5f;
         float tempCurrentXP = tempDicionary["CurrentXP"];
-        int tempMaxLevelXP = xPScript._NextLevel();
 
         float tempFillRate = 0;
         float tempDifference = 0;

@@ -695,7 +695,6 @@ public class PostGameUnlockChecker : MonoBehaviour
 
 
         characterUnlockBonusCoinAICache.SetNewCoinValue("+" + challengeValue.ToString() + " coins");
-        GameStatsOverall._thisGameStats.SaveBonusCoinsFromUnlock(challengeValue);
 
         UICurryGoat.coinsCollected += challengeValue;
         bonusCoinsGO.SetActive(true);
@@ -740,14 +739,14 @@ public class PostGameUnlockChecker : MonoBehaviour
         int expToNextLvl = ((_Level + 20) * (_Level + 20) * (_Level + 20));
         expToNextLvl -=  _LevelXPEarned;
         int _tempXPGainedThisRound = int.Parse(UICurryGoat.FinalScore());
-        if (_tempXPGainedThisRound - expToNextLvl > 0)
+        if (_tempXPGainedThisRound - expToNextLvl >= 0)
         {
             _Level++;
             _tempXPGainedThisRound-= expToNextLvl;
-            while (_tempXPGainedThisRound - ((_Level + 20) * (_Level + 20) * (_Level + 20)) > 0)
+            while (_tempXPGainedThisRound - ((_Level + 20) * (_Level + 20) * (_Level + 20)) >= 0)
             {
-                _Level++;
                 _tempXPGainedThisRound-= ((_Level + 20) * (_Level + 20) * (_Level + 20));
+                _Level++;
             }
         }
     }

@@ -1429,9 +1429,9 @@ public class Shop : MonoBehaviour {
 	
 	public void VisionSelected(int _numPressed)
 	{
-		for(int i = 0 ; i < horns.Length ; i++)
+		for(int i = 0 ; i < visionGOs.Length ; i++)
 		{
-			horns[i].SetActive(false);
+			visionGOs[i].SetActive(false);
 		}
 		
 		itemsTitle.text = visionItemsList[_numPressed].ShopItemName;
@@ -1440,12 +1440,12 @@ public class Shop : MonoBehaviour {
 		switch(_numPressed)
 		{
 		case 0:
-			horns[0].SetActive(true);
+			visionGOs[0].SetActive(true);
 			SaveAndLoadItemsChosen.ItemChosen = 0;
 			
 			break;
 		case 1:
-			horns[1].SetActive(true);
+			visionGOs[1].SetActive(true);
 			SaveAndLoadItemsChosen.ItemChosen = 1;
 			break;
 		case 2:

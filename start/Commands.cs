@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public static class Commands
 {
-    public const string Help = "commands: wait SECONDS | call Type.Method [args] | type OBJECT TEXT | touch left|right SECONDS | key A|D SECONDS | swipe left|right | drag DX | show | quit";
+    public const string Help = "commands: wait SECONDS | call Type.Method[@Object] [args] | type OBJECT TEXT | slide OBJECT VALUE | touch left|right SECONDS | key A|D SECONDS | swipe left|right | drag DX | show | quit";
 
     /// Runs one command line; false once the player quits.
     public static bool Run(string line)
@@ -21,6 +21,7 @@ public static class Commands
             case "wait": Engine.Run(Seconds(rest)); break;
             case "call": Call(rest); Engine.Step(); break;
             case "type": Type(rest); Engine.Step(); break;
+            case "slide": Slide(rest); Engine.Step(); break;
             case "touch": Touch(rest); break;
             case "key": Key(rest); break;
             case "swipe": Swipe(rest == "left" ? -1 : 1); break;
@@ -34,14 +35,15 @@ public static class Commands
 
     static float Seconds(string s) { return float.Parse(s.Split(' ')[0], CultureInfo.InvariantCulture); }
 
-    /// Calls a public handler of an active component, as a button, slider or input field wired to it does.
+    /// Calls a public handler of an active component (on the named object, after @), as a button, slider or input field wired to it does.
     public static object Call(string text)
     {
         var words = text.Split(' ');
-        int dot = words[0].LastIndexOf('.');
-        string type = words[0].Substring(0, dot), method = words[0].Substring(dot + 1);
-        var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == type);
-        if (target == null) { Engine.Output("no active " + type); return null; }
+        var at = words[0].Split('@');
+        int dot = at[0].LastIndexOf('.');
+        string type = at[0].Substring(0, dot), method = at[0].Substring(dot + 1);
+        var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(m => m.GetType().Name == type && (at.Length == 1 || m.name == at[1]));
+        if (target == null) { Engine.Output("no active " + at[0].Substring(0, dot) + (at.Length > 1 ? " on " + at[1] : "")); return null; }
         return Engine.Invoke(target, method, words.Skip(1).Cast<object>().ToArray());
     }
 
@@ -51,6 +53,15 @@ public static class Commands
         var field = UnityEngine.Object.FindObjectsOfType<InputField>().FirstOrDefault(f => f.name == words[0]);
         if (field == null) { Engine.Output("no input field " + words[0]); return; }
         field.text = words.Length > 1 ? words[1] : "";
+    }
+
+    /// Moves a slider (its change event fires, as the player's finger makes it).
+    static void Slide(string text)
+    {
+        var words = text.Split(' ');
+        var slider = UnityEngine.Object.FindObjectsOfType<Slider>().FirstOrDefault(s => s.name == words[0]);
+        if (slider == null) { Engine.Output("no slider " + words[0]); return; }
+        slider.value = float.Parse(words[1], CultureInfo.InvariantCulture);
     }
 
     static void Hold(UnityEngine.Touch t, float seconds)

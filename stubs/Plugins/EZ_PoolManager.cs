@@ -24,6 +24,7 @@ namespace EZ_Pooling
             else
             {
                 copy = (Transform)Object.Instantiate(prefab, position, rotation);
+                copy.name = prefab.name;
                 prefabOf[copy] = prefab;
             }
             copy.gameObject.SetActive(true);

@@ -28,7 +28,7 @@ public static class HZIncentivizedAd
 
     public static void show(string tag)
     {
-        if (!available.Remove(tag)) { Report("failed", tag); return; }
+        if (!available.Contains(tag)) { Report("failed", tag); return; }  // a shown ad is replaced by the SDK's own next fetch
         Report("show", tag);
         Report("hide", tag);
         Report("incentivized_result_complete", tag);
@@ -51,7 +51,7 @@ public static class HZInterstitialAd
 
     public static void show(string tag)
     {
-        if (!available.Remove(tag)) { Debug.Log("Heyzap interstitial ad: failed (" + tag + ")"); return; }
+        if (!available.Contains(tag)) { Debug.Log("Heyzap interstitial ad: failed (" + tag + ")"); return; }
         Debug.Log("Heyzap interstitial ad: show (" + tag + ")");
         Debug.Log("Heyzap interstitial ad: hide (" + tag + ")");
     }

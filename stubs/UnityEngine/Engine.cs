@@ -34,7 +34,7 @@ namespace UnityEngine
         /// Wipes every object, coroutine, timer, input and time value: a fresh start of the program.
         public static void Reset()
         {
-            foreach (var g in objects.ToArray()) g.destroyed = true;
+            foreach (var g in objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects = new List<GameObject>(); coroutines = new List<Coroutine>(); invokes = new List<InvokeEntry>();
             destroyQueue = new List<KeyValuePair<Object, float>>(); pendingLoads = new List<KeyValuePair<string, bool>>(); pendingAsync = new List<AsyncOperation>();
             composing = 0; fixedAccum = 0; inFixed = false;
@@ -147,7 +147,8 @@ namespace UnityEngine
         /// Calls a public handler the way a wired button, slider or input field does.
         public static object Invoke(object target, string name, params object[] args)
         {
-            var m = target.GetType().GetMethods().First(x => x.Name == name && x.GetParameters().Length == args.Length);
+            var m = target.GetType().GetMethods().FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+            if (m == null) { Output("no public " + target.GetType().Name + "." + name + " taking " + args.Length + " argument(s)"); return null; }
             var ps = m.GetParameters();
             var conv = args.Select((a, i) => a is string s && ps[i].ParameterType != typeof(string) ? ConvertArg(s, ps[i].ParameterType) : a).ToArray();
             try { var r = m.Invoke(target, conv); if (r is IEnumerator e && target is MonoBehaviour mb) StartCoroutine(mb, e); return r; }

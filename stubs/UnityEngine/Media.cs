@@ -138,7 +138,24 @@ namespace UnityEngine
         public void StopPlayback() { }
         public void Rebind() { parameters.Clear(); state = 0; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { hash = state, time = stateTime }; }
-        internal void Advance(float dt) { if (enabled) stateTime += dt * speed; }
+        // The skeleton under the Animator: while it is off (a ragdoll) physics moves the bones; turned on again it poses them.
+        Transform[] bones; Transform[] boneParents; Vector3[] bonePositions; Quaternion[] boneRotations; bool posed;
+        internal void Advance(float dt)
+        {
+            if (!enabled) { posed = false; return; }
+            if (bones == null)
+            {
+                bones = gameObject.GetComponentsInChildren<Transform>(true);
+                boneParents = Array.ConvertAll(bones, b => b.parent);
+                bonePositions = Array.ConvertAll(bones, b => b.localPosition);
+                boneRotations = Array.ConvertAll(bones, b => b.localRotation);
+            }
+            else if (!posed)
+                for (int i = 1; i < bones.Length; i++)
+                    if (bones[i] != null && bones[i].parent == boneParents[i]) { bones[i].localPosition = bonePositions[i]; bones[i].localRotation = boneRotations[i]; }
+            posed = true;
+            stateTime += dt * speed;
+        }
     }
 
     public class AudioClip : Object

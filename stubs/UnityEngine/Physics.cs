@@ -173,7 +173,8 @@ namespace UnityEngine
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
-        internal static void Reset() { contacts = new HashSet<(Collider, Collider)>(); }
+        static readonly bool[,] ignoredLayers = new bool[32, 32]; // the project's layer collision matrix
+        internal static void Reset() { contacts = new HashSet<(Collider, Collider)>(); Array.Clear(ignoredLayers); }
 
         static IEnumerable<Collider> Live(IEnumerable<GameObject> objects)
         {
@@ -192,6 +193,7 @@ namespace UnityEngine
                 foreach (var b in all)
                 {
                     if (a.c == b.c || (b.Item2 != null && b.Item2 == a.Item2) || (b.Item2 != null && b.c.GetInstanceID() < a.c.GetInstanceID())) continue;
+                    if (ignoredLayers[a.c.gameObject.layer, b.c.gameObject.layer]) continue;
                     if (!a.bounds.Intersects(b.bounds)) continue;
                     var key = a.c.GetInstanceID() < b.c.GetInstanceID() ? (a.c, b.c) : (b.c, a.c);
                     now.Add(key);
@@ -229,6 +231,6 @@ namespace UnityEngine
             var sphere = new Bounds(position, Vector3.one * (radius * 2));
             return Live(Engine.SceneObjects().Where(g => g.activeInHierarchy && (layerMask & (1 << g.layer)) != 0)).Where(c => c.bounds.Intersects(sphere)).ToArray();
         }
-        public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { }
+        public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { ignoredLayers[a, b] = ignoredLayers[b, a] = ignore; }
     }
 }
