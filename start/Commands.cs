@@ -124,7 +124,7 @@ public static class Commands
     /// The screen as a player sees it: the active panels (children of canvases) and every visible text.
     public static string Show()
     {
-        var lines = new List<string> { "== scene " + Application.loadedLevelName + " ==" };
+        var lines = new List<string> { "== scenes: " + string.Join(", ", Engine.LoadedScenes) + " ==" };
         foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
             var panels = canvas.transform.Cast<Transform>().Where(t => t.gameObject.activeInHierarchy).Select(t => t.name);

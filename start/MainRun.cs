@@ -76,7 +76,7 @@ public static partial class Scenes
         cam.tag = "MainCamera";
         cam.GetComponent<Camera>().fieldOfView = 70f;
         var model = Node("GoatModel", goat, Vector3.zero, typeof(Animator));
-        var head = Node("GoatHead", model, new Vector3(0, 0.8f, 0.8f));
+        var head = Node("GoatHead", model, new Vector3(0, 0.8f, 2.5f));
         var headBody = Body(head, true);
         var attach = Build.Many(36, i => Build.Obj("Garm" + i, model).transform);
         var magnetField = Off(Build.Obj("GoatMagnet", goat, typeof(GoatMagnetAI)));
@@ -135,7 +135,7 @@ public static partial class Scenes
         Off(Build.Obj("TouchGoat", ui, typeof(Button), typeof(PoliceGoatSirenAI)));
         RunPostGameScreen = Off(Build.Obj("PostGameStatsScreen", ui));
 
-        // The sound, settings and outfit objects.
+        // The sound and settings object.
         var sound = Build.Obj("SoundHandler", (Transform)null, typeof(SoundHandler), typeof(ApplySettingsToMainGame), typeof(AudioReverbFilter));
         var sh = sound.GetComponent<SoundHandler>();
         AudioSource Src(string n) { return Build.Child<AudioSource>(sound, n); }
@@ -289,7 +289,7 @@ public static partial class Scenes
         var tut = Build.Prefab("IntroStoryAndTutorial", typeof(IntroStoryAndTutorial), typeof(AudioSource));
         var t = tut.GetComponent<IntroStoryAndTutorial>();
         t.goatTalkingText = Build.Text(tut, "GoatTalkingText");
-        t.continueText = Build.Text(tut, "ContinueText", "Tap to continue").gameObject;
+        t.continueText = Off(Build.Text(tut, "ContinueText", "Tap to continue").gameObject);
         t.fullScreenCollisionBox = Build.Obj("FullScreenCollisionBox", tut);
         t.leftSide = Build.Obj("LeftSide", tut);
         t.rightSide = Build.Obj("RightSide", tut);

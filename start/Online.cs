@@ -76,7 +76,6 @@ public static partial class Scenes
         online.FacebookFriends_UserPrefab = SocialRow("FacebookFriendRow", typeof(SocialMenuButtons_FacebookFriends));
         foreach (var m in menus) m.SetActive(false);
         menus[0].SetActive(true);
-        TitleLoadList();  // the menu's objects, now with these, that go before "Main" loads
     }
 
     static partial void MainOnline()

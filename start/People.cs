@@ -6,26 +6,28 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    static readonly int[] Women = { 2, 3, 6, 12, 13, 15, 16, 21, 34, 40 };
+    static readonly int[] PeopleWomen = { 2, 3, 6, 12, 13, 15, 16, 21, 34, 40 };
 
     static partial void People()
     {
-        var mans = RunMansSpawner ?? UnityEngine.Object.FindObjectOfType<MansSpawner>();
-        mans.mandems = Build.Many(42, Character);
-        mans.chackins = new GameObject[2];
+        var mans = RunMansSpawner;
+        mans.mandems = Build.Many(42, PersonPrefab);
+        mans.chackins = new[] { mans.mandems[11], mans.mandems[40] };
         // The Midas coins lie inactive until the golden horns throw one.
         var midas = UnityEngine.Object.FindObjectOfType<GoldCoinMidasTouchBounceEffect>();
         if (midas != null && midas.coinPrefab != null) midas.coinPrefab.SetActive(false);
 
-        // The side barriers hold the goat only: in the project's collision matrix their layer meets no people.
+        // The side barriers hold the goat's body only (in the project's collision matrix their layer meets no other
+        // layer), so people crossing the road and the goat's magnet field pass them.
         LayerMask.SetName(10, "Boundaries");
+        LayerMask.SetName(11, "Goat");
+        RunGoat.layer = 11;
         foreach (var b in UnityEngine.Object.FindObjectsOfType<Boundaries>()) b.gameObject.layer = 10;
-        Physics.IgnoreLayerCollision(10, LayerMask.NameToLayer("Mans"));
-        Physics.IgnoreLayerCollision(10, LayerMask.NameToLayer("MansRagdoll"));
+        for (int l = 0; l < 32; l++) Physics.IgnoreLayerCollision(10, l, l != 11);
     }
 
     /// Character i: the upright body the goat hits first, then the ragdoll the later hits re-launch.
-    static GameObject Character(int i)
+    static GameObject PersonPrefab(int i)
     {
         bool chicken = i == 11 || i == 40;
         var type = (TypeOfMans.TypesOfMans)i;
@@ -55,8 +57,8 @@ public static partial class Scenes
 
         // The ragdoll: a torso and a head on a joint. A person's lies inactive until the hit; a chicken's stays on,
         // kinematic with its colliders off.
-        var torso = Part("Torso", g, new Vector3(0, 1, 0), chicken);
-        var head = Part("Head", torso, new Vector3(0, 0.7f, 0), chicken);
+        var torso = RagdollPart("Torso", g, new Vector3(0, 1, 0), chicken);
+        var head = RagdollPart("Head", torso, new Vector3(0, 0.7f, 0), chicken);
         var joint = head.AddComponent<CharacterJoint>();
         joint.lowTwistLimit.limit = -20; joint.highTwistLimit.limit = 20; joint.swing1Limit.limit = 30; joint.swing2Limit.limit = 30;
         joint.connectedBody = torso.GetComponent<Rigidbody>();
@@ -68,7 +70,7 @@ public static partial class Scenes
         if (chicken)
         {
             var ai = g.GetComponent<ChackinAI>();
-            ai.gender = Array.IndexOf(Women, i) >= 0 ? ChackinAI.GENDER.FEMALE : ChackinAI.GENDER.MALE;
+            ai.gender = Array.IndexOf(PeopleWomen, i) >= 0 ? ChackinAI.GENDER.FEMALE : ChackinAI.GENDER.MALE;
             ai.typeOfThisMans = g.GetComponent<TypeOfMans>();
             ai.ragdollRigidbodies = parts;
             ai.ragdollSphereColliders = new[] { (SphereCollider)limbs[0], (SphereCollider)limbs[1] };
@@ -80,7 +82,7 @@ public static partial class Scenes
         else
         {
             var ai = g.GetComponent<MandemsAI>();
-            ai.gender = Array.IndexOf(Women, i) >= 0 ? MandemsAI.GENDER.FEMALE : MandemsAI.GENDER.MALE;
+            ai.gender = Array.IndexOf(PeopleWomen, i) >= 0 ? MandemsAI.GENDER.FEMALE : MandemsAI.GENDER.MALE;
             ai.typeOfThisMans = g.GetComponent<TypeOfMans>();
             ai.ragdollRigidbodies = parts;
             ai.ragdollCapsuleColliders = new[] { (CapsuleCollider)limbs[0] };
@@ -99,7 +101,7 @@ public static partial class Scenes
     }
 
     /// One ragdoll part: a body (a chicken's kinematic, its sphere off) that knocks over the people it flies into.
-    static GameObject Part(string name, GameObject parent, Vector3 at, bool chicken)
+    static GameObject RagdollPart(string name, GameObject parent, Vector3 at, bool chicken)
     {
         var p = Node(name, parent, at, typeof(Rigidbody), chicken || name == "Head" ? typeof(SphereCollider) : typeof(CapsuleCollider), typeof(MansRagdollCollisionAI));
         p.tag = "MansRagdoll";

@@ -19,20 +19,21 @@ public static partial class Scenes
         for (int i = 0; i < 6; i++)
         {
             float z = 25 + i * 30, x = road + ((i + index) % 3 - 1) * 6;
-            Breakable(area, SceneryKinds[(i + index) % SceneryKinds.Length], new Vector3(x, 0, z));
-            Prop(area, "Prop" + i, new Vector3(road + (i % 2 == 0 ? -8 : 8), 0, z + 15));
+            SceneryBreakable(area, SceneryKinds[(i + index) % SceneryKinds.Length], new Vector3(x, 0, z));
+            SceneryProp(area, "Prop" + i, new Vector3(road + (i % 2 == 0 ? -8 : 8), 0, z + 15));
         }
         if (index == 6)
         {
             var cheer = Node("StadiumCheer", area, new Vector3(road, 1, 60), typeof(BoxCollider), typeof(AudioSource), typeof(PumaStadiumCheer));
             cheer.GetComponent<BoxCollider>().isTrigger = true;
             cheer.GetComponent<BoxCollider>().size = new Vector3(30, 4, 1);
+            cheer.GetComponent<AudioSource>().clip = new AudioClip { name = "StadiumCheer", length = 5f };
             cheer.GetComponent<PumaStadiumCheer>().stadiumAudioSource = cheer.GetComponent<AudioSource>();
         }
     }
 
     /// A breakable object with its pieces; a barrel also explodes when a body hits it.
-    static GameObject Breakable(GameObject area, EnvironmentalDestructionPoints.OBJECT_NAME kind, Vector3 at)
+    static GameObject SceneryBreakable(GameObject area, EnvironmentalDestructionPoints.OBJECT_NAME kind, Vector3 at)
     {
         bool fence = kind == EnvironmentalDestructionPoints.OBJECT_NAME.WOODEN_FENCE || kind == EnvironmentalDestructionPoints.OBJECT_NAME.METAL_FENCE
             || kind == EnvironmentalDestructionPoints.OBJECT_NAME.LADDER;
@@ -44,7 +45,8 @@ public static partial class Scenes
         if (fence)
         {
             var c = g.AddComponent<CapsuleCollider>();
-            c.direction = 0; c.height = 4; c.radius = 0.6f; c.center = new Vector3(0, 1.5f, 0);
+            bool ladder = kind == EnvironmentalDestructionPoints.OBJECT_NAME.LADDER; // a fence lies across, a ladder stands
+            c.direction = ladder ? 1 : 0; c.height = ladder ? 6 : 4; c.radius = 0.6f; c.center = new Vector3(0, ladder ? 3 : 1.5f, 0);
             f.colliderType = FractureAI.COLLIDER_TYPE.CAPSULE;
             f._thisCapsuleCollider = new[] { c };
         }
@@ -69,7 +71,7 @@ public static partial class Scenes
     }
 
     /// A loose prop: held still until the goat runs into it or a body or another freed prop knocks it.
-    static GameObject Prop(GameObject area, string name, Vector3 at)
+    static GameObject SceneryProp(GameObject area, string name, Vector3 at)
     {
         var g = Node(name, area, at, typeof(Rigidbody), typeof(BoxCollider), typeof(SphereCollider), typeof(HandleKinematic));
         var r = g.GetComponent<Rigidbody>();

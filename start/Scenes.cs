@@ -35,16 +35,16 @@ public static partial class Scenes
         Wire.Fill();
     }
 
-    /// The objects both scenes hold, in the order their Awakes must run: the save-key scheme, the lifetime stats,
-    /// the level, and the unlocks (whose Awake branches on the scene).
+    /// The objects both scenes hold, in the order their Awakes must run: the save-key scheme, the lifetime stats, the level.
     static void SaveDataObjects()
     {
         Build.Obj("EncryptionTelsavan", (Transform)null, typeof(EncryptionTelsavan));
         Build.Obj("GameStatsOverall", (Transform)null, typeof(GameStatsOverall));
         Build.Obj("XP", (Transform)null, typeof(XP));
-        GalleryUnlocks();
     }
 
+    /// In the menu the unlocks (GalleryUnlockedItems, in the gallery) come after the menu's own objects: their Awake reads
+    /// the game mode that Menu.Awake sets, their Start the scene number that LoadTransition.Start saves.
     static void TitleScene()
     {
         SaveDataObjects();
@@ -52,11 +52,14 @@ public static partial class Scenes
         TitleShop();
         TitleGallery();
         TitleOnline();
+        TitleLoadList();
     }
 
+    /// In the run the unlocks come before what reads them (InitialiseAllCharacters, AreaSpawner, MansSpawner).
     static void MainScene()
     {
         SaveDataObjects();
+        GalleryUnlocks();
         MainRun();
         People();
         PostGame();

@@ -7,19 +7,13 @@ using UnityEngine.UI;
 public static partial class Scenes
 {
     const int CharacterCount = 42;
-    static GameObject UnlocksObject;
-
     static partial void GalleryUnlocks()
     {
-        UnlocksObject = Build.Obj("GalleryUnlockedItems", (Transform)null, typeof(GalleryUnlockedItems));
+        Build.Obj("GalleryUnlockedItems", (Transform)null, typeof(GalleryUnlockedItems));
     }
 
     static partial void TitleGallery()
     {
-        // In the menu the unlocks object comes after the menu's own objects: its Awake reads the game mode that
-        // Menu.Awake sets, its Start the scene number that LoadTransition.Start saves. The earlier one goes before anything wakes.
-        Object.DestroyImmediate(UnlocksObject);
-
         var g = Build.Obj("GalleryMenu", GalleryPanel, typeof(GalleryMenu), typeof(MansCharacterDetails), typeof(AreaDetails));
         var menu = g.GetComponent<GalleryMenu>();
         menu._UICanvas = Build.Obj("GalleryView", GalleryPanel, typeof(Animation));
@@ -128,6 +122,5 @@ public static partial class Scenes
 
         // The character list reads the unlocks in its Awake.
         Build.Obj("InitialiseAllCharacters", GalleryPanel, typeof(InitialiseAllCharacters));
-        TitleLoadList();
     }
 }

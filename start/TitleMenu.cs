@@ -110,7 +110,6 @@ public static partial class Scenes
         }
         menu.transitionToMain = loading.transform.Find("GameObject").GetComponent<Animation>();
         if (AdHandler._thisAdHandler == null) Build.Obj("AdHandler", (Transform)null, typeof(AdHandler));
-        TitleLoadList();
     }
 
     /// The menu's own root objects, which LoadTransition destroys before "Main" loads additively; the persistent ones stay.

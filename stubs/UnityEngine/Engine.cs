@@ -47,6 +47,8 @@ namespace UnityEngine
         public static GameObject Prefab(string name) { return new GameObject(name, true); }
 
         internal static void Register(GameObject g) { objects.Add(g); }
+        /// The scenes whose objects are there now (those kept by DontDestroyOnLoad aside).
+        public static string[] LoadedScenes { get { return SceneObjects().Where(g => !g.keep && g.transform.parent == null && g.sceneName != null).Select(g => g.sceneName).Distinct().ToArray(); } }
         internal static IEnumerable<GameObject> AllObjects() { return objects.Where(g => !g.destroyed); }
         internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed && !g.IsAsset); }
         static IEnumerable<MonoBehaviour> LiveBehaviours()
@@ -275,7 +277,9 @@ namespace UnityEngine
                 Application.loadedLevelName = name; Application.loadedLevel = sceneOrder.IndexOf(name);
                 Time.levelLoadTime = Time.time;
             }
-            Compose(() => { build(); });
+            int first = objects.Count;
+            Compose(build);
+            foreach (var g in objects.Skip(first)) g.sceneName = name;
             if (!additive) foreach (var mb in LiveBehaviours()) if (mb.awoken) Call(mb, "OnLevelWasLoaded", sceneOrder.IndexOf(name), true);
         }
 
@@ -297,9 +301,9 @@ namespace UnityEngine
             if (ReferenceEquals(obj, null) || obj.destroyed) return;
             if (obj is GameObject g)
             {
-                foreach (var c in g.transform.children.ToArray()) DestroyNow(c.gameObject);
                 bool active = g.activeInHierarchy;
                 foreach (var mb in g.components.OfType<MonoBehaviour>().ToArray()) EndBehaviour(mb, active);
+                foreach (var c in g.transform.children.ToArray()) DestroyNow(c.gameObject);
                 g.destroyed = true;
                 foreach (var c in g.components) c.destroyed = true;
                 if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);

@@ -98,6 +98,7 @@ public class GalleryTests
 
         Harness.Boot(dir);
         Assert.False(Harness.Live<GalleryUnlockedItems>().IsAreaLocked(4));
+        Assert.Equal(200, GameStatsOverall._thisGameStats.SpoolReturnType);
     }
 
     static string AreaName(int i) { return Scenes.AreaSceneName(i); }
@@ -117,6 +118,31 @@ public class GalleryTests
         Assert.Equal("7", Row("Sonny Holiday", "TimesBucked"));
         Assert.Equal("3", Row("Pinky", "TimesBucked"));
         Assert.Equal("Buck Pinky: 3 / 50", Row("Patrick Penfold", "Task"));
-        Assert.Contains("300 / 5000", Row("Sylvester Stringvest", "Task"));
+        Assert.Equal("Run metres: 300 / 5000", Row("Sylvester Stringvest", "Task"));
+    }
+
+    [Fact]
+    public void Rules_OldSaveFlagsMigrate_UnlockedCharacterNeedsNoBox_TooFewCoinsBuysNoCharacter()
+    {
+        var dir = Harness.Boot();
+        PlayerPrefs.DeleteKey("GalleryUnlockedItemsOldSave");
+        foreach (var k in new[] { "CharUnlocked0", "CharUnlocked1", "CharUnlocked2", "CharUnlocked3", "CharUnlocked25", "AreaUnlocked0", "AreaUnlocked6" }) PlayerPrefs.SetInt(k, 1);
+        PlayerPrefs.Save();
+        Harness.Boot(dir);
+        var u = Harness.Live<GalleryUnlockedItems>();
+        Assert.False(u.IsCharacterLocked(25) || u.IsCharacterLocked(3) || u.IsAreaLocked(6));
+        Assert.True(u.IsCharacterLocked(4) && u.IsAreaLocked(1));
+        Assert.Equal(5, SavedInt("LoadCharacterCount"));
+
+        Harness.Do("call GalleryMenu.ViewCharacter 25", "call GalleryUnlockedItems.CheckUnlockStatusOfCharacter");
+        Assert.Equal("", u.unlockBoxDescription.text);
+        Assert.Equal("", Text("UnlockTask"));
+
+        Harness.Do("call GalleryMenu.ViewCharacter 36", "call GalleryUnlockedItems.CheckUnlockStatusOfCharacter");
+        Assert.Equal("0 / 1250", Text("Progress"));
+        Harness.Do("wait 0.6", "call GalleryUnlockedItems.BuyLockedCharacter");
+        Assert.True(Active("NotEnoughCoins"));
+        Assert.False(Active("NewUnlockWindow"));
+        Assert.True(u.IsCharacterLocked(36));
     }
 }

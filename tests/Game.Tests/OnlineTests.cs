@@ -13,27 +13,16 @@ public class OnlineTests : IDisposable
 {
     GameServer.GameServer server;
 
-    public OnlineTests() { WARAccountService.ResetService(); MessageBoxPlayer.waitingMessageShowing = false; }
-
     public void Dispose()
     {
         server?.Stop();
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
-        WARAccountService.ResetService();
-        System.IO.File.AppendAllText("/tmp/onlinelogs.txt", "=====\n" + Harness.Log);
     }
 
     void Serve()
     {
         server = GameServer.GameServer.Start(0);
         Environment.SetEnvironmentVariable("GAME_SERVER", server.BaseUrl);
-    }
-
-    /// A later start of the program on the same save (the sign-in token lived only in the last one).
-    static void LaterRun(string dir)
-    {
-        WARAccountService.ResetService();
-        Harness.Boot(dir);
     }
 
     static void Register(string name, string email = null)
@@ -79,7 +68,7 @@ public class OnlineTests : IDisposable
         Assert.Contains("Username: alice", screen);
         Assert.Contains("Nickname: alice", screen);
 
-        LaterRun(null);  // another device: the name is taken
+        Harness.Boot();  // another device: the name is taken
         Register("alice", "other@mail.example");
         Assert.Contains("MessageBox1Label: The username and/or email address is not available.", Harness.Screen());
         Assert.Contains("[Social] SocialMenu2", Harness.Screen());
@@ -91,7 +80,7 @@ public class OnlineTests : IDisposable
         Serve();
         Harness.Boot();
         Register("alice");
-        LaterRun(null);
+        Harness.Boot();
         Harness.Do("type Account_Username alice", "type Account_Password wrong1", "call OnlineStatic.SocialMenu1_Screen1_Login");
         Assert.Contains("MessageBox1Label: Your username or password is incorrect.", Harness.Screen());
         Ok();
@@ -102,7 +91,7 @@ public class OnlineTests : IDisposable
 
         server.Stop();
         Environment.SetEnvironmentVariable("GAME_SERVER", null);
-        LaterRun(null);
+        Harness.Boot();
         Harness.Do("type Account_Username alice", "type Account_Password secret1", "call OnlineStatic.SocialMenu1_Screen1_Login");
         Assert.Contains("MessageBox1Label: Unable to connect. Please ensure you are connected to the internet.", Harness.Screen());
         Assert.Contains("[Social] SocialMenu1", Harness.Screen());
@@ -121,7 +110,7 @@ public class OnlineTests : IDisposable
         Assert.Contains("MessageBox1Label: Successfully logged in.", Harness.Screen());
         Assert.Contains("Username: goatfan", Harness.Screen());
 
-        LaterRun(dir);  // the saved sign-in, and its permissions checked
+        Harness.Boot(dir);  // the saved sign-in, and its permissions checked
         Harness.Do("wait 1.5");
         Assert.Contains("[Social] SocialMenu4", Harness.Screen());
         Assert.True(BoxDown());
@@ -140,7 +129,7 @@ public class OnlineTests : IDisposable
         Facebook("goatfan");
         server.Stop();
         Serve();  // a server that no longer knows the saved Facebook token
-        LaterRun(dir);
+        Harness.Boot(dir);
         Harness.Do("wait 1.5");
         Assert.Contains("You have been logged out.", Harness.Screen());
         Assert.Contains("[Social] SocialMenu1", Harness.Screen());
@@ -177,13 +166,15 @@ public class OnlineTests : IDisposable
         OtherFacebookPlayer("fbfriend");
         Harness.Boot();
         Register("bobby");
-        LaterRun(null);
+        Harness.Boot();
         Facebook("goatfan");
         Harness.Do("call SocialMenuButtons_LeaderboardTabs.SearchButtonClick", "type SearchUser_SearchBox bob", "wait 2.1");
-        Assert.Equal(1, Count("Nickname: bobby"));
+        Assert.Equal((1, 1), (Count("Nickname: bobby"), Count("Label: ADD")));
         Harness.Do("call SocialMenuButtons_Search.AddFriend");
         Assert.Equal(0, Count("Label: ADD"));
-        Harness.Do("call SocialMenuButtons_LeaderboardTabs.FacebookButtonClick", "call SocialMenuButtons_FacebookFriends.AddFacebookFriend");
+        Harness.Do("call SocialMenuButtons_LeaderboardTabs.FacebookButtonClick");
+        Assert.Equal((1, 1), (Count("Nickname: fbfriend"), Count("Label: ADD")));
+        Harness.Do("call SocialMenuButtons_FacebookFriends.AddFacebookFriend");
         Assert.Equal(0, Count("Label: ADD"));
         Harness.Do("call SocialMenuButtons_LeaderboardTabs.FriendsButtonClick");
         Assert.Contains("TotalFriends: 3", Harness.Screen());
@@ -204,7 +195,7 @@ public class OnlineTests : IDisposable
         EncryptionTelsavan._thisEncryption.EncryptThisDataInt("HighScoreHard", 987);
         PlayerPrefs.SetInt(UnsentKey, 4096);
         PlayerPrefs.Save();
-        LaterRun(dir);
+        Harness.Boot(dir);
         Assert.Equal(2048, PlayerPrefs.GetInt(UnsentKey));
         Harness.Do("call SocialMenuButtons_LeaderboardTabs.LeaderboardButtonClick");
         Assert.Contains("Score: 987", Harness.Screen());
@@ -214,7 +205,7 @@ public class OnlineTests : IDisposable
     static void RunToPostGame()
     {
         Harness.PlayHard();
-        Harness.Do("wait 2", "call CarHandler.GameOver", "wait 5");
+        Harness.Do("call CarHandler.GameOver", "wait 4.5");
     }
 
     [Fact]

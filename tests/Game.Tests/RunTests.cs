@@ -12,18 +12,19 @@ public class RunTests
     static void Practice(bool tutorial = false, int garm = 0, int horn = 0, SaveAndLoadItemsChosen.GARM_EFFECT effect = 0, Action saved = null)
     {
         Harness.Boot();
+        GameStartIntro.AnimRange_Start = 0; // as in a fresh program (a tutorial's restart raises it)
         if (!tutorial) Harness.Do("slide Tutorial 0");
-        saved?.Invoke();
         SaveAndLoadItemsChosen.GarmChosen = garm;
         SaveAndLoadItemsChosen.HornChosen = horn;
         SaveAndLoadItemsChosen.Garm_Effect(effect);
+        saved?.Invoke();
         Harness.Do("call Menu.BeingPractiseMode", "wait 3");
     }
 
     static Transform Goat { get { return References.goat.transform; } }
     static GameObject Ui(string name) { return References.UI.transform.parent.Find(name).gameObject; }
 
-    /// Runs frames until the condition holds (at most the given simulated seconds).
+    /// Runs frames until the condition holds (for at most the given seconds of play).
     static bool Until(Func<bool> condition, float seconds)
     {
         for (float end = Time.realtimeSinceStartup + seconds; !condition() && Time.realtimeSinceStartup < end;) Engine.Step();
@@ -99,12 +100,13 @@ public class RunTests
     [Fact]
     public void J29_Running_ScoreAndDistanceGrow_AreasScrollRecycleAndSetSpawnRates()
     {
-        Practice(garm: 11, effect: SaveAndLoadItemsChosen.GARM_EFFECT.EXTRA_HIT_IRON);
+        Practice();
         var first = AreaSpawner.instance.pooledAreas.Single(a => a.activeSelf && a.transform.position.z < 0);
         float z = first.transform.position.z, distance = float.Parse(UICurryGoat.FinalDistance());
         Harness.Do("wait 1");
         Assert.True(first.transform.position.z < z - 20, "the area scrolls towards the goat");
         Assert.True(float.Parse(UICurryGoat.FinalDistance()) > distance + 5);
+        NoCrates();
         Assert.True(Until(() => !first.activeSelf, 6), "the area run through is recycled");
         var active = AreaSpawner.instance.pooledAreas.Where(a => a.activeSelf).OrderBy(a => a.transform.position.z).ToArray();
         Assert.Equal(2, active.Length);
@@ -129,36 +131,187 @@ public class RunTests
         Assert.True(Until(() => !power.gameObject.activeSelf, 4));
         Assert.True(Ui("MagnetUI").activeSelf && References.goat.transform.Find("GoatMagnet").gameObject.activeSelf);
         int before = UICurryGoat.coinsCollected;
-        CoinAI pulled = null;
-        Assert.True(Until(() => (pulled = UnityEngine.Object.FindObjectsOfType<CoinAI>().FirstOrDefault(c => !c.thisAreaMovement.enabled)) != null, 4), "a coin in the field is pulled");
+        Assert.True(Until(() => UnityEngine.Object.FindObjectsOfType<CoinAI>().Any(c => !c.thisAreaMovement.enabled), 4), "a coin in the field is pulled");
         Assert.True(Until(() => UICurryGoat.coinsCollected > before, 2));
+
+        // The run's coins go to the bank once the run ends and the post-game screen opens.
+        int bank = GameStatsOverall._thisGameStats.SpoolReturnType;
+        References.gameLogic.GetComponent<ObstacleSpawner>().RestartSpawningCrates();
+        CrateHit();
+        Harness.Do("wait 5");
+        Assert.Equal(bank + UICurryGoat.coinsCollected, GameStatsOverall._thisGameStats.SpoolReturnType);
+        Assert.Contains("Coins: " + UICurryGoat.coinsCollected, Harness.Screen());
         NoExceptions();
     }
 
     [Fact]
     public void J32_PowerUps_MagnetMagicHayAndSuperDrinkLastTheirUpgradedDurations()
     {
-        // Shop levels 3, 2 and 1 as the shop saves them; the magnet outfit adds a second, a drink bonus two.
-        Practice(effect: SaveAndLoadItemsChosen.GARM_EFFECT.MAGNET_1, saved: () =>
+        // Shop levels 5, 2 and 1 as the shop saves them; the herb outfit adds two seconds to the hay, magnet and drink
+        // outfit bonuses one and two.
+        Practice(effect: SaveAndLoadItemsChosen.GARM_EFFECT.HERB_2, saved: () =>
         {
             var save = EncryptionTelsavan._thisEncryption;
-            save.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 7f);
+            save.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 9f);
             save.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 6f);
             save.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 5f);
             save.EncryptThisDataIntLOWENCRYPTION("MagnamBonus", 2);
+            save.EncryptThisDataIntLOWENCRYPTION("MagnetBonus", 1);
         });
         Harness.Do("call MagnetSpawner.ActivateMagnetCo", "call MagnetSpawner.ActivateMagicHayCo", "call UICurryGoat.MagnamSuperEngage");
         float start = Time.time;
+        // The player keeps clear of further power-ups coming down the road.
+        bool Until(Func<bool> done, float seconds) => RunTests.Until(() =>
+        {
+            foreach (var p in UnityEngine.Object.FindObjectsOfType<MagnamAI>().Where(p => p.transform.position.z < 20))
+                Goat.position = new Vector3(p.transform.position.x > 0 ? p.transform.position.x - 6 : p.transform.position.x + 6, 0, 0);
+            return done();
+        }, seconds);
         Assert.True(Ui("MagnetUI").activeSelf && Ui("MagicHayUI").activeSelf && Ui("RampageUI").activeSelf && MagnetSpawner.magnamSuperActive);
         Assert.Equal(AreaMovement.OriginalSpeed * 1.3f, AreaMovement.speed);
         Assert.True(Until(() => Time.timeScale < 0.6f, 2), "magic hay slows time");
         Assert.True(Until(() => !Ui("MagicHayUI").activeSelf, 8));
-        Assert.InRange(Time.time - start, 2.8f, 3.2f);
-        Assert.True(Until(() => !Ui("MagnetUI").activeSelf, 8));
+        Assert.InRange(Time.time - start, 3.8f, 4.2f);
+        Assert.True(Until(() => !MagnetSpawner.magnamSuperActive, 8), "the drink's rampage ends (then its glow fades a second)");
         Assert.InRange(Time.time - start, 7.8f, 8.2f);
         Assert.Equal(1f, Time.timeScale);
-        Assert.True(Until(() => !MagnetSpawner.magnamSuperActive, 3));
-        Assert.InRange(Time.time - start, 7.8f, 8.3f);
+        Assert.True(Until(() => !Ui("MagnetUI").activeSelf, 4));
+        Assert.InRange(Time.time - start, 9.8f, 10.2f);
+        NoExceptions();
+    }
+
+    /// Steers into the next crate and waits for the hit.
+    static void CrateHit()
+    {
+        var crate = Meet<ObstacleAI>(4);
+        Assert.True(Until(() => crate.transform.position.z < -3, 3));
+    }
+
+    [Fact]
+    public void J33_Crates_RateByMode_AHitSpendsAProtectionOrEndsTheRun()
+    {
+        Practice(horn: 4, saved: () => SaveAndLoadItemsChosen.Horn_Effect(SaveAndLoadItemsChosen.HORN_EFFECT.IMPALE));
+        var items = SaveAndLoadItemsChosen._thisSaveAndLoadItemsChosen;
+        for (int i = 0; i < 10 && items.UniqueHornStuckCatRagdoll == null; i++)
+        {
+            var man = Meet<MandemsAI>(4);
+            Until(() => man.transform.position.z < 0 || items.UniqueHornStuckCatRagdoll != null, 3);
+        }
+        Assert.Same(References.goat.transform, items.UniqueHornStuckCatRagdoll.transform.parent);
+        CrateHit();
+        Assert.False(UICurryGoat.gameOver, "the impaled body");
+        Assert.Null(items.UniqueHornStuckCatRagdoll.transform.parent);
+
+        foreach (var (garm, kit, effect) in new[] { (13, "FootballGear", SaveAndLoadItemsChosen.GARM_EFFECT.EXTRA_HIT_FOOTBALL), (11, "IronGoatGear", SaveAndLoadItemsChosen.GARM_EFFECT.EXTRA_HIT_IRON) })
+        {
+            Practice(garm: garm, effect: effect);
+            var gear = (GameObject)typeof(SaveAndLoadItemsChosen).GetProperty(kit).GetValue(SaveAndLoadItemsChosen._thisSaveAndLoadItemsChosen);
+            Assert.Same(References.goat.transform, gear.transform.root);
+            CrateHit();
+            Assert.False(UICurryGoat.gameOver, kit);
+            Assert.Null(gear.transform.parent);
+        }
+        CrateHit();
+        Assert.True(UICurryGoat.gameOver);
+        Harness.Do("wait 1.6");
+        Assert.True(References.UI.activeSelf, "the post-game screen opens");
+        Assert.Contains("PostGameStatsScreen", Harness.Screen());
+
+        Harness.Boot();
+        Harness.Do("slide Tutorial 0");
+        Harness.PlayHard();
+        Assert.Equal(ENUMS.GAME_MODE.HARD, Menu.gameMode);
+        var crates = References.gameLogic.GetComponent<ObstacleSpawner>();
+        Assert.True(Until(() => crates.enabled, 4));
+        Harness.Do("wait 0.1");
+        Assert.InRange(crates.timeToWaitForNextSpawn, 0.49f, 0.5f);
+        Practice();
+        crates = References.gameLogic.GetComponent<ObstacleSpawner>();
+        Assert.True(Until(() => crates.enabled, 4));
+        Harness.Do("wait 0.1");
+        Assert.InRange(crates.timeToWaitForNextSpawn, 0.95f, 1f);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void J40_RunExtras_PoliceSirenWatchDistanceHaloRevive()
+    {
+        Practice(garm: 6, effect: SaveAndLoadItemsChosen.GARM_EFFECT.POLICE_DONT_RUN);
+        Assert.True(Ui("TouchGoat").activeSelf);
+        var lights = SaveAndLoadItemsChosen._thisSaveAndLoadItemsChosen.PohLeaseHatAudioSource.transform.Find("PoliceLight/A").gameObject;
+        Harness.Do("call PoliceGoatSirenAI.TurnOnOffPoliceSirens");
+        Assert.False(lights.activeSelf);
+        Harness.Do("call PoliceGoatSirenAI.TurnOnOffPoliceSirens");
+        Assert.True(lights.activeSelf);
+
+        Practice(effect: SaveAndLoadItemsChosen.GARM_EFFECT.INTELLIGENT_WATCH);
+        Harness.Do("wait 0.5");
+        Assert.Matches(@"Distance: \d+m", Harness.Screen());
+        Assert.InRange(float.Parse(Harness.Live<IntellyWoch>().disRan.text.TrimEnd('m')), float.Parse(UICurryGoat.FinalDistance()) - 2, float.Parse(UICurryGoat.FinalDistance()));
+
+        Practice(horn: 5);
+        var halo = References.goat.GetComponentsInChildren<HaloRingMoveUp>(true).Single();
+        CrateHit();
+        Assert.True(References.goat.GetComponent<CarHandler>().displayGameOver);
+        Assert.False(UICurryGoat.gameOver);
+        Assert.True(halo.enabled);
+        Harness.Do("wait 4.2");
+        Assert.False(References.goat.GetComponent<CarHandler>().displayGameOver, "revived");
+        Assert.Equal(0, EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("HaloHorns"));
+        Assert.Null(halo.transform.parent);
+        Assert.True(halo.transform.position.y > 0.5f, "the halo rises");
+        CrateHit();
+        Assert.True(UICurryGoat.gameOver, "no second life");
+        NoExceptions();
+    }
+
+    [Fact]
+    public void J27_StoryAndTutorial_ThroughToStartTurnsItOffAndRestartsTheRun()
+    {
+        Harness.Boot();
+        Harness.PlayHard();
+        var tutorial = Harness.Live<IntroStoryAndTutorial>();
+        Assert.Same(References.UI.transform.parent, tutorial.transform.parent);
+        Assert.Null(GameObject.Find("Time"));
+        GameObject next = tutorial.transform.Find("ContinueText").gameObject;
+        void Tap(string expect = null)
+        {
+            Assert.True(Until(() => next.activeSelf, 15), "the goat has finished talking");
+            if (expect != null) Assert.Contains(expect, Harness.Screen());
+            Harness.Do("call IntroStoryAndTutorial.SkipToNextText");
+        }
+        Tap("GoatTalkingText: My best friend Billy is missing");
+        Tap(); Tap(); Tap("GoatTalkingText: So remember: dodge the boxes");
+        Harness.Do("wait 2", "call IntroStoryAndTutorial.TouchTutDone", "call IntroStoryAndTutorial.TouchTutDone");
+        Tap("let's buck a few people");
+        Assert.True(References.gameLogic.GetComponent<MansSpawner>().enabled);
+        Assert.False(References.gameLogic.GetComponent<ObstacleSpawner>().enabled);
+        Tap("Now let's try dodging a few boxes");
+        Assert.True(References.gameLogic.GetComponent<ObstacleSpawner>().enabled);
+        Assert.False(References.goat.GetComponent<CapsuleCollider>().enabled);
+        Tap("ContinueText: OK");
+        Tap();
+        Tap("ContinueText: Start!");
+        Harness.Do("wait 3");
+        Assert.Equal(0, PlayerPrefs.GetInt("ViewTut"));
+        Assert.Null(Harness.Live<IntroStoryAndTutorial>());
+        Assert.True(References.goat.GetComponent<CapsuleCollider>().enabled);
+        Assert.True(Until(() => References.gameLogic.GetComponent<ObstacleSpawner>().enabled, 4), "the restarted run spawns");
+        Assert.NotNull(GameObject.Find("Time"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Rules_RampageShrugsOffCrates_AndTheGoatStaysOnTheRoad()
+    {
+        Practice();
+        Harness.Do("wait 2", "call UICurryGoat.MagnamSuperEngage");
+        CrateHit();
+        Assert.False(UICurryGoat.gameOver, "no crate branch while the drink's rampage lasts");
+        Assert.Equal(1.5f, References.goat.GetComponent<CapsuleCollider>().radius);
+        Goat.position = new Vector3(14, 0, 0);
+        Harness.Do("wait 1.1");
+        Assert.Equal(10.5f, Goat.position.x);
         NoExceptions();
     }
 }

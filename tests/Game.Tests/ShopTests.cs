@@ -7,9 +7,9 @@ using Xunit;
 public class ShopTests
 {
     /// A later run of the game with the given coins in the bank, saved the way the game saves its money.
-    internal static string BootWithCoins(int coins)
+    internal static string BootWithCoins(int coins, string dir = null)
     {
-        var dir = Harness.Boot();
+        dir = Harness.Boot(dir);
         GameStatsOverall._thisGameStats.SpoolReturnType = coins;
         GameStatsOverall._thisGameStats.SaveMoneyUpdate();
         PlayerPrefs.Save();
@@ -148,5 +148,31 @@ public class ShopTests
         Assert.False(Active("PurchaseDescription"));
         Assert.Equal(10, Bank);
         Assert.DoesNotContain("Exception", Harness.Log.ToString());
+    }
+
+    [Fact]
+    public void Rules_LastUpgradeReachesMax_LockedOutfitIsOnlyPreviewed()
+    {
+        var dir = Harness.Boot();
+        PlayerPrefs.SetInt("PowerMagnetUpdgrade", 4);
+        PlayerPrefs.Save();
+        BootWithCoins(5200, dir);
+        Assert.Equal("$5000", Text("MagnetPrice"));
+        Harness.Do("call Shop.PowerUpsBuy 0", "call Shop.PowerUpsBuy 0");
+        Assert.Equal("MAX", Text("MagnetPrice"));
+        Assert.Equal("MAGNET DURATION: 9 SECONDS", Text("MagnetDuration"));
+        Assert.Equal(9f, Saved("MagnetTimer"));
+        Assert.Equal(200, Bank);
+        Assert.Equal(5, PlayerPrefs.GetInt("PowerMagnetUpdgrade"));
+
+        Harness.Do("call Shop.NavButtonPressed 1", "call Shop.GarmsSelected 6");
+        Assert.Equal("Police Goat", Text("GarmName"));
+        Assert.Equal(0, SaveAndLoadItemsChosen.GarmChosen);
+        Assert.True(Harness.Live<Shop>().IllegalItemSelected());
+        Harness.Do("call Shop.NavButtonPressed 2");
+        Assert.False(Harness.Live<Shop>().IllegalItemSelected());
+        Assert.Equal(0, SaveAndLoadItemsChosen.GarmChosen);
+        Harness.Do("call Shop.NavButtonPressed 1");
+        Assert.Equal("Sylvannus", Text("GarmName"));
     }
 }
