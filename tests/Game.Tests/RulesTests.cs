@@ -70,6 +70,7 @@ public class RulesTests
     {
         Engine.DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Engine.Reset();
+        UnityEngine.Random.HostSeed(1);  // the split parts are drawn at random
         return new GameObject("EncryptionTelsavan").AddComponent<EncryptionTelsavan>();
     }
 

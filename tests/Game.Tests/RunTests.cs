@@ -134,13 +134,14 @@ public class RunTests
         Assert.True(Until(() => UnityEngine.Object.FindObjectsOfType<CoinAI>().Any(c => !c.thisAreaMovement.enabled), 4), "a coin in the field is pulled");
         Assert.True(Until(() => UICurryGoat.coinsCollected > before, 2));
 
-        // The run's coins go to the bank once the run ends and the post-game screen opens.
+        // The run's coins go to the bank and its score to experience once the run ends and the post-game screen opens.
         int bank = GameStatsOverall._thisGameStats.SpoolReturnType;
         References.gameLogic.GetComponent<ObstacleSpawner>().RestartSpawningCrates();
         CrateHit();
         Harness.Do("wait 5");
         Assert.Equal(bank + UICurryGoat.coinsCollected, GameStatsOverall._thisGameStats.SpoolReturnType);
         Assert.Contains("Coins: " + UICurryGoat.coinsCollected, Harness.Screen());
+        Assert.Equal(int.Parse(UICurryGoat.FinalScore()), XP._thisXP._XP);
         NoExceptions();
     }
 
