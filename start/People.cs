@@ -17,13 +17,9 @@ public static partial class Scenes
         var midas = UnityEngine.Object.FindObjectOfType<GoldCoinMidasTouchBounceEffect>();
         if (midas != null && midas.coinPrefab != null) midas.coinPrefab.SetActive(false);
 
-        // The side barriers hold the goat's body only (in the project's collision matrix their layer meets no other
-        // layer), so people crossing the road and the goat's magnet field pass them.
-        LayerMask.SetName(10, "Boundaries");
-        LayerMask.SetName(11, "Goat");
-        RunGoat.layer = 11;
-        foreach (var b in UnityEngine.Object.FindObjectsOfType<Boundaries>()) b.gameObject.layer = 10;
-        for (int l = 0; l < 32; l++) Physics.IgnoreLayerCollision(10, l, l != 11);
+        // The side barriers hold the goat's body only (see the collision matrix in Layers).
+        RunGoat.layer = LayerMask.NameToLayer("Goat");
+        foreach (var b in UnityEngine.Object.FindObjectsOfType<Boundaries>()) b.gameObject.layer = LayerMask.NameToLayer("Boundaries");
     }
 
     /// Character i: the upright body the goat hits first, then the ragdoll the later hits re-launch.

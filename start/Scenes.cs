@@ -27,6 +27,11 @@ public static partial class Scenes
         LayerMask.SetName(5, "UI");
         LayerMask.SetName(8, "Mans");
         LayerMask.SetName(9, "MansRagdoll");
+        LayerMask.SetName(10, "Boundaries");
+        LayerMask.SetName(11, "Goat");
+        // The project's collision matrix: the side barriers meet the goat's layer only, so people crossing the road
+        // and the goat's magnet field pass them.
+        for (int l = 0; l < 32; l++) Physics.IgnoreLayerCollision(10, l, l != 11);
     }
 
     static void Compose(Action build)
