@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine's analytics and the namespaces the scripts import: analytics calls are printed, nothing is sent.
-using System.Collections.Generic;
 
 namespace UnityEngine.Cloud.Analytics
 {

@@ -29,7 +29,6 @@ namespace UnityEngine
         class InvokeEntry { public MonoBehaviour mb; public string method; public float time, repeat; }
 
         public static void RegisterScene(string name, Action build) { if (!scenes.ContainsKey(name)) sceneOrder.Add(name); scenes[name] = build; }
-        public static string[] SceneNames { get { return sceneOrder.ToArray(); } }
 
         /// Wipes every object, coroutine, timer, input and time value: a fresh start of the program.
         public static void Reset()
@@ -275,7 +274,6 @@ namespace UnityEngine
                 foreach (var g in SceneObjects().Where(g => g.transform.parent == null && !g.keep).ToArray()) DestroyNow(g);
                 destroyQueue.RemoveAll(d => d.Key.destroyed);
                 Application.loadedLevelName = name; Application.loadedLevel = sceneOrder.IndexOf(name);
-                Time.levelLoadTime = Time.time;
             }
             int first = objects.Count;
             Compose(build);
@@ -432,7 +430,6 @@ namespace UnityEngine
     }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public class AsyncOperation : YieldInstruction
     {
         internal string scene; internal bool additive;

@@ -10,8 +10,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
     public class AnimationEvent
     {
@@ -38,18 +36,16 @@ namespace UnityEngine
         public string name { get; internal set; }
         public AnimationClip clip { get { return clipRef; } }
         public float length { get { return clipRef.length; } }
-        public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
     }
     public class Animation : Behaviour, IEnumerable<AnimationState>
     {
         readonly List<AnimationState> states = new List<AnimationState>();
         public AnimationClip clip;
-        public bool playAutomatically = true, animatePhysics;
+        public bool animatePhysics;
         public WrapMode wrapMode;
         public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
         public IEnumerator<AnimationState> GetEnumerator() { return states.GetEnumerator(); }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return states.GetEnumerator(); }
-        public int GetClipCount() { return states.Count; }
         public void AddClip(AnimationClip c, string name)
         {
             states.RemoveAll(s => s.name == name);
@@ -60,8 +56,7 @@ namespace UnityEngine
         public bool isPlaying { get { return states.Any(s => s.enabled); } }
         public bool IsPlaying(string name) { var s = this[name]; return s != null && s.enabled; }
         public bool Play() { return clip != null && Play(StateOf(clip).name); }
-        public bool Play(PlayMode mode) { return Play(); }
-        public bool Play(string name, PlayMode mode = PlayMode.StopSameLayer)
+        public bool Play(string name)
         {
             var s = this[name];
             if (s == null) return false;
@@ -70,14 +65,12 @@ namespace UnityEngine
             s.enabled = true;
             return true;
         }
-        public void CrossFade(string name, float fade = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { Play(name); }
+        public void CrossFade(string name, float fade = 0.3f) { Play(name); }
         public void Blend(string name, float weight = 1f, float fade = 0.3f) { var s = this[name]; if (s != null) { s.weight = weight; s.enabled = true; } }
-        public AnimationState PlayQueued(string name, QueueMode q = QueueMode.CompleteOthers) { Play(name); return this[name]; }
         public void Stop() { foreach (var s in states) { s.enabled = false; s.time = 0; } }
         public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
         public void Rewind() { foreach (var s in states) s.time = 0; }
         public void Rewind(string name) { var s = this[name]; if (s != null) s.time = 0; }
-        public void Sample() { }
         AnimationState StateOf(AnimationClip c)
         {
             var s = states.FirstOrDefault(x => x.clip == c);
@@ -105,39 +98,25 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal int hash; internal float time;
+        internal int hash;
         public bool IsName(string name) { return Animator.StringToHash(name) == hash; }
-        public float normalizedTime { get { return time; } }
-        public int fullPathHash { get { return hash; } }
-        public int shortNameHash { get { return hash; } }
     }
-    public class RuntimeAnimatorController : Object { }
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-        int state; float stateTime;
-        public float speed = 1f;
-        public bool applyRootMotion;
-        public RuntimeAnimatorController runtimeAnimatorController;
+        int state;
         public static int StringToHash(string name) { unchecked { int h = 17; foreach (char c in name) h = h * 31 + c; return h; } }
         public void Play(string name, int layer = -1, float t = 0) { Play(StringToHash(name), layer, t); }
-        public void Play(int hash, int layer = -1, float t = 0) { state = hash; stateTime = t; }
+        public void Play(int hash, int layer = -1, float t = 0) { state = hash; }
         public void CrossFade(string name, float fade, int layer = -1, float t = 0) { Play(name, layer, t); }
         public void CrossFade(int hash, float fade, int layer = -1, float t = 0) { Play(hash, layer, t); }
-        public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
-        public void SetTrigger(int id) { parameters[id] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(StringToHash(name)); }
         public void SetBool(string name, bool v) { parameters[StringToHash(name)] = v; }
         public void SetBool(int id, bool v) { parameters[id] = v; }
-        public bool GetBool(string name) { return parameters.TryGetValue(StringToHash(name), out var v) && v is bool b && b; }
         public void SetFloat(string name, float v) { parameters[StringToHash(name)] = v; }
         public void SetFloat(int id, float v) { parameters[id] = v; }
         public float GetFloat(string name) { return parameters.TryGetValue(StringToHash(name), out var v) && v is float f ? f : 0; }
-        public void SetInteger(string name, int v) { parameters[StringToHash(name)] = v; }
-        public void SetInteger(int id, int v) { parameters[id] = v; }
         public void StopPlayback() { }
-        public void Rebind() { parameters.Clear(); state = 0; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { hash = state, time = stateTime }; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { hash = state }; }
         // The skeleton under the Animator: while it is off (a ragdoll) physics moves the bones; turned on again it poses them.
         Transform[] bones; Transform[] boneParents; Vector3[] bonePositions; Quaternion[] boneRotations; bool posed;
         internal void Advance(float dt)
@@ -154,14 +133,13 @@ namespace UnityEngine
                 for (int i = 1; i < bones.Length; i++)
                     if (bones[i] != null && bones[i].parent == boneParents[i]) { bones[i].localPosition = bonePositions[i]; bones[i].localRotation = boneRotations[i]; }
             posed = true;
-            stateTime += dt * speed;
         }
     }
 
     public class AudioClip : Object
     {
         public float length;
-        public int samples, channels = 1, frequency = 44100;
+        public int channels = 1, frequency = 44100;
     }
     public class AudioSource : Behaviour
     {
@@ -174,128 +152,76 @@ namespace UnityEngine
         public bool isPlaying { get { return playing && clip != null && (loop || Time.time - startedAt < clip.length / Math.Max(0.01f, Math.Abs(pitch))); } }
         public void Play() { playing = true; startedAt = Time.time; }
         public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }
-        public void UnPause() { playing = true; }
-        public void PlayOneShot(AudioClip c) { lastOneShot = c; }
-        public void PlayOneShot(AudioClip c, float volumeScale) { lastOneShot = c; }
-        public AudioClip lastOneShot;
-        public static void PlayClipAtPoint(AudioClip c, Vector3 p) { }
+        public void PlayOneShot(AudioClip c) { }
+        public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
-    public class AudioReverbFilter : Behaviour { public float room, reverbLevel, decayTime = 1f; }
+    public class AudioReverbFilter : Behaviour { public float reverbLevel, decayTime = 1f; }
     public class AudioListener : Behaviour
     {
         public static float volume = 1f;
-        public static bool pause;
     }
 
     public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f, orthographicSize = 5f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
-        public bool orthographic;
-        public Color backgroundColor;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public int cullingMask = -1;
-        public RenderTexture targetTexture;
         public float aspect { get { return (float)Screen.width / Screen.height; } set { } }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
         public static Camera main { get { var g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.GetComponent<Camera>(); } }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.position + transform.rotation * new Vector3(p.x / Screen.width - 0.5f, p.y / Screen.height - 0.5f, p.z); }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-            return new Vector3((l.x + 0.5f) * Screen.width, (l.y + 0.5f) * Screen.height, l.z);
-        }
-        public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
-        public void Render() { }
     }
-    public class RenderTexture : Texture { public RenderTexture(int w, int h, int d) { width = w; height = h; } public static RenderTexture active; }
 
-    public enum LightShadows { None, Hard, Soft }
-    public enum LightType { Spot, Directional, Point, Area }
     public class Light : Behaviour
     {
         public float intensity = 1f, range = 10f, spotAngle = 30f, shadowStrength = 1f;
         public Color color = Color.white;
-        public LightShadows shadows;
-        public LightType type = LightType.Directional;
     }
 
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
     public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        public Shader shader;
         public Texture mainTexture;
-        public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+        public Vector2 mainTextureScale = Vector2.one;
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Material(Shader s) { shader = s; }
-        public Material(Material m) { shader = m.shader; mainTexture = m.mainTexture; foreach (var kv in m.props) props[kv.Key] = kv.Value; name = m.name; }
         internal Material() { }
         public void SetColor(string n, Color c) { props[n] = c; }
         public Color GetColor(string n) { return props.TryGetValue(n, out var v) && v is Color c ? c : Color.white; }
         public void SetFloat(string n, float f) { props[n] = f; }
         public float GetFloat(string n) { return props.TryGetValue(n, out var v) && v is float f ? f : 0; }
         public void SetTexture(string n, Texture t) { props[n] = t; if (n == "_MainTex") mainTexture = t; }
-        public Texture GetTexture(string n) { return props.TryGetValue(n, out var v) ? v as Texture : n == "_MainTex" ? mainTexture : null; }
-        public bool HasProperty(string n) { return true; }
     }
     public class Renderer : Component
     {
         Material[] mats = { new Material() };
         public bool enabled = true, receiveShadows = true;
         public Material material { get { return mats[0]; } set { mats[0] = value; } }
-        public Material sharedMaterial { get { return mats[0]; } set { mats[0] = value; } }
         public Material[] materials { get { return mats; } set { mats = value; } }
-        public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
         public int sortingOrder;
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
-    public class LineRenderer : Renderer { }
-    public class TrailRenderer : Renderer { public float time = 5f; }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
-    public class Mesh : Object { }
-    public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
     public class ParticleSystem : Component
     {
         bool playing;
         public bool enableEmission = true, loop = true, playOnAwake = true;
-        public float emissionRate = 10f, startSize = 1f, startSpeed = 5f, startLifetime = 5f, duration = 5f, playbackSpeed = 1f, time, startRotation;
-        public Color startColor = Color.white;
-        public int particleCount { get; private set; }
-        public int maxParticles = 1000;
+        public float startSize = 1f, startSpeed = 5f, startLifetime = 5f, duration = 5f, playbackSpeed = 1f, time, startRotation;
         public bool isPlaying { get { return playing; } }
-        public bool isStopped { get { return !playing; } }
         public void Play() { playing = true; }
         public void Play(bool withChildren) { playing = true; }
         public void Stop() { playing = false; }
         public void Stop(bool withChildren) { playing = false; }
         public void Pause() { playing = false; }
-        public void Clear() { particleCount = 0; }
-        public void Clear(bool withChildren) { particleCount = 0; }
-        public void Emit(int count) { particleCount = Math.Min(maxParticles, particleCount + count); }
-        public void Simulate(float t) { time += t; }
-        public bool IsAlive() { return playing; }
+        public void Clear() { }
+        public void Clear(bool withChildren) { }
     }
 
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, DXT1 = 10, DXT5 = 12 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
     public class Texture : Object
     {
         public int width, height;
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
     }
     /// Pixels are kept, so a captured screen encodes to a real (blank) PNG.
     public class Texture2D : Texture
@@ -306,10 +232,6 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { Resize(width, height); this.format = format; }
         internal Texture2D() { Resize(2, 2); }
         public bool Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-        public void SetPixels(Color[] c) { pixels = (Color[])c.Clone(); }
         public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, false); }
         public void ReadPixels(Rect source, int destX, int destY, bool mipmap) { }
         public void Apply() { }
@@ -360,29 +282,16 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
-        public Rect rect;
         public Vector2 pivot;
-        public static Sprite Create(Texture2D t, Rect r, Vector2 pivot) { return new Sprite { texture = t, rect = r, pivot = pivot }; }
+        public static Sprite Create(Texture2D t, Rect r, Vector2 pivot) { return new Sprite { texture = t, pivot = pivot }; }
         public static Sprite Create(Texture2D t, Rect r, Vector2 pivot, float pixelsPerUnit) { return Create(t, r, pivot); }
     }
-    public class Font : Object { }
-
-    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
     public static class RenderSettings
     {
         public static Material skybox;
         public static bool fog;
         public static Color fogColor, ambientLight;
-        public static float fogDensity, fogStartDistance, fogEndDistance, ambientIntensity = 1f;
-        public static FogMode fogMode;
+        public static float fogStartDistance, fogEndDistance, ambientIntensity = 1f;
     }
-    public static class QualitySettings { public static int antiAliasing, vSyncCount; public static void SetQualityLevel(int l) { } }
-    public static class SystemInfo
-    {
-        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
-        public static string deviceModel { get { return "Stand-in"; } }
-        public static int systemMemorySize { get { return 2048; } }
-    }
-    public static class Handheld { public static void Vibrate() { } }
     public static class GUI { public static string TextArea(Rect r, string text) { return text; } }
 }

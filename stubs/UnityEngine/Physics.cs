@@ -13,8 +13,6 @@ namespace UnityEngine
         None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
         FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
     }
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
 
     public class Rigidbody : Component
     {
@@ -22,9 +20,6 @@ namespace UnityEngine
         public bool isKinematic, useGravity = true, detectCollisions = true, freezeRotation;
         public float mass = 1f, drag, angularDrag = 0.05f, maxAngularVelocity = 7f;
         public RigidbodyConstraints constraints;
-        public CollisionDetectionMode collisionDetectionMode;
-        public RigidbodyInterpolation interpolation;
-        public Vector3 centerOfMass;
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -37,7 +32,6 @@ namespace UnityEngine
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
         public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
         public void AddRelativeTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeTorque(new Vector3(x, y, z), mode); }
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * force, mode); }
         public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
         public void AddTorque(Vector3 torque, ForceMode mode)
         {
@@ -45,18 +39,8 @@ namespace UnityEngine
             angularVelocity += mode == ForceMode.Force ? torque * (Time.fixedDeltaTime / mass) : mode == ForceMode.Impulse ? torque / mass : torque;
         }
         public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { AddTorque(transform.rotation * torque, mode); }
-        public void AddExplosionForce(float force, Vector3 at, float radius, float up = 0, ForceMode mode = ForceMode.Force)
-        {
-            Vector3 d = transform.position - at;
-            float dist = d.magnitude;
-            if (dist > radius && radius > 0) return;
-            AddForce((dist > 0 ? d / dist : Vector3.up) * force * (radius > 0 ? 1 - dist / radius : 1), mode);
-        }
         public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion q) { transform.rotation = q; }
         public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
-        public bool IsSleeping() { return velocity == Vector3.zero; }
 
         internal void Integrate(float step)
         {
@@ -87,7 +71,6 @@ namespace UnityEngine
         internal bool enabledFlag = true;
         public bool enabled { get { return enabledFlag; } set { enabledFlag = value; } }
         public bool isTrigger;
-        public PhysicMaterial material, sharedMaterial;
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
         internal virtual Vector3 LocalSize { get { return Vector3.one; } }
@@ -121,8 +104,6 @@ namespace UnityEngine
             get { float d = radius * 2, h = Math.Max(height, d); return new Vector3(direction == 0 ? h : d, direction == 1 ? h : d, direction == 2 ? h : d); }
         }
     }
-    public class MeshCollider : Collider { public bool convex; }
-    public class PhysicMaterial : Object { public float bounciness, dynamicFriction, staticFriction; }
 
     public struct Bounds
     {
@@ -149,13 +130,11 @@ namespace UnityEngine
         public ContactPoint[] contacts { get; internal set; }
     }
 
-    public class Joint : Component { public Rigidbody connectedBody; public float breakForce = float.PositiveInfinity, breakTorque = float.PositiveInfinity; }
+    public class Joint : Component { public Rigidbody connectedBody; public float breakTorque = float.PositiveInfinity; }
     public struct SoftJointLimit { public float limit, bounciness, contactDistance; }
     public class CharacterJoint : Joint { public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit, swing2Limit; }
-    public class HingeJoint : Joint { }
     public class FixedJoint : Joint { }
-    public class Cloth : Component { public bool enabled = true; public ClothSphereColliderPair[] sphereColliders; public CapsuleCollider[] capsuleColliders; }
-    public struct ClothSphereColliderPair { public SphereCollider first, second; public ClothSphereColliderPair(SphereCollider a, SphereCollider b) { first = a; second = b; } }
+    public class Cloth : Component { }
 
     public struct LayerMask
     {
@@ -165,8 +144,6 @@ namespace UnityEngine
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         public static void SetName(int layer, string name) { names[layer] = name; }
         public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
-        public static string LayerToName(int layer) { return names[layer] ?? ""; }
-        public static int GetMask(params string[] layers) { return layers.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | (1 << l)); }
     }
 
     public static class Physics

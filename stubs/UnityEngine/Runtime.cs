@@ -11,16 +11,10 @@ namespace UnityEngine
         static float scaledTime, unscaled, dt;
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float maximumDeltaTime = 0.3333333f;
         public static int frameCount { get; private set; }
-        internal static float levelLoadTime;
         public static float time { get { return scaledTime; } }
         public static float deltaTime { get { return Engine.inFixed ? fixedDeltaTime : dt; } }
-        public static float unscaledDeltaTime { get { return timeScale == 0 ? FrameLength : dt / timeScale; } }
-        public static float unscaledTime { get { return unscaled; } }
         public static float realtimeSinceStartup { get { return unscaled; } }
-        public static float timeSinceLevelLoad { get { return scaledTime - levelLoadTime; } }
-        public static float fixedTime { get { return scaledTime; } }
         static float FrameLength { get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60); } }
         internal static void BeginFrame()
         {
@@ -29,32 +23,25 @@ namespace UnityEngine
             scaledTime += dt;
             unscaled += FrameLength;
         }
-        internal static void Reset() { scaledTime = unscaled = dt = levelLoadTime = 0; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
+        internal static void Reset() { scaledTime = unscaled = dt = 0; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
     }
 
     public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer, LinuxPlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
         public static int targetFrameRate = -1;
         public static string loadedLevelName { get; internal set; }
         public static int loadedLevel { get; internal set; } = -1;
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static string persistentDataPath { get { Directory.CreateDirectory(Engine.DataPath); return Path.GetFullPath(Engine.DataPath); } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string version { get { return "1.0"; } }
-        public static bool runInBackground;
         public static void LoadLevel(string name) { Engine.QueueLoad(name, false); }
         public static void LoadLevelAdditive(string name) { Engine.QueueLoad(name, true); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.QueueAsync(name, false); }
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Engine.QueueAsync(name, true); }
         public static void OpenURL(string url) { Engine.Output("[OpenURL] " + url); }
         public static void Quit() { Engine.Quit(); }
-        public static void CaptureScreenshot(string file) { File.WriteAllBytes(Path.Combine(persistentDataPath, file), new byte[0]); }
     }
 
     public static class Debug
@@ -66,12 +53,7 @@ namespace UnityEngine
         public static void LogError(object message) { Log(message); }
         public static void LogError(object message, Object context) { Log(message); }
         public static void LogException(Exception ex) { Log(ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
         public static void Break() { }
-        public static bool isDebugBuild { get { return false; } }
     }
 
     /// Art paths give blank placeholder assets (one per path); prefab paths give what the start registered.
@@ -134,7 +116,6 @@ namespace UnityEngine
         public static string GetString(string key, string def) { return Get(key, def); }
         public static void SetInt(string key, int value) { Prefs[key] = value; }
         public static void SetFloat(string key, float value) { Prefs[key] = value; }
-        public static void SetString(string key, string value) { Prefs[key] = value; }
         public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
         public static void DeleteKey(string key) { Prefs.Remove(key); }
         public static void DeleteAll() { Prefs.Clear(); }
@@ -151,7 +132,7 @@ namespace UnityEngine
     {
         public Vector2 position, deltaPosition;
         public TouchPhase phase;
-        public int fingerId, tapCount;
+        public int tapCount;
         public float deltaTime;
     }
     public enum KeyCode { None, A, D, W, S, Space, Escape, Return, LeftArrow, RightArrow, UpArrow, DownArrow, Mouse0 }
@@ -166,32 +147,19 @@ namespace UnityEngine
         public static Touch GetTouch(int i) { return HostTouches[i]; }
         public static bool GetKey(KeyCode k) { return HostKeys.Contains(k); }
         public static bool GetKey(string k) { return Enum.TryParse(k, true, out KeyCode c) && GetKey(c); }
-        public static bool GetKeyDown(KeyCode k) { return GetKey(k); }
         public static bool GetButton(string name) { return name == "Fire1" ? HostKeys.Contains(KeyCode.Space) || HostTouches.Count > 0 : GetKey(name); }
-        public static bool GetMouseButton(int b) { return HostTouches.Count > 0; }
-        public static bool GetMouseButtonDown(int b) { return HostTouches.Any(t => t.phase == TouchPhase.Began); }
-        public static Vector3 mousePosition { get { return HostTouches.Count > 0 ? (Vector3)HostTouches[0].position : Vector3.zero; } }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
         public static float GetAxis(string axis)
         {
             if (axis == "Horizontal") return (GetKey(KeyCode.D) || GetKey(KeyCode.RightArrow) ? 1 : 0) - (GetKey(KeyCode.A) || GetKey(KeyCode.LeftArrow) ? 1 : 0);
             if (axis == "Vertical") return (GetKey(KeyCode.W) || GetKey(KeyCode.UpArrow) ? 1 : 0) - (GetKey(KeyCode.S) || GetKey(KeyCode.DownArrow) ? 1 : 0);
             return 0;
         }
-        public static float GetAxisRaw(string axis) { return GetAxis(axis); }
-        public static bool multiTouchEnabled = true;
     }
 
     public struct Resolution { public int width, height, refreshRate; }
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
     public static class Screen
     {
         public static int width = 720, height = 1280;
-        public static float dpi = 320;
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-        public static ScreenOrientation orientation = ScreenOrientation.Portrait;
-        public static int sleepTimeout;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; }
     }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 }

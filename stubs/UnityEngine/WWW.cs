@@ -30,7 +30,7 @@ namespace UnityEngine
         public byte[] data { get { var copy = new MemoryStream(); body.WriteTo(copy); var end = Encoding.UTF8.GetBytes("--" + boundary + "--\r\n"); copy.Write(end, 0, end.Length); return copy.ToArray(); } }
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         public static readonly string[] ServiceHosts = { "game-service.example", "game-backend.example", "api.game-backend.example", "graph.facebook.com" };
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
@@ -40,7 +40,6 @@ namespace UnityEngine
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public bool isDone { get; private set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
         public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 
         public WWW(string url) : this(url, null, null) { }
@@ -82,8 +81,5 @@ namespace UnityEngine
         }
 
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-        public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes); }
-        public void Dispose() { }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
     }
 }
