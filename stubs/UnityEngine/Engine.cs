@@ -56,7 +56,7 @@ namespace UnityEngine
         }
 
         /// Runs a builder with Awake/OnEnable held back, then wakes the new objects in creation order, as a scene load does.
-        public static void Compose(Action build)
+        static void Compose(Action build)
         {
             int first = objects.Count;
             composing++;
@@ -158,7 +158,6 @@ namespace UnityEngine
         static object ConvertArg(string s, Type t)
         {
             if (t.IsEnum) return Enum.Parse(t, s, true);
-            if (t == typeof(GameObject)) return GameObject.Find(s);
             return Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);
         }
 
