@@ -113,18 +113,27 @@ public static class Commands
     {
         var mid = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
         Input.HostTouches.Add(new UnityEngine.Touch { position = mid, phase = TouchPhase.Began });
+        // The finger lands on the gallery's character view, whose pointer-down trigger starts the turntable.
+        if (GameObject.Find("CharacterView") != null)
+            foreach (var model in UnityEngine.Object.FindObjectsOfType<Rotate3DModel>()) model.BeginUpdating();
         Engine.Step();
         Input.HostTouches[0] = new UnityEngine.Touch { position = mid + new Vector2(dx, 0), deltaPosition = new Vector2(dx, 0), phase = TouchPhase.Moved };
-        Engine.Step();
+        // Held until a fixed step (where the turntable reads touches) has seen it.
+        int seen = Engine.FixedSteps;
+        for (int frame = 0; frame < 10 && Engine.FixedSteps == seen; frame++) Engine.Step();
         Input.HostTouches[0] = new UnityEngine.Touch { position = mid + new Vector2(dx, 0), phase = TouchPhase.Ended };
         Engine.Step();
         Input.HostTouches.Clear();
     }
 
-    /// The screen as a player sees it: the active panels (children of canvases) and every visible text.
+    /// The screen as a player sees it: the menu screen in front, the active panels (children of canvases) and every visible text.
     public static string Show()
     {
         var lines = new List<string> { "== scenes: " + string.Join(", ", Engine.LoadedScenes) + " ==" };
+        // The menu's panels all stay active: the one in front is the screen whose camera position the main camera is at.
+        var spots = GameObject.Find("CameraPositions");
+        if (spots != null && Camera.main != null)
+            lines.Add("front: " + spots.transform.Cast<Transform>().OrderBy(t => (t.position - Camera.main.transform.position).sqrMagnitude).First().name);
         foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
             var panels = canvas.transform.Cast<Transform>().Where(t => t.gameObject.activeInHierarchy).Select(t => t.name);

@@ -135,6 +135,12 @@ public static partial class Scenes
         Off(Build.Obj("TouchGoat", ui, typeof(Button), typeof(PoliceGoatSirenAI)));
         RunPostGameScreen = Off(Build.Obj("PostGameStatsScreen", ui));
 
+        // The game logic object (References.gameLogic): References first, then the HUD logic and the spawners, which wait
+        // (disabled) for the intro. It comes before the sound and settings object, whose Awake applies the player's frame
+        // rate over References.Awake's default.
+        var logic = RunLogic = Build.Obj("GameLogic", (Transform)null, typeof(References), typeof(UICurryGoat), typeof(ObstacleSpawner),
+            typeof(Coins), typeof(MansSpawner), typeof(MagnetSpawner), typeof(ParticleEffectsSpawner));
+
         // The sound and settings object.
         var sound = Build.Obj("SoundHandler", (Transform)null, typeof(SoundHandler), typeof(ApplySettingsToMainGame), typeof(AudioReverbFilter));
         var sh = sound.GetComponent<SoundHandler>();
@@ -150,10 +156,7 @@ public static partial class Scenes
         settings.soundFXAudio = sh._thisAudio; settings.soundFXAudio2 = Src("FX2"); settings.soundFXAudio3 = Src("FX3"); settings.soundFXAudio4 = Src("FX4");
         sound.GetComponent<AudioReverbFilter>().enabled = false;
 
-        // The game logic object (References.gameLogic): References first, then the HUD logic and the spawners, which wait
-        // (disabled) for the intro.
-        var logic = RunLogic = Build.Obj("GameLogic", (Transform)null, typeof(References), typeof(UICurryGoat), typeof(ObstacleSpawner),
-            typeof(Coins), typeof(MansSpawner), typeof(MagnetSpawner), typeof(ParticleEffectsSpawner));
+        // The game logic object's wiring.
         var refs = logic.GetComponent<References>();
         refs._leftSpawn = leftSpawn; refs._rightSpawn = rightSpawn; refs._goat = goat; refs._UI = RunPostGameScreen; refs._van = van;
         refs._cam = cam.GetComponent<Camera>(); refs._coinCollect = new AudioClip { name = "CoinCollect", length = 0.3f };

@@ -50,9 +50,14 @@ public class GalleryTests
         Assert.NotEqual("LOCKED", Text("CharacterDescription"));
         Assert.True(Active("GalleryCharacter20") && !Active("GalleryCharacter0"));
 
-        var stage = GameObject.Find("GalleryStage").transform;
-        Harness.Do("call Rotate3DModel.BeginUpdating", "drag 40", "wait 0.2");
-        Assert.NotEqual(0f, stage.eulerAngles.y);
+        var stage = GameObject.Find("GalleryStage").GetComponent<Rigidbody>();
+        for (int i = 0; i < 6; i++)
+        {
+            float spin = stage.angularVelocity.y;
+            Harness.Do("drag 40");
+            Assert.True(stage.angularVelocity.y < spin - 0.3f);
+        }
+        Assert.NotEqual(0f, stage.transform.eulerAngles.y);
         Harness.Do("call GalleryMenu.GalleryExitToMenu");
         Assert.Equal(-1f, View["GalleryIn"].speed);
         Assert.DoesNotContain("Exception", Harness.Log.ToString());

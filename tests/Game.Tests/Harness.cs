@@ -55,6 +55,8 @@ public static class Harness
     public static void Do(params string[] lines) { foreach (var l in lines) Commands.Run(l); }
 
     public static string Screen() { return Commands.Show(); }
+    /// The menu screen that show names in front.
+    public static string Front { get { return Screen().Split('\n').Single(l => l.StartsWith("front: ")).Substring(7); } }
 
     /// The live (active) component of a type.
     public static T Live<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }

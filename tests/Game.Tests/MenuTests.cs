@@ -51,6 +51,7 @@ public class MenuTests
         Assert.Equal("Home", Centre);
         Harness.Do("swipe left", "wait 2");
         Assert.Equal("Shop", Centre);
+        Assert.Equal("SHOP", Harness.Front);
         Assert.True(Vector3.Distance(Cam.position, Harness.Live<MenuSwipe>()._camPositionsSHOP.position) < 0.5f);
         Assert.Equal(1, Anim("ShopPanel")["MENU_Shop"].speed);
         Press<ButtonEnums>("Gallery", "MenuButtonPressed");
@@ -59,12 +60,15 @@ public class MenuTests
         Assert.True(Anim("GalleryPanel").IsPlaying("MENU_Gallery"));
         Assert.Equal(-1, Anim("ShopPanel")["MENU_Shop"].speed);
         Harness.Do("wait 1");
+        Assert.Equal("GALLERY", Harness.Front);
         Press<ButtonEnums>("Social", "MenuButtonPressed");
         Harness.Do("wait 2");
         Assert.Equal("Social", Centre);
+        Assert.Equal("SOCIAL", Harness.Front);
         Assert.True(Vector3.Distance(Cam.position, Harness.Live<MenuSwipe>()._camPositionsSOCIAL.position) < 0.5f);
         Harness.Do("swipe right", "wait 1");
         Assert.Equal("Shop", Centre);
+        Assert.Equal("SHOP", Harness.Front);
         Assert.DoesNotContain("Exception", Harness.Log.ToString());
     }
 
@@ -120,10 +124,13 @@ public class MenuTests
         Assert.Equal(30, Application.targetFrameRate);
         Assert.Equal(0, PlayerPrefs.GetInt("ViewTut"));
         Assert.Equal(0, PlayerPrefs.GetInt("ArcadeButtons"));
+        Harness.Do("slide BatterySaver 1");
+        Assert.Equal(60, Application.targetFrameRate);
         Harness.Do("call UiButtons3D.ButtonPressed", "wait 3");
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("MusicVolume"));
         var run = Harness.Live<ApplySettingsToMainGame>();
         Assert.Equal((0.5f, 0.25f, 0.75f), (AudioListener.volume, run.musicAudio.volume, run.soundFXAudio.volume));
+        Assert.Equal(60, Application.targetFrameRate);
     }
 
     [Fact]

@@ -156,6 +156,7 @@ public class PostGameTests
         Harness.Do("call PostGameStatsScreen.Home", "wait 1");
         Assert.Equal("Title", Application.loadedLevelName);
         Assert.Equal("Home", Centre);
+        Assert.Equal("HOME", Harness.Front);
 
         foreach (var (button, place) in new[] { ("PostGameStatsScreen.Shop", "Shop"), ("PostGameStatsScreen.Leaderboard", "Social"), ("SocialMenuButtons_Ingame.RemoveAds", "Shop") })
         {
@@ -164,6 +165,7 @@ public class PostGameTests
             Harness.Do("call " + button, "wait 2.5");
             Assert.Equal("Title", Application.loadedLevelName);
             Assert.Equal(place, Centre);
+            Assert.Equal(place.ToUpperInvariant(), Harness.Front);
         }
         Assert.Contains("Remove Ads", Harness.Screen());
         NoExceptions();
