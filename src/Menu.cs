@@ -103,7 +103,7 @@ public class Menu : MonoBehaviour
     {
         gameMode = ENUMS.GAME_MODE.NORMAL;
         SaveLoadedLevel.UpdateCurrentScene(2);
-        Application.LoadLevel("Main");
+        transitionToMain.Play();
     }
 
     /// <summary>

@@ -478,7 +478,7 @@ public class OnlineStatic : MonoBehaviour
 
         waitingForNextSearch = false;
 
-        if (currentSearch != lastSearched)
+        if (SearchUser_SearchBox.text != lastSearched)
         {
             StartCoroutine(ForceWaitFor2Seconds(SearchUser_SearchBox.text));
             SocialMenu5_RunSearch(SearchUser_SearchBox.text);

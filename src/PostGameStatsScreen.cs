@@ -450,7 +450,6 @@ public class PostGameStatsScreen : MonoBehaviour
         StartCoroutine(AnimateFinalStatsCombo());
         StartCoroutine(AnimateFinalStatsFinalScore());
 
-        OnlineStatic.instance.InGame_GetGlobalPosition();
         currentLevelText.text = "Level " + xPScript._Level;
         StartCoroutine(StartAnimation(.1f));
     }
@@ -467,6 +466,7 @@ public class PostGameStatsScreen : MonoBehaviour
 
             OnlineStatic.instance.InGame_PostScore();
         }
+        OnlineStatic.instance.InGame_GetGlobalPosition();
     }
 
     public void DoubleCoinsForAdWatched()

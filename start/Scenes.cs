@@ -26,9 +26,10 @@ public static partial class Scenes
         LayerMask.SetName(0, "Default");
         LayerMask.SetName(5, "UI");
         LayerMask.SetName(8, "Mans");
-        LayerMask.SetName(9, "MansRagdoll");
         LayerMask.SetName(10, "Boundaries");
         LayerMask.SetName(11, "Goat");
+        // Layer 9 stays unnamed: MandemsAI moves an impaled body's parts there, out of the goat's "MansRagdoll" branch.
+        LayerMask.SetName(12, "MansRagdoll");
         // The project's collision matrix: the side barriers meet the goat's layer only, so people crossing the road
         // and the goat's magnet field pass them.
         for (int l = 0; l < 32; l++) Physics.IgnoreLayerCollision(10, l, l != 11);

@@ -1,4 +1,5 @@
 // Stand-in for the Heyzap ads SDK: fetched ads become available, shows are reported to the listener.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -30,8 +31,18 @@ public static class HZIncentivizedAd
     {
         if (!available.Contains(tag)) { Report("failed", tag); return; }  // a shown ad is replaced by the SDK's own next fetch
         Report("show", tag);
+        // The ad plays on after show returns: it is hidden and its result reported on a later frame.
+        var player = new GameObject("HeyzapAdPlayer").AddComponent<HeyzapAdPlayer>();
+        Object.DontDestroyOnLoad(player.gameObject);
+        player.StartCoroutine(Played(player.gameObject, tag));
+    }
+
+    static IEnumerator Played(GameObject player, string tag)
+    {
+        yield return null;
         Report("hide", tag);
         Report("incentivized_result_complete", tag);
+        Object.Destroy(player);
     }
 
     static void Report(string state, string tag)
@@ -40,6 +51,9 @@ public static class HZIncentivizedAd
         listener?.Invoke(state, tag);
     }
 }
+
+/// Runs an incentivized ad's playing frames.
+public class HeyzapAdPlayer : MonoBehaviour { }
 
 public static class HZInterstitialAd
 {

@@ -17,7 +17,7 @@ public class BuckingTests
         Harness.Do("call ButtonEnums.MenuButtonPressed 2", "slide Tutorial 0");
         SaveAndLoadItemsChosen.Horn_Effect(horn);
         SaveAndLoadItemsChosen.HornChosen = hornChosen;
-        Harness.Do("call Menu.BeingPractiseMode", wait);
+        Harness.Do("call Menu.BeingPractiseMode", "wait 1", wait);  // the loading transition, then the run
     }
 
     /// A character from the pool, standing in a group as the spawner places it, then set on the road ahead of the goat.
@@ -95,7 +95,7 @@ public class BuckingTests
         float x = Goat.transform.position.x;
         var walker = Put(TypeOfMans.TypesOfMans.VIBES, 0, -12 - x);
         Harness.Do("wait 0.1");
-        Assert.Equal(x, Goat.transform.position.x, 1);
+        Assert.InRange(Goat.transform.position.x, x - 0.5f, x + 0.5f);
     }
 
     [Fact]

@@ -119,6 +119,10 @@ public class OnlineTests : IDisposable
         Facebook();
         Assert.Contains("MessageBox1Label: Successfully logged in.", Harness.Screen());
         Assert.Contains("Username: goatfan", Harness.Screen());
+
+        Harness.Boot();  // another device, another Facebook account
+        Harness.Do("call OnlineAuthenticator.Run_ConnectToFacebook", "wait 0.5");
+        Assert.Contains("MessageBox1Label: Please choose a new username.", Harness.Screen());
     }
 
     [Fact]
@@ -167,11 +171,16 @@ public class OnlineTests : IDisposable
         Harness.Boot();
         Register("bobby");
         Harness.Boot();
+        Register("alice");
+        Harness.Boot();
         Facebook("goatfan");
         Harness.Do("call SocialMenuButtons_LeaderboardTabs.SearchButtonClick", "type SearchUser_SearchBox bob", "wait 2.1");
         Assert.Equal((1, 1), (Count("Nickname: bobby"), Count("Label: ADD")));
         Harness.Do("call SocialMenuButtons_Search.AddFriend");
         Assert.Equal(0, Count("Label: ADD"));
+        // A new query typed while the last one's wait runs is sent when the wait ends.
+        Harness.Do("wait 0.4", "type SearchUser_SearchBox ali", "wait 1.6");
+        Assert.Equal((1, 0), (Count("Nickname: alice"), Count("Nickname: bobby")));
         Harness.Do("call SocialMenuButtons_LeaderboardTabs.FacebookButtonClick");
         Assert.Equal((1, 1), (Count("Nickname: fbfriend"), Count("Label: ADD")));
         Harness.Do("call SocialMenuButtons_FacebookFriends.AddFacebookFriend");
@@ -212,14 +221,21 @@ public class OnlineTests : IDisposable
     public void J22_ScoresOnline()
     {
         Serve();
+        string bob = Harness.Boot();
+        Register("bobby");
+        Ok();
+        EncryptionTelsavan._thisEncryption.EncryptThisDataInt("HighScoreHard", 1);
+        PlayerPrefs.SetInt(UnsentKey, 4096);
+        PlayerPrefs.Save();
+        Harness.Boot(bob);  // bobby's best of 1 goes up at the menu
         Harness.Boot();
         Harness.Do("slide Tutorial 0");
         Register("alice");
         Ok();
         RunToPostGame();
         int best = EncryptionTelsavan._thisEncryption.FetchTheValue("HighScoreHard", false);
-        Assert.True(best > 0);
-        Assert.Contains("GlobalPosition: 1", Harness.Screen());
+        Assert.True(best > 1);
+        Assert.Contains("GlobalPosition: 1", Harness.Screen());  // the new best tops bobby's
         Assert.Equal(2048, PlayerPrefs.GetInt(UnsentKey));  // the new high score went up by itself
         Harness.Do("call SocialMenuButtons_Ingame.PostScore");
         Assert.True(Harness.Live<SocialMenuButtons_Ingame>().postedScore);

@@ -17,7 +17,7 @@ public class PostGameTests
         Harness.Boot();
         Harness.Do("slide Tutorial 0");
         saved?.Invoke();
-        if (play) Harness.PlayHard(); else Harness.Do("call Menu.BeingPractiseMode", "wait 3");
+        if (play) Harness.PlayHard(); else Harness.Do("call Menu.BeingPractiseMode", "wait 4");
     }
 
     /// The next forced video is still a few runs away.
@@ -145,12 +145,13 @@ public class PostGameTests
     [Fact]
     public void J38_PostGameButtons_RetryHomeShopLeaderboardRemoveAds_EachReachesItsPlace()
     {
-        Run(play: true);
+        Run();
         GameOver(3);
         Harness.Do("call PostGameStatsScreen.Retry", "wait 3");
         Assert.Equal("Main", Application.loadedLevelName);
         Assert.DoesNotContain("Label: RETRY", Harness.Screen());
         Assert.False(UICurryGoat.gameOver);
+        Assert.Equal(ENUMS.GAME_MODE.NORMAL, Menu.gameMode);
 
         GameOver(3);
         Harness.Do("call PostGameStatsScreen.Home", "wait 1");
@@ -198,7 +199,9 @@ public class PostGameTests
         Assert.Contains("incentivized ad: show", Harness.Log.ToString());
         Assert.Contains("Coins: " + 2 * coins, Harness.Screen());
         Assert.Equal(bank + 2 * coins, Bank);
+        Harness.Do("wait 6");
         Assert.False(Harness.Live<PostGameStatsScreen>().doubleCoinsButton.interactable);
+        Assert.Equal(bank + 2 * coins, Bank);
 
         // Ads removed (the flag a remove-ads purchase sets) with a video due: none is forced, the remove-ads button goes.
         GameStatsOverall.DebugReklar(true);

@@ -18,7 +18,7 @@ public class RunTests
         SaveAndLoadItemsChosen.HornChosen = horn;
         SaveAndLoadItemsChosen.Garm_Effect(effect);
         saved?.Invoke();
-        Harness.Do("call Menu.BeingPractiseMode", "wait 3");
+        Harness.Do("call Menu.BeingPractiseMode", "wait 4");
     }
 
     static Transform Goat { get { return References.goat.transform; } }
@@ -57,7 +57,7 @@ public class RunTests
     public void J4_PracticeGame_MainInNormalMode_RunScores()
     {
         Practice();
-        Assert.Equal("Main", Application.loadedLevelName);
+        Assert.Equal("Main", Engine.LoadedScenes[0]);
         Assert.Equal(ENUMS.GAME_MODE.NORMAL, Menu.gameMode);
         Assert.Equal(2, SaveLoadedLevel.GetCurrentScene());
         Harness.Do("wait 2");
@@ -181,10 +181,18 @@ public class RunTests
         NoExceptions();
     }
 
-    /// Steers into the next crate and waits for the hit.
+    /// Steers into the nearest crate ahead, once no other is about to pass the goat, and waits for the hit.
     static void CrateHit()
     {
-        var crate = Meet<ObstacleAI>(4);
+        ObstacleAI crate = null;
+        Assert.True(Until(() =>
+        {
+            var ahead = UnityEngine.Object.FindObjectsOfType<ObstacleAI>().Where(c => c.transform.position.z > -3).OrderBy(c => c.transform.position.z).ToArray();
+            crate = ahead.FirstOrDefault(c => c.transform.position.z > 20);
+            return crate != null && crate == ahead[0];
+        }, 4));
+        References.goatRigidbody.velocity = Vector3.zero;
+        Goat.position = new Vector3(crate.transform.position.x, Goat.position.y, Goat.position.z);
         Assert.True(Until(() => crate.transform.position.z < -3, 3));
     }
 
@@ -202,6 +210,8 @@ public class RunTests
         CrateHit();
         Assert.False(UICurryGoat.gameOver, "the impaled body");
         Assert.Null(items.UniqueHornStuckCatRagdoll.transform.parent);
+        Harness.Do("wait 3");
+        NoExceptions();
 
         foreach (var (garm, kit, effect) in new[] { (13, "FootballGear", SaveAndLoadItemsChosen.GARM_EFFECT.EXTRA_HIT_FOOTBALL), (11, "IronGoatGear", SaveAndLoadItemsChosen.GARM_EFFECT.EXTRA_HIT_IRON) })
         {
