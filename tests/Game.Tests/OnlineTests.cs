@@ -193,18 +193,24 @@ public class OnlineTests : IDisposable
 
     static readonly string UnsentKey = (string)typeof(PostGameStatsScreen).GetField("HighedUpTyme", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 
+    /// A registered player whose run's new high score, marked unsent as the run does before posting, was never sent
+    /// (no connection then); the next start of the game sends it at the menu.
+    static void UnsentBestSentAtNextMenu(string name, int best)
+    {
+        string dir = Harness.Boot();
+        Register(name);
+        Ok();
+        EncryptionTelsavan._thisEncryption.EncryptThisDataInt("HighScoreHard", best);
+        PlayerPrefs.SetInt(UnsentKey, 4096);
+        PlayerPrefs.Save();
+        Harness.Boot(dir);
+    }
+
     [Fact]
     public void J22_UnsentHighScoreIsSentAtTheNextMenu()
     {
         Serve();
-        string dir = Harness.Boot();
-        Register("alice");
-        Ok();
-        // A run's new high score, marked unsent as the run does before posting, and never sent (no connection then).
-        EncryptionTelsavan._thisEncryption.EncryptThisDataInt("HighScoreHard", 987);
-        PlayerPrefs.SetInt(UnsentKey, 4096);
-        PlayerPrefs.Save();
-        Harness.Boot(dir);
+        UnsentBestSentAtNextMenu("alice", 987);
         Assert.Equal(2048, PlayerPrefs.GetInt(UnsentKey));
         Harness.Do("call SocialMenuButtons_LeaderboardTabs.LeaderboardButtonClick");
         Assert.Contains("Score: 987", Harness.Screen());
@@ -221,13 +227,7 @@ public class OnlineTests : IDisposable
     public void J22_ScoresOnline()
     {
         Serve();
-        string bob = Harness.Boot();
-        Register("bobby");
-        Ok();
-        EncryptionTelsavan._thisEncryption.EncryptThisDataInt("HighScoreHard", 1);
-        PlayerPrefs.SetInt(UnsentKey, 4096);
-        PlayerPrefs.Save();
-        Harness.Boot(bob);  // bobby's best of 1 goes up at the menu
+        UnsentBestSentAtNextMenu("bobby", 1);
         Harness.Boot();
         Harness.Do("slide Tutorial 0");
         Register("alice");
