@@ -132,8 +132,9 @@ public static class Commands
         var lines = new List<string> { "== scenes: " + string.Join(", ", Engine.LoadedScenes) + " ==" };
         // The menu's panels all stay active: the one in front is the screen whose camera position the main camera is at.
         var spots = GameObject.Find("CameraPositions");
-        if (spots != null && Camera.main != null)
-            lines.Add("front: " + spots.transform.Cast<Transform>().OrderBy(t => (t.position - Camera.main.transform.position).sqrMagnitude).First().name);
+        var cam = Camera.main;
+        if (spots != null && cam != null)
+            lines.Add("front: " + spots.transform.Cast<Transform>().OrderBy(t => (t.position - cam.transform.position).sqrMagnitude).First().name);
         foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
         {
             var panels = canvas.transform.Cast<Transform>().Where(t => t.gameObject.activeInHierarchy).Select(t => t.name);

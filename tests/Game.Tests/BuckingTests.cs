@@ -92,10 +92,11 @@ public class BuckingTests
         Harness.Do("key D 2");
         Assert.InRange(Goat.transform.position.x, 0f, 11f);
         // Only the goat is held: a person walking through the other barrier leaves it where it is.
+        References.goatRigidbody.velocity = Vector3.zero;  // the goat at rest, no longer pressing on its barrier
         float x = Goat.transform.position.x;
         var walker = Put(TypeOfMans.TypesOfMans.VIBES, 0, -12 - x);
         Harness.Do("wait 0.1");
-        Assert.InRange(Goat.transform.position.x, x - 0.5f, x + 0.5f);
+        Assert.Equal(x, Goat.transform.position.x, 1);
     }
 
     [Fact]
