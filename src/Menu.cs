@@ -97,7 +97,7 @@ public class Menu : MonoBehaviour
     }
 
     /// <summary>
-    /// Practice runs in NORMAL mode and loads "Main" at once, with no progress display.
+    /// Sets NORMAL mode and scene 2, then plays the same loading transition as BeginGame.
     /// </summary>
     public void BeingPractiseMode()
     {
