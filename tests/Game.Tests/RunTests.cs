@@ -36,9 +36,15 @@ public class RunTests
     {
         T ahead = null;
         Assert.True(Until(() => (ahead = UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.transform.position.z > 40)) != null, seconds));
-        References.goatRigidbody.velocity = Vector3.zero;
-        Goat.position = new Vector3(ahead.transform.position.x + offset, Goat.position.y, Goat.position.z);
+        SteerInto(ahead.transform, offset);
         return ahead;
+    }
+
+    /// Sets the goat, at rest, in the path of that object (its x).
+    static void SteerInto(Transform ahead, float offset = 0)
+    {
+        References.goatRigidbody.velocity = Vector3.zero;
+        Goat.position = new Vector3(ahead.position.x + offset, Goat.position.y, Goat.position.z);
     }
 
     /// A run the crates leave alone (they stop as at game over), for jobs that need the goat alive a while.
@@ -191,8 +197,7 @@ public class RunTests
             crate = ahead.FirstOrDefault(c => c.transform.position.z > 20);
             return crate != null && crate == ahead[0];
         }, 4));
-        References.goatRigidbody.velocity = Vector3.zero;
-        Goat.position = new Vector3(crate.transform.position.x, Goat.position.y, Goat.position.z);
+        SteerInto(crate.transform);
         Assert.True(Until(() => crate.transform.position.z < -3, 3));
     }
 
