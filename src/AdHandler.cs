@@ -23,6 +23,7 @@ public class AdHandler : MonoBehaviour
         else
         {
             Destroy(this);
+            return;
         }
 
         HeyzapAds_Initialise();

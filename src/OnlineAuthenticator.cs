@@ -226,7 +226,7 @@ public class OnlineAuthenticator : MonoBehaviour {
 				isTryingToRegister = true;
 				break;
 			case ENUMS.FacebookLoginStatus.EmailExists:
-				
+				MessageBoxPlayer.ShowBasicMessage("An account with your facebook email address already exists. Please log in with your username and password.", null);
 				break;
 			}
 		}

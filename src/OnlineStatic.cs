@@ -821,6 +821,11 @@ public class OnlineStatic : MonoBehaviour
             return;
         }
 
+        if (downloadProfilePicCoroutine != null)
+        {
+            StopCoroutine(downloadProfilePicCoroutine);
+        }
+
         //Remove previous friends
         foreach (GameObject go in this.FriendScores_UserObjects)
         {
@@ -960,6 +965,11 @@ public class OnlineStatic : MonoBehaviour
         if (!Online)
         {
             return;
+        }
+
+        if (downloadProfilePicCoroutine != null)
+        {
+            StopCoroutine(downloadProfilePicCoroutine);
         }
 
         //Remove previous friends

@@ -285,6 +285,8 @@ public class WARAccountService : ServiceBase
         // Unlike the other replies, the token reply is read as JSON text, not BSON. It is also
         // stored on OnlineAuthenticator for code that reads it there.
         AuthResponse auth = JsonConvert.DeserializeObject<AuthResponse>(response.text);
+        if (auth == null)
+            return;
         OnlineAuthenticator._AuthResponse = auth;
 
         // From here on, every request in this class sends this access token.

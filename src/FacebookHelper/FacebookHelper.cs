@@ -2,7 +2,7 @@
  * Asks the Graph API which permissions the signed-in player has granted. GetPermissions runs the
  * request as a coroutine on OnlineStatic's instance; after a one-second wait it sends the stored
  * token, then either deserializes the JSON into FacebookPermissions for the success callback or
- * reports an invalid token to the failure callback.
+ * reports the error (an invalid token as "invalid_token") to the failure callback.
  */
 using Newtonsoft.Json;
 using System;
@@ -30,7 +30,7 @@ namespace FacebookHelper
     public class FacebookHelper
     {
         /// <summary>
-        /// Shared by all calls, so a later request replaces the callbacks of one still pending.
+        /// The latest request's callbacks; each request calls back the ones it was given.
         /// </summary>
         private static Action<object> _successCallback;
         private static Action<object> _failedCallback;
@@ -67,29 +67,32 @@ namespace FacebookHelper
 
             if (client.error != null)
             {
-                // Only an error whose WWW-AUTHENTICATE header mentions invalid_token reaches the
-                // failure callback; any other error calls neither callback.
+                // An error whose WWW-AUTHENTICATE header mentions invalid_token reaches the failure
+                // callback as "invalid_token"; any other error reaches it with the error text.
                 if (client.responseHeaders.ContainsKey("WWW-AUTHENTICATE"))
                 {
                     if (client.responseHeaders["WWW-AUTHENTICATE"].Contains("invalid_token"))
                     {
-                        if (_failedCallback != null)
+                        if (failedCallback != null)
                         {
-                            _failedCallback("invalid_token");
+                            failedCallback("invalid_token");
                         }
                         yield break;
                     }
                 }
-
+                if (failedCallback != null)
+                {
+                    failedCallback(client.error);
+                }
             }
             else
             {
                 // On success the body is deserialized, and the result object is what the success
                 // callback receives.
                 deserialized = JsonConvert.DeserializeObject<FacebookPermissions>(client.text);
-                if (_successCallback != null)
+                if (successCallback != null)
                 {
-                    _successCallback(deserialized);
+                    successCallback(deserialized);
                 }
             }
         }

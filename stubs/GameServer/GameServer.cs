@@ -205,6 +205,11 @@ namespace GameServer
             return id;
         }
 
+        // The email address the social network has for a Facebook account: its id at facebook.example.
+        static string FacebookEmail(string fbId) => fbId + "@facebook.example";
+
+        public string FacebookEmailOf(string token) { lock (accounts) return FacebookEmail(FacebookId(token)); }
+
         Reply FbLogin(JObject o)
         {
             string token = (string)o["token"], desired = (string)o["desiredUsername"];
@@ -213,6 +218,8 @@ namespace GameServer
             var a = accounts.FirstOrDefault(x => x.FbId == fbId);
             if (a == null)
             {
+                if (accounts.Any(x => string.Equals(x.Email, FacebookEmail(fbId), StringComparison.OrdinalIgnoreCase)))
+                    return Bson(new JObject { ["success"] = false, ["status"] = 5 });  // EmailExists: a player registered that email
                 if (desired == null)
                     return Bson(new JObject { ["suggestedUsername"] = FreeName("player" + fbId.Substring(0, 6)), ["success"] = false, ["status"] = 3 });
                 if (Blank(desired) || Find(desired) != null)

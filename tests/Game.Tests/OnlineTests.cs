@@ -140,6 +140,21 @@ public class OnlineTests : IDisposable
     }
 
     [Fact]
+    public void Facebook_EmailAlreadyRegistered()
+    {
+        Serve();
+        string dir = Harness.Boot();
+        Harness.Do("call OnlineAuthenticator.Run_ConnectToFacebook", "wait 0.5");
+        Harness.Boot();  // another device: a player registers the email of that Facebook account
+        Register("alice", server.FacebookEmailOf(File.ReadAllText(Path.Combine(dir, "facebook_test_account"))));
+        Harness.Boot(dir);
+        Harness.Do("call OnlineAuthenticator.Run_ConnectToFacebook", "wait 0.5");
+        Assert.Contains("MessageBox1Label: An account with your facebook email address already exists.", Harness.Screen());
+        Ok();
+        Assert.True(BoxDown());
+    }
+
+    [Fact]
     public void J20_Leaderboards()
     {
         Serve();
