@@ -29,6 +29,6 @@ public class ApplySettingsToMainGame : MonoBehaviour {
 		soundFXAudio3.volume = soundFXAudio2.volume;
 		soundFXAudio4.volume = soundFXAudio3.volume;
 
-		Application.targetFrameRate = PlayerPrefs.GetInt("BatterySaveMode") == 0 ? 30 : 60;
+		Application.targetFrameRate = PlayerPrefs.GetInt("BatterySaveMode") == 0 ? 60 : 30;
 	}
 }

@@ -23,6 +23,7 @@ public class GalleryStatsSorter : MonoBehaviour
 
     void DisplayCorrectStatsLOCKED(int _char, float fillAmount, string _taskProgress, string _name)
     {
+        allCharacterBarGOs[_char].SetActive(true);
         allCharacterFillAmount[_char].fillAmount = fillAmount;
         allCharacterUnlockTasks[_char].text = _taskProgress;
         allCharacterBuckAmount[_char].text = string.Empty;
@@ -79,6 +80,7 @@ public class GalleryStatsSorter : MonoBehaviour
         {
             DisplayCorrectStatsUNlocked(i, GameStatsOverall._thisGameStats.GetCorrectStats((CharacterChildBuck.CharacterToBuck)sortedUnlockedList[i].characterPrefab).ToString(), GalleryUnlockedItems._thisGalleryUnlockedItems.FetchStringNameOfPrefab(sortedUnlockedList[i].characterPrefab));
             allCharacterSprites[i + lockedCharacterCount].sprite = allCharSpritesReference[AssignSpriteForCharacter(sortedUnlockedList[i].characterPrefab)];
+            allCharacterSprites[i + lockedCharacterCount].color = Color.white;
         }
     }
     int AssignSpriteForCharacter(CharacterParent.CharacterPrefab _charName)

@@ -60,7 +60,7 @@ public class LoadTransition : MonoBehaviour {
 					//First remove the expansion file if it exists
 					for (int i = 1; i < 8; i ++)
 					{
-						string obbFile = string.Format("{0}/main.{1}.{2}.obb", mainPath, i, "com.example.CurryGoatRevenge");
+						string obbFile = string.Format("{0}/main.{1}.{2}.obb", expPath, i, "com.example.CurryGoatRevenge");
 						if (File.Exists(obbFile))
 						{
 							File.Delete(obbFile);
@@ -98,7 +98,7 @@ public class LoadTransition : MonoBehaviour {
 
 	public void GoToContactPage()
 	{
-		Application.OpenURL("gamesite.example/contact");
+		Application.OpenURL("http://gamesite.example/contact");
 	}
 
 	//--------------- GO TO GAMEPLAY

@@ -26,6 +26,7 @@ public class MessageBoxPlayer : MonoBehaviour {
 	private static int tutorialShowShopTipReverseHash = Animator.StringToHash("Tutorial - ShowShopTip Reverse");
 	private static int tutorialShowLeaderboardTipHash = Animator.StringToHash("Tutorial - ShowLeaderboardTip");
 	private static int tutorialShowLeaderboardTipReverseHash = Animator.StringToHash("Tutorial - ShowLeaderboardTip 0");
+	private static int tutorialTipReverseHash = tutorialShowShopTipReverseHash;
 	
 	// Use this for initialization
 	void Awake () {
@@ -95,6 +96,7 @@ public class MessageBoxPlayer : MonoBehaviour {
 	{ 
 		instance.animator.Play (messageBox1ShowBGHash, 1, 0f);
 		instance.animator.Play (tutorialShowShopTipHash, 2, 0f);
+		tutorialTipReverseHash = tutorialShowShopTipReverseHash;
 	}
 
 	public void GoToShop()
@@ -108,6 +110,7 @@ public class MessageBoxPlayer : MonoBehaviour {
 	{ 
 		instance.animator.Play (messageBox1ShowBGHash, 1, 0f);
 		instance.animator.Play (tutorialShowLeaderboardTipHash, 2, 0f);
+		tutorialTipReverseHash = tutorialShowLeaderboardTipReverseHash;
 	}
 
 	public void GoToLeaderboard()
@@ -175,7 +178,7 @@ public class MessageBoxPlayer : MonoBehaviour {
 		}
 		
 		animator.Play (messageBox1ShowBGReverseHash, 1);
-		animator.Play (tutorialShowShopTipReverseHash, 2);
+		animator.Play (tutorialTipReverseHash, 2);
 		
 		okCallback = null;
 		cancelCallback = null;
@@ -188,7 +191,7 @@ public class MessageBoxPlayer : MonoBehaviour {
 		}
 		
 		animator.Play (messageBox1ShowBGReverseHash, 1);
-		animator.Play (tutorialShowShopTipReverseHash, 2);
+		animator.Play (tutorialTipReverseHash, 2);
 		
 		okCallback = null;
 		cancelCallback = null;

@@ -15,7 +15,7 @@ public class Rotate3DModel : MonoBehaviour
         beginUpdating = false;
     }
 
-    void FixedUpdate()
+    void Update()
     {
 
         if (Input.touchCount > 0)

@@ -91,7 +91,7 @@ public class SettingsMenu : MonoBehaviour {
 
     public void BatterySaverMode()
     {
-        Application.targetFrameRate = batterySaverSlider.value == 0 ? 30 : 60;
+        Application.targetFrameRate = batterySaverSlider.value == 0 ? 60 : 30;
         SettingsChanged = true;
     }
 

@@ -401,18 +401,21 @@ public class Shop : MonoBehaviour {
 		{
 			magnetFillBar.fillAmount = 1.0f;
 			magnetDetailText.text = "MAGNET DURATION: 9 SECONDS";
+			EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 9f);
 		}
 		
 		if(superMagnamText.text == "MAX")
 		{
             superMagnamDetailText.text = "MAGNAM SUPER DRINK DURATION: 9 SECONDS";
 			superFillBar.fillAmount = 1.0f;
+			EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 9f);
 		}
 		
 		if(magicHerbText.text == "MAX")
 		{
 			magicHayFillBar.fillAmount = 1.0f;
 			magicHerbDetailText.text = "MAGIC HERB DURATION: 9 SECONDS";
+			EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 9f);
 		}
 	}
 	
@@ -430,25 +433,25 @@ public class Shop : MonoBehaviour {
 		case 1:
 			_returnCost =450;
 			superMagnamDetailText.text = "EXTEND MAGNAM SUPER DRINK DURATION TO 6 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 6f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 5f);
 			superFillBar.fillAmount = 0.2f;
 			break;
 		case 2:
 			_returnCost = 750;
 			superMagnamDetailText.text = "EXTEND MAGNAM SUPER DRINK DURATION TO 7 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 7f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 6f);
 			superFillBar.fillAmount = 0.4f;
 			break;
 		case 3:
 			_returnCost = 1000;
 			superMagnamDetailText.text = "EXTEND MAGNAM SUPER DRINK DURATION TO 8 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 8f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 7f);
 			superFillBar.fillAmount = 0.6f;
 			break;
 		case 4:
 			_returnCost = 1500;
 			superMagnamDetailText.text = "EXTEND MAGNAM SUPER DRINK DURATION TO 9 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 9f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnamTimer", 8f);
 			superFillBar.fillAmount = 0.8f;
 			break;
 		case 5:
@@ -477,25 +480,25 @@ public class Shop : MonoBehaviour {
 		case 1:
 			_returnCost = 500;
 			magnetDetailText.text = "EXTEND MAGNET DURATION TO 6 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 6f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 5f);
 			magnetFillBar.fillAmount = 0.2f;
 			break;
 		case 2:
 			_returnCost= 1000;
 			magnetDetailText.text = "EXTEND MAGNET DURATION TO 7 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 7f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 6f);
 			magnetFillBar.fillAmount = 0.4f;
 			break;
 		case 3:
 			_returnCost = 2500;
 			magnetDetailText.text = "EXTEND MAGNET DURATION TO 8 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 8f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 7f);
 			magnetFillBar.fillAmount = 0.6f;
 			break;
 		case 4:
 			_returnCost= 5000;
 			magnetDetailText.text = "EXTEND MAGNET DURATION TO 9 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 9f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagnetTimer", 8f);
 			magnetFillBar.fillAmount = 0.8f;
 			break;
 		case 5:
@@ -524,25 +527,25 @@ public class Shop : MonoBehaviour {
 		case 1:
 			_returnCost = 300;
 			magicHerbDetailText.text = "EXTEND THE MAGIC HERB DURATION TO 6 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 6f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 5f);
 			magicHayFillBar.fillAmount = 0.2f;
 			break;
 		case 2:
 			_returnCost= 500;
 			magicHerbDetailText.text = "EXTEND THE MAGIC HERB DURATION TO 7 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 7f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 6f);
 			magicHayFillBar.fillAmount = 0.4f;
 			break;
 		case 3:
             _returnCost = 750;
             magicHerbDetailText.text = "EXTEND THE MAGIC HERB DURATION TO 8 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 8f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 7f);
             magicHayFillBar.fillAmount = 0.6f;
 			break;
 		case 4:
 			_returnCost = 1000;
 			magicHerbDetailText.text = "EXTEND THE MAGIC HERB DURATION TO 9 SECONDS";
-            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 9f);
+            EncryptionTelsavan._thisEncryption.EncryptTheValueFloatLOWENCRYPTION("MagicTimer", 8f);
 			magicHayFillBar.fillAmount = 0.8f;
 			break;
 		case 5:

@@ -118,9 +118,7 @@ public static class Commands
             foreach (var model in UnityEngine.Object.FindObjectsOfType<Rotate3DModel>()) model.BeginUpdating();
         Engine.Step();
         Input.HostTouches[0] = new UnityEngine.Touch { position = mid + new Vector2(dx, 0), deltaPosition = new Vector2(dx, 0), phase = TouchPhase.Moved };
-        // Held until a fixed step (where the turntable reads touches) has seen it.
-        int seen = Engine.FixedSteps;
-        for (int frame = 0; frame < 10 && Engine.FixedSteps == seen; frame++) Engine.Step();
+        Engine.Step();
         Input.HostTouches[0] = new UnityEngine.Touch { position = mid + new Vector2(dx, 0), phase = TouchPhase.Ended };
         Engine.Step();
         Input.HostTouches.Clear();

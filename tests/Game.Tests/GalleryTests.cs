@@ -56,6 +56,10 @@ public class GalleryTests
             float spin = stage.angularVelocity.y;
             Harness.Do("drag 40");
             Assert.True(stage.angularVelocity.y < spin - 0.3f);
+            // The finger is lifted: a swipe along the bottom after it leaves the model's spin alone.
+            spin = stage.angularVelocity.y;
+            Harness.Do(i % 2 == 0 ? "swipe left" : "swipe right");
+            Assert.Equal(spin, stage.angularVelocity.y);
         }
         Assert.NotEqual(0f, stage.transform.eulerAngles.y);
         Harness.Do("call GalleryMenu.GalleryExitToMenu");

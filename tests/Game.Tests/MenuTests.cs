@@ -40,7 +40,7 @@ public class MenuTests
         Harness.Boot(dir);
         Assert.Equal(0.4f, Slider("MasterVolume"), 3);
         Assert.Equal(0.4f, AudioListener.volume, 3);
-        Assert.Equal(30, Application.targetFrameRate);
+        Assert.Equal(60, Application.targetFrameRate);
     }
 
     [Fact]
@@ -121,16 +121,16 @@ public class MenuTests
         Assert.Equal(0.5f, AudioListener.volume);
         Assert.Equal(0.25f, Harness.Live<SettingsMenu>().musicVolume.volume);
         Assert.Equal(0.75f, Harness.Live<SettingsMenu>().soundFXVolume.volume);
-        Assert.Equal(30, Application.targetFrameRate);
+        Assert.Equal(60, Application.targetFrameRate);
         Assert.Equal(0, PlayerPrefs.GetInt("ViewTut"));
         Assert.Equal(0, PlayerPrefs.GetInt("ArcadeButtons"));
         Harness.Do("slide BatterySaver 1");
-        Assert.Equal(60, Application.targetFrameRate);
+        Assert.Equal(30, Application.targetFrameRate);
         Harness.Do("call UiButtons3D.ButtonPressed", "wait 3");
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("MusicVolume"));
         var run = Harness.Live<ApplySettingsToMainGame>();
         Assert.Equal((0.5f, 0.25f, 0.75f), (AudioListener.volume, run.musicAudio.volume, run.soundFXAudio.volume));
-        Assert.Equal(60, Application.targetFrameRate);
+        Assert.Equal(30, Application.targetFrameRate);
     }
 
     [Fact]

@@ -292,6 +292,7 @@ public class OnlineTests : IDisposable
         Assert.Contains("[MessageBox] LeaderboardTip", Harness.Screen());
         Harness.Do("call MessageBoxPlayer.Run_TutorialOkButton");
         Assert.True(BoxDown());
+        Assert.True(MessageBoxPlayer.instance.animator.GetCurrentAnimatorStateInfo(2).IsName("Tutorial - ShowLeaderboardTip 0"));
         Harness.Do("call MessageBoxPlayer.GoToLeaderboard", "wait 1");
         Assert.Equal(("Title", -1), (Application.loadedLevelName, PlayerPrefs.GetInt("TutorialLeaderboardSeen")));
     }
@@ -302,6 +303,6 @@ public class OnlineTests : IDisposable
         Harness.Boot();
         Harness.Do("call OnlineStatic.Credits_GoToWebsite", "call LoadTransition.GoToContactPage");
         Assert.Contains("[OpenURL] http://www.studio-site.example", Harness.Log.ToString());
-        Assert.Contains("[OpenURL] gamesite.example/contact", Harness.Log.ToString());
+        Assert.Contains("[OpenURL] http://gamesite.example/contact", Harness.Log.ToString());
     }
 }

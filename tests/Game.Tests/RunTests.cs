@@ -204,7 +204,8 @@ public class RunTests
     [Fact]
     public void J33_Crates_RateByMode_AHitSpendsAProtectionOrEndsTheRun()
     {
-        Practice(horn: 4, saved: () => SaveAndLoadItemsChosen.Horn_Effect(SaveAndLoadItemsChosen.HORN_EFFECT.IMPALE));
+        // Battery saver off: the run at 60 frames a second, the pace the search below was made for.
+        Practice(horn: 4, saved: () => { SaveAndLoadItemsChosen.Horn_Effect(SaveAndLoadItemsChosen.HORN_EFFECT.IMPALE); PlayerPrefs.SetInt("BatterySaveMode", 0); });
         var items = SaveAndLoadItemsChosen._thisSaveAndLoadItemsChosen;
         for (int i = 0; i < 10 && items.UniqueHornStuckCatRagdoll == null; i++)
         {

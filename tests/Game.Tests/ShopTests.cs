@@ -38,7 +38,7 @@ public class ShopTests
         Assert.Equal("$450", Text("RampinJuicePrice"));
         Assert.Equal("EXTEND MAGNAM SUPER DRINK DURATION TO 6 SECONDS", Text("RampinJuiceDuration"));
         Assert.Equal(1, PlayerPrefs.GetInt("PowerSuperUpdgrade"));
-        Assert.Equal(6f, Saved("MagnamTimer"));
+        Assert.Equal(5f, Saved("MagnamTimer"));
 
         Harness.Do("call Shop.PowerUpsBuy 1");
         Assert.Equal(50, Bank);
