@@ -150,7 +150,7 @@ public class CarHandler : MonoBehaviour {
 	{
 		audioSourceCache.PlayOneShot(getBruckInYourHead[0]);
 
-		switch(UnityEngine.Random.Range(1, 7))
+		switch(UnityEngine.Random.Range(0, 5))
 		{
 		case 0: 
 			audioSourceCache.PlayOneShot(getBruckInYourHead[5]);

@@ -63,7 +63,7 @@ public class ChackinAI : MonoBehaviour {
 	}
 
 	int AnimationRandomReactionToGoat(){
-		int tempAnimationPhase = UnityEngine.Random.Range (0, 1);
+		int tempAnimationPhase = UnityEngine.Random.Range (0, 2);
 		switch(tempAnimationPhase){
 		case 0:
 			tempAnimationPhase = References.animationStandingKarateKickGoat;
@@ -266,13 +266,13 @@ public class ChackinAI : MonoBehaviour {
 		case MandemsSpawnType.LEFT_UP_WALKER:
 			break;
 		case MandemsSpawnType.RIGHT_DOWN_TALKER:
-			SetPosition (mansSpawnerCache.groupSpawnPointsLEFT [3]);
+			SetPosition (mansSpawnerCache.groupSpawnPointsRIGHT [3]);
 			SetTalker ();
 			break;
 		case MandemsSpawnType.RIGHT_DOWN_WALKER:
 			break;
 		case MandemsSpawnType.RIGHT_UP_TALKER:
-			SetPosition (mansSpawnerCache.groupSpawnPointsLEFT [2]);
+			SetPosition (mansSpawnerCache.groupSpawnPointsRIGHT [2]);
 			SetTalker ();
 			break;
 		case MandemsSpawnType.RIGHT_UP_WALKER:
@@ -343,6 +343,7 @@ public class ChackinAI : MonoBehaviour {
 		yield return new WaitForSeconds (x);
 		if (ragdollRigidbodies [1].transform.position.y < -20f || ragdollRigidbodies [1].transform.position.z < -100f) {
 			EZ_PoolManager.Despawn (transform);
+			yield break;
 		}
 		corouteCache2 = CheckPositionRecycling (0.5f);
 		StartCoroutine (corouteCache2);
@@ -605,6 +606,7 @@ public class ChackinAI : MonoBehaviour {
 			mansfrozen = value;
 			if (value) {
 				//Freeze here
+				frozenJoints.limit = 0f;
 				for (int i = 0; i < allCharacterJoints.Length; i++) {
 					allCharacterJoints [i].highTwistLimit = frozenJoints;
 					allCharacterJoints [i].lowTwistLimit = frozenJoints;
@@ -757,7 +759,7 @@ public class ChackinAI : MonoBehaviour {
 
 	//NearGoatCollision
 	void NearGoatReaction(){
-		if (GoatCollisionHandler.womenAttracted && gender == GENDER.FEMALE) {
+		if (GoatCollisionHandler.womenAttracted && gender == GENDER.FEMALE && mandemsState != MandemsState.DEAD) {
 			mandemsState = MandemsState.WOMEN_ATTRACTED;
 		}else if(mandemsState != MandemsState.DEAD){ 
 			var tempReaction = UnityEngine.Random.Range (0, 10);
@@ -841,7 +843,7 @@ public class ChackinAI : MonoBehaviour {
 	}
 	void RunAwayRotation(){
 		directionToFace = (References.van.transform.position - transform.position).normalized;
-		directionToFace.y = transform.position.y;
+		directionToFace.y = 0f;
 
 		LookRotationOfMan = Quaternion.LookRotation (directionToFace);
 		transform.rotation = Quaternion.Slerp (transform.rotation, LookRotationOfMan, Time.deltaTime * 3.0f);
@@ -905,7 +907,7 @@ public class ChackinAI : MonoBehaviour {
 	//If the object is reacting to the Goat.prefab, then it will look towards the GOAT
 	void LookAtGoat(){
 		directionToFace = (References.goat.transform.position - transform.position).normalized;
-		directionToFace.y = transform.position.y;
+		directionToFace.y = 0f;
 
 		LookRotationOfMan = Quaternion.LookRotation (directionToFace);
 		transform.rotation = Quaternion.Slerp (transform.rotation, LookRotationOfMan, Time.deltaTime * 3.0f);

@@ -67,7 +67,7 @@ public class ExplodingObject : MonoBehaviour
     {
         yield return new WaitForSeconds(x);
         explosionFX.transform.SetParent(transform, false);
-        explosionFX.transform.position = Vector3.zero;
+        explosionFX.transform.localPosition = Vector3.zero;
         hasExploded = false;
     }
 

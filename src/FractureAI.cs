@@ -208,8 +208,8 @@ public class FractureAI : MonoBehaviour
     public void EnableFracturing(Vector3 _force)
     {
         PlayCorrectAudioForThis();
-        // The incoming force is replaced, and because its x is 0, every velocity component of
-        // every piece is drawn from Range(-10, 10); one piece might get (3.2, -7.5, 9.1).
+        // The incoming force is replaced by a launch straight up, and each piece's velocity is
+        // drawn within 10 of it on every axis; one piece might get (3.2, 92.5, 9.1).
         _force = Vector3.up * 100;
         _thisMesh.enabled = false;
         // Non-enemy bodies turn kinematic so that the hidden shell stops moving, while enemies
@@ -226,8 +226,8 @@ public class FractureAI : MonoBehaviour
             fractureParts[i].SetActive(true);
             _thisRigidbodyFractureParts[i].velocity = new Vector3
                 (UnityEngine.Random.Range(_force.x-10, _force.x+10),
-                UnityEngine.Random.Range(_force.x-10, _force.x+10),
-                UnityEngine.Random.Range(_force.x-10, _force.x+10)
+                UnityEngine.Random.Range(_force.y-10, _force.y+10),
+                UnityEngine.Random.Range(_force.z-10, _force.z+10)
                 );
         }
     }

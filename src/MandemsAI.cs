@@ -96,6 +96,7 @@ public class MandemsAI : MonoBehaviour
             mansfrozen = value;
             if (value)
             {
+                frozenJoints.limit = 0;
                 for (int i = 0; i < allCharacterJoints.Length; i++)
                 {
                     allCharacterJoints[i].highTwistLimit = frozenJoints;
@@ -385,13 +386,13 @@ public class MandemsAI : MonoBehaviour
             case MandemsSpawnType.LEFT_UP_WALKER:
                 break;
             case MandemsSpawnType.RIGHT_DOWN_TALKER:
-                SetPosition(mansSpawnerCache.groupSpawnPointsLEFT[3]);
+                SetPosition(mansSpawnerCache.groupSpawnPointsRIGHT[3]);
                 SetTalker();
                 break;
             case MandemsSpawnType.RIGHT_DOWN_WALKER:
                 break;
             case MandemsSpawnType.RIGHT_UP_TALKER:
-                SetPosition(mansSpawnerCache.groupSpawnPointsLEFT[2]);
+                SetPosition(mansSpawnerCache.groupSpawnPointsRIGHT[2]);
                 SetTalker();
                 break;
             case MandemsSpawnType.RIGHT_UP_WALKER:
@@ -545,6 +546,7 @@ public class MandemsAI : MonoBehaviour
         _thisCapsuleCollider.enabled = false;
         _thisRigidbody.isKinematic = true;
         ragdollRigidbodies[0].gameObject.SetActive(true);
+        for (int i = 0; i < ragdollRigidbodies.Length; i++) ragdollRigidbodies[i].velocity = _tempVelocity;
         _thisAreaMovement.enabled = false;
         corouteCache3 = EnableAreaMovementRagdolls(0.3f);
         StartCoroutine(corouteCache3);
@@ -917,7 +919,7 @@ public class MandemsAI : MonoBehaviour
 
     void NearGoatReaction()
     {
-        if (GoatCollisionHandler.womenAttracted && gender == GENDER.FEMALE)
+        if (GoatCollisionHandler.womenAttracted && gender == GENDER.FEMALE && mandemsState != MandemsState.DEAD)
         {
             mandemsState = MandemsState.WOMEN_ATTRACTED;
         }
@@ -996,7 +998,7 @@ public class MandemsAI : MonoBehaviour
     void Reaction()
     {
         checkpoint = new Vector3(transform.position.x, 0, transform.localPosition.z);
-        mandemsState = MandemsState.REACTION_RUN;
+        mandemsState = MandemsState.REACTION_RUN_RAGDOLL;
         startTime = Time.time;
         _thisAreaMovement.enabled = false;
         tempMultiplier = 1;
@@ -1017,7 +1019,7 @@ public class MandemsAI : MonoBehaviour
     void RunAwayRotation()
     {
         directionToFace = (References.van.transform.position - transform.position).normalized;
-        directionToFace.y = transform.position.y;
+        directionToFace.y = 0;
         LookRotationOfMan = Quaternion.LookRotation(directionToFace);
         transform.rotation = Quaternion.Slerp(transform.rotation, LookRotationOfMan, Time.deltaTime * 3f);
     }
@@ -1090,7 +1092,7 @@ public class MandemsAI : MonoBehaviour
     void LookAtGoat()
     {
         directionToFace = (References.goat.transform.position - transform.position).normalized;
-        directionToFace.y = transform.position.y;
+        directionToFace.y = 0;
         LookRotationOfMan = Quaternion.LookRotation(directionToFace);
         transform.rotation = Quaternion.Slerp(transform.rotation, LookRotationOfMan, Time.deltaTime * 3f);
     }

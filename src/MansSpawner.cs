@@ -354,6 +354,11 @@ public class MansSpawner : MonoBehaviour {
         //If restarted game - spawn everything again (reference from carhandler)
         StartCoroutine(SpawnGroup(0f));
         StartCoroutine(SpawnMandemsRunningAtUser(0f));
+        StartCoroutine(SpawnCrosser(0f));
+        if (crossyChickenUnlocked == true)
+        {
+            StartCoroutine(missyChickenUnlocked == true ? SpawnBothChicken(0f) : SpawnCrossyChicken(0f));
+        }
     }
 	
 	private IEnumerator SpawnMandemsRunningAtUser(float x)

@@ -9,7 +9,7 @@ public class TESTROTATION : MonoBehaviour {
 
 	void Update () {
 		_direction = (qwedfs.position - transform.position).normalized;
-		_direction.y = transform.position.y;
+		_direction.y = 0;
 
 		_lookRotation = Quaternion.LookRotation (_direction);
 

@@ -43,6 +43,7 @@ public class BuckingTests
         Assert.Equal(MandemsAI.MandemsState.DEAD, ai.mandemsState);
         Assert.Contains(": +20", Harness.Screen());
         Assert.True(ai.iceCube.activeInHierarchy);
+        Assert.Equal(0, ai.allCharacterJoints[0].highTwistLimit.limit);
 
         // The flying body comes down on the goat again: it scores again, at the raised combo.
         Harness.Do("wait 0.3");
@@ -58,6 +59,7 @@ public class BuckingTests
         Assert.Contains(": +60", Harness.Screen());
         Assert.Contains("ComboMetre: x3", Harness.Screen());
         Assert.True(chicken.GetComponent<ChackinAI>().iceCube.activeInHierarchy);
+        Assert.Equal(0, chicken.GetComponent<ChackinAI>().allCharacterJoints[0].highTwistLimit.limit);
         Assert.Equal(2, References.thisMansSpawner.TotalPeopleHit());
     }
 
@@ -73,6 +75,7 @@ public class BuckingTests
         Torso(man).position = fence.transform.position + new Vector3(0, 1.5f, 0);
         Harness.Do("wait 0.1");
         Assert.False(fence.GetComponent<MeshRenderer>().enabled);
+        Assert.All(fence._thisRigidbodyFractureParts, p => Assert.True(p.velocity.y > 50, "the pieces fly up"));
         Assert.Contains(": +" + fence.objectPoints.PointsWorth, Harness.Screen());
         Assert.Equal(broken + 1, stats.BrokeWoodenFence + stats.BrokeMetalFence + stats.BrokeLadder);
 

@@ -271,11 +271,14 @@ public class RunTests
         Assert.True(References.goat.GetComponent<CarHandler>().displayGameOver);
         Assert.False(UICurryGoat.gameOver);
         Assert.True(halo.enabled);
+        // The people crossing the road are cleared while the spawning stops, to see them come back after the revive.
+        foreach (var m in UnityEngine.Object.FindObjectsOfType<MandemsAI>().Where(m => m.mandemsState == MandemsAI.MandemsState.CROSSING)) EZ_Pooling.EZ_PoolManager.Despawn(m.transform);
         Harness.Do("wait 4.2");
         Assert.False(References.goat.GetComponent<CarHandler>().displayGameOver, "revived");
         Assert.Equal(0, EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("HaloHorns"));
         Assert.Null(halo.transform.parent);
         Assert.True(halo.transform.position.y > 0.5f, "the halo rises");
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<MandemsAI>(), m => m.mandemsState == MandemsAI.MandemsState.CROSSING);
         CrateHit();
         Assert.True(UICurryGoat.gameOver, "no second life");
         NoExceptions();
