@@ -437,7 +437,7 @@ public class GoatCollisionHandler : MonoBehaviour
                     }
                     else if (freezeHorns)
                     {
-                        hitCharactersMandemsAI.MansFrozen = false;
+                        hitCharactersMandemsAI.MansFrozen = true;
                     }
                 }
                 soundHandlerCache.PlayPositiveGender(hitCharactersMandemsAI.gender,hitCharactersMandemsAI._thisAudioSource);
@@ -470,7 +470,7 @@ public class GoatCollisionHandler : MonoBehaviour
                     }
                     else if (freezeHorns)
                     {
-                        hitCharactersMandemsAI.MansFrozen = false;
+                        hitCharactersMandemsAI.MansFrozen = true;
                     }
                     goatHandlerCache.uiCache.IncrementCombo();
                 }

@@ -43,11 +43,12 @@ public class GoldCoinMidasTouchBounceEffect : MonoBehaviour
         }
         else
         {
+            // Disabling the oldest coin hands it back to the free list through FreeUpThisCoin, so
+            // it is sent again from there.
             usedCoins[0].SetActive(false);
-            usedCoins[0].SetActive(true);
-            freeCoins.Add(usedCoins[0]);
-            usedCoins.Remove(usedCoins[0]);
-            usedCoins.Add(freeCoins[freeCoins.Count]);
+            freeCoins[0].SetActive(true);
+            usedCoins.Add(freeCoins[0]);
+            freeCoins.RemoveAt(0);
         }
     }
 

@@ -164,7 +164,7 @@ public class References : MonoBehaviour
 		coinCollect = _coinCollect;
 		van = _van;
 
-		uiCoin3D = this.gameObject;
+		uiCoin3D = _uiCoin3D;
 
 		UI = _UI;
 		uiPoints = _uiPoints;

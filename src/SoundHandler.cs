@@ -189,8 +189,6 @@ public class SoundHandler : MonoBehaviour {
 
 	void HitSound () {
 
-		_thisAudio.PlayOneShot (ouch);
-
 		if (canHitOuch) {
 			_thisAudio.PlayOneShot (ouch);
 			canHitOuch = false;

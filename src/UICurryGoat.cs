@@ -139,6 +139,8 @@ public class UICurryGoat : MonoBehaviour {
 			goatCollider.center = new Vector3(0, 0.3F, 0.29F);
 			magnamFX.SetActive(false);
 			magnamUI.SetActive(false);
+			magnamSuperMaxed = false;
+			magnamFillRateAdditive = 0;
 		}
 		
 		public static string FinalScore(){
@@ -174,7 +176,7 @@ public class UICurryGoat : MonoBehaviour {
 				magnamSuperMaxed = true;
 			}
 			if(!magnamSuperMaxed){
-				magnamFillRateAdditive += Mathf.Clamp01(0.04F);
+				magnamFillRateAdditive = Mathf.Clamp01(magnamFillRateAdditive + 0.04F);
 				StopCoroutine("RampinFillRate");
 				StartCoroutine("RampinFillRate");
 			}
@@ -185,7 +187,7 @@ public class UICurryGoat : MonoBehaviour {
 				magnamSuperMaxed = true;
 			}
 			if(!magnamSuperMaxed){
-				magnamFillRateAdditive += Mathf.Clamp01(0.25F);
+				magnamFillRateAdditive = Mathf.Clamp01(magnamFillRateAdditive + 0.25F);
 				StopCoroutine("RampinFillRate");
 				StartCoroutine("RampinFillRate");
 			}
@@ -318,7 +320,7 @@ public class UICurryGoat : MonoBehaviour {
     //decrypte score and update UI afterwards
     void UpdateUITexts()
     {
-        scoreText.text = "Score: " + ((int)DecryptPointsCounter()).ToString("###,###,###,###,###,###");
+        scoreText.text = "Score: " + ((int)DecryptPointsCounter()).ToString("###,###,###,###,###,##0");
 	}
 		
 	public void CrashedDisplayText(string _message){

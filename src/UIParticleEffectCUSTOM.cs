@@ -23,7 +23,7 @@ public class UIParticleEffectCUSTOM : MonoBehaviour {
 				spriteCount = animatedSprites.Length;
 				animationSpeed = Random.Range(0, 0.01F);
 				StartCoroutine("AnimateSprite");
-				transform.Rotate(new Vector3(0, 0, Random.Range(0, 1)));
+				transform.Rotate(new Vector3(0, 0, Random.Range(0, 1F)));
 				StartCoroutine(StopAnimation(2F));
 				break;
 			case AnimationType.SPARKLE:
@@ -75,7 +75,7 @@ public class UIParticleEffectCUSTOM : MonoBehaviour {
 			imageToAnimate.sprite = animatedSprites[i];
 			yield return new WaitForSeconds(animationSpeed);
 			if(i == spriteCount-1){
-				i = 0;
+				i = -1;
 			}
 		}
 	}

@@ -63,7 +63,9 @@ namespace UnityEngine.UI
         public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite, overrideSprite;
         public Type type;
-        public float fillAmount = 1f;
+        float fill = 1f;
+        // Kept between 0 and 1, as the engine keeps it.
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
         public bool fillClockwise = true;
     }
     public class RawImage : MaskableGraphic

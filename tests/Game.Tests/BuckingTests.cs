@@ -62,6 +62,23 @@ public class BuckingTests
     }
 
     [Fact]
+    public void TheIceHornFreezesInTheDrinksRampageToo()
+    {
+        Run(SaveAndLoadItemsChosen.HORN_EFFECT.ICE, 9, "wait 3");
+        var man = Put(TypeOfMans.TypesOfMans.SONNY_HOLIDAY);
+        Harness.Do("wait 0.2", "call UICurryGoat.MagnamSuperEngage", "wait 0.3");
+        // The frozen body comes down on the raging goat and stays frozen; a person it bucks upright freezes.
+        Torso(man).position = Goat.transform.position + new Vector3(0, 0.5f, 0.3f);
+        Harness.Do("wait 0.1");
+        Assert.Contains(": +40", Harness.Screen());
+        Assert.True(man.GetComponent<MandemsAI>().iceCube.activeInHierarchy);
+        var other = Put(TypeOfMans.TypesOfMans.VADO);
+        Harness.Do("wait 0.2");
+        Assert.Equal(MandemsAI.MandemsState.DEAD, other.GetComponent<MandemsAI>().mandemsState);
+        Assert.True(other.GetComponent<MandemsAI>().iceCube.activeInHierarchy);
+    }
+
+    [Fact]
     public void FlyingBodiesBreakScenery_BarrelsExplode_PropsFly_BarriersHoldTheGoat()
     {
         Run(wait: "wait 3");
@@ -148,6 +165,15 @@ public class BuckingTests
         }
         Assert.Equal(2, UICurryGoat.coinsCollected);
         Assert.Contains(": +60", Harness.Screen());
+
+        // More people bucked than the six coins in flight: the oldest coin is sent again, and each pays.
+        for (int i = 0; i < 7; i++)
+        {
+            Put(TypeOfMans.TypesOfMans.PATRICK, 1);
+            Harness.Do("wait 0.2");
+        }
+        Assert.Equal(9, UICurryGoat.coinsCollected);
+        Assert.DoesNotContain("Exception", Harness.Log.ToString());
     }
 
     [Fact]

@@ -187,6 +187,23 @@ public class RunTests
         NoExceptions();
     }
 
+    [Fact]
+    public void J32_TheSuperMeterFillsToFullAndFromEmptyAgainOnceTheRampageIsUsed()
+    {
+        Practice();
+        var bar = References.gameLogic.GetComponent<UICurryGoat>().powerFG;
+        Harness.Do("call UICurryGoat.MagnamSuperEngage");
+        Assert.True(Until(() => !MagnetSpawner.magnamSuperActive, 8), "a first drink's rampage empties the meter");
+        for (int i = 0; i < 6; i++) Harness.Do("call UICurryGoat.StartCoroutineRampFillBottle");
+        Harness.Do("wait 2");
+        Assert.Equal(1f, bar.fillAmount);
+        Harness.Do("call UICurryGoat.StartCoroutineRampFillBottle", "call UICurryGoat.MagnamSuperEngage");
+        Assert.True(Until(() => !MagnetSpawner.magnamSuperActive, 8));
+        Harness.Do("call UICurryGoat.StartCoroutineRampFillBottle", "wait 1");
+        Assert.Equal(0.25f, bar.fillAmount, 2);
+        NoExceptions();
+    }
+
     /// Steers into the nearest crate ahead, once no other is about to pass the goat, and waits for the hit.
     static void CrateHit()
     {
