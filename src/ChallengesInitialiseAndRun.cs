@@ -87,7 +87,7 @@ public class ChallengesInitialiseAndRun : MonoBehaviour
 			errorCount = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("ChallengeLevel");
 		}
 		
-		if(errorCount < 30)
+		if(errorCount < allChallenges.Length)
 		{
 			animateChallengeBox.Play("NewChallenge");
 			rewardText.text = "+" + allChallenges[errorCount].prizeValue.ToString() + " Coins";
@@ -123,7 +123,7 @@ public class ChallengesInitialiseAndRun : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1);
 		
-		if(errorCount < 30)
+		if(errorCount < allChallenges.Length)
 		{
 			switch (allChallenges[errorCount].challengeType)
 			{

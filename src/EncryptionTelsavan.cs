@@ -271,7 +271,7 @@ public class EncryptionTelsavan : MonoBehaviour
         float _returnValue = 0;
         
         // Same layout, marker and checks as FetchTheValue, read through PlayerPrefs float entries;
-        // the comparisons are exact, so the parts must add back to exactly the stored totals.
+        // the sums are compared with Mathf.Approximately, so float rounding in the parts passes.
         if(PlayerPrefs.HasKey(_oldPrefabName+"Br") == false)
         {
             
@@ -295,17 +295,17 @@ public class EncryptionTelsavan : MonoBehaviour
                 float _bs = PlayerPrefs.GetFloat(_oldPrefabName+"Bs");
                 float _alt = PlayerPrefs.GetFloat(_oldPrefabName+"Alt");
                 
-                if(_uc + _drt != _br)
+                if(!Mathf.Approximately(_uc + _drt, _br))
                 {
                     
                     IllegalActivityResetDataFloat(_oldPrefabName);
                 }
-                else if(_bs + _alt != _ki)
+                else if(!Mathf.Approximately(_bs + _alt, _ki))
                 {
                     
                     IllegalActivityResetDataFloat(_oldPrefabName);
                 }
-                else if(_uc + _drt + _bs + _alt != _br + _ki)
+                else if(!Mathf.Approximately(_uc + _drt + _bs + _alt, _br + _ki))
                 {
                     
                     IllegalActivityResetDataFloat(_oldPrefabName);
@@ -385,17 +385,17 @@ public class EncryptionTelsavan : MonoBehaviour
             float _bs = PlayerPrefs.GetFloat(_prefabName+"Bs");
             float _alt = PlayerPrefs.GetFloat(_prefabName+"Alt");
 
-            if(_uc + _drt != _br)
+            if(!Mathf.Approximately(_uc + _drt, _br))
             {
                 
                 IllegalActivityResetDataFloat(_prefabName);
             }
-            else if(_bs + _alt != _ki)
+            else if(!Mathf.Approximately(_bs + _alt, _ki))
             {
                 
                 IllegalActivityResetDataFloat(_prefabName);
             }
-            else if(_uc + _drt + _bs + _alt != _br + _ki)
+            else if(!Mathf.Approximately(_uc + _drt + _bs + _alt, _br + _ki))
             {
                 
                 IllegalActivityResetDataFloat(_prefabName);

@@ -85,10 +85,10 @@ public class GlobalFunctions
         //Error cases
         if (includeEllipsis)
         {
-            // One place is reserved here even though three dots are appended later. Example:
-            // 'hello world foo' with maxLength 8 and IncludeEllipsis only moves the cut to 7,
-            // giving 'hello w...'.
-            maxLength--; //Subtract the 1 character that the elipsis will take
+            // Three places are reserved for the three dots appended later. Example:
+            // 'hello world foo' with maxLength 8 and IncludeEllipsis moves the cut to 5,
+            // giving 'hello...'.
+            maxLength -= 3; //Subtract the 3 characters that the elipsis will take
         }
 
         //This is were we will trim the string

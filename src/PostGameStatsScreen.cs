@@ -131,7 +131,7 @@ public class PostGameStatsScreen : MonoBehaviour
 
     public void UpdateBankCoinsAmount()
     {
-        blackBarShopText.text = "$" + (GameStatsOverall._thisGameStats.SpoolReturnType - (UICurryGoat.coinsCollected)).ToString("###,###,###,###");
+        blackBarShopText.text = "$" + (GameStatsOverall._thisGameStats.SpoolReturnType - (UICurryGoat.coinsCollected)).ToString("###,###,###,##0");
     }
 
     void OnEnable()
@@ -147,9 +147,9 @@ public class PostGameStatsScreen : MonoBehaviour
         {
             removeAdsButton.SetActive(false);
         }
-        totalScoreHigh.text = MeshVertexData.ToString("###,###,###,###");
+        totalScoreHigh.text = MeshVertexData.ToString("###,###,###,##0");
 
-        blackBarShopText.text = "$" + (GameStatsOverall._thisGameStats.SpoolReturnType - (UICurryGoat.coinsCollected)).ToString("###,###,###,###");
+        blackBarShopText.text = "$" + (GameStatsOverall._thisGameStats.SpoolReturnType - (UICurryGoat.coinsCollected)).ToString("###,###,###,##0");
 
         newHighComboBool = false;
         newHighScoreBool = false;
@@ -303,7 +303,7 @@ public class PostGameStatsScreen : MonoBehaviour
         int tempInt = 0;
         int blackBarShopInt = GameStatsOverall._thisGameStats.SpoolReturnType - (UICurryGoat.coinsCollected);
         int originalTotalMoney = blackBarShopInt;
-        blackBarShopText.text = "$" + blackBarShopInt.ToString("###,###,###,###");
+        blackBarShopText.text = "$" + blackBarShopInt.ToString("###,###,###,##0");
 
         int moneyEarned = int.Parse(UICurryGoat.FinalCoins());
         moneyEarned = GameStatsOverall._thisGameStats.praIkz() ? moneyEarned *2 : moneyEarned;
@@ -314,7 +314,7 @@ public class PostGameStatsScreen : MonoBehaviour
             testFloat = Mathf.MoveTowards(testFloat, floatMoneyEarned, Time.deltaTime * 66f);
             coinsEarned.text = testFloat.ToString("f0");
             blackBarShopInt = originalTotalMoney + (int)testFloat;
-            blackBarShopText.text = "$" + blackBarShopInt.ToString("###,###,###,###");
+            blackBarShopText.text = "$" + blackBarShopInt.ToString("###,###,###,##0");
             yield return null;
         }
     }
@@ -538,7 +538,7 @@ public class PostGameStatsScreen : MonoBehaviour
             xpText.text = tempCurrentXP.ToString("###,###,###,###") + "  /  " + tempMaxLevelXP.ToString("###,###,###,###");
             tempFillRate = (tempCurrentXP) / tempMaxLevelXP;
             xpBar.fillAmount = tempFillRate;
-            currentLevelText.text = "Level " + tempCurrentLevel.ToString("###,###");
+            currentLevelText.text = "Level " + tempCurrentLevel.ToString("###,##0");
             yield return null;
         }
     }

@@ -169,6 +169,7 @@ public class PostGameUnlockChecker : MonoBehaviour
     private void ChallengeCompretedPlayAnim()
     {
         
+        challengeCompretedAnimation["PostGameComprete"].speed = 1.0f;
         challengeCompretedAnimation.Play();
         challengeCloseGO.SetActive(true);
     }
@@ -177,11 +178,18 @@ public class PostGameUnlockChecker : MonoBehaviour
     private void CheckForAllUnlocksNow()
     {
 		numberOfUnlockedAreas = 0;
+        unlockedAreaCount = 0;
         unlockedAreaIDs.Clear();
 		InitialiseAreas();
 
         numberOfUnlockedCharacters = 0;
+        unlockCharacterCount = 0;
         unlockedCharacterIDs.Clear();
+        charLevels.Clear();
+        charBuck.Clear();
+        charBreak.Clear();
+        charRun.Clear();
+        charBuckAll.Clear();
         GameStatsOverall._thisGameStats.SaveCoinsEarned();
 
         allCharacters = InitialiseAllCharacters._thisInitialiseAllChars.FetchAllCharacters();
@@ -680,6 +688,7 @@ public class PostGameUnlockChecker : MonoBehaviour
         //close animation
         challengeCloseGO.SetActive(false);
         challengeCompretedAnimation["PostGameComprete"].speed = -1.0f;
+        challengeCompretedAnimation["PostGameComprete"].time = challengeCompretedAnimation["PostGameComprete"].length;
         challengeCompretedAnimation.Play();
         //activate burst and stuff
         References.goat.GetComponent<AudioSource>().PlayOneShot(coinsBurst);
@@ -697,6 +706,7 @@ public class PostGameUnlockChecker : MonoBehaviour
         characterUnlockBonusCoinAICache.SetNewCoinValue("+" + challengeValue.ToString() + " coins");
 
         UICurryGoat.coinsCollected += challengeValue;
+        challengeCompreted = false;
         bonusCoinsGO.SetActive(true);
         unlockedNewCharWindowAnimationGO.SetActive(false);
 

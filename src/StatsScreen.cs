@@ -85,7 +85,7 @@ public class StatsScreen : MonoBehaviour
 	private void DisplayTotalTimePlayed()
 	{
 		timeSpan = TimeSpan.FromSeconds(EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("TotalSecondsPlayed"));
-		string elapsedTime = timeSpan.TotalHours.ToString("f0");
+		string elapsedTime = Math.Floor(timeSpan.TotalHours).ToString("f0");
 		elapsedTime += ":" + string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
 		totalPlaytime.text = elapsedTime;
 	}
@@ -95,7 +95,7 @@ public class StatsScreen : MonoBehaviour
 		if(EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("TotalNumberOfPlays") > 0)
 		{
 			timeSpan = TimeSpan.FromSeconds(EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("TotalSecondsPlayed") / EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("TotalNumberOfPlays"));
-			string perPlayerTime = timeSpan.TotalHours.ToString("f0");
+			string perPlayerTime = Math.Floor(timeSpan.TotalHours).ToString("f0");
 			perPlayerTime += ":" + string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
 			averageTimePerTry.text = perPlayerTime;
 		}

@@ -116,8 +116,12 @@ public class GalleryTests
         stats.SonnyHoliday = 7;
         stats.Pinky = 3;
         stats.TotalMetresRun = 300;
+        stats.TotalNumberOfPlays = 1;
         stats.SaveGameStats();
+        EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("TotalSecondsPlayed", 45 * 60);
         Harness.Boot(dir);
+        Assert.Equal("0:45:00", Text("totalPlaytime"));
+        Assert.Equal("0:45:00", Text("averageTimePerTry"));
         Harness.Do("call GalleryMenu.GalleryMenuButtonPressed 2");
         Assert.True(Active("Stats"));
         Assert.Equal("7", Row("Sonny Holiday", "TimesBucked"));

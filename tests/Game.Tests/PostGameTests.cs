@@ -75,6 +75,13 @@ public class PostGameTests
         Harness.Do("call PostGameStatsScreen.Retry", "wait 5");
         Assert.Contains("ChallengeText: Buck 30 People", Harness.Screen());
         Assert.Contains("ChallengeNumber: 4", Harness.Screen());
+
+        // The thirtieth done: the table goes on with the thirty-first.
+        Save.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel", 30);
+        GameOver(3);
+        Harness.Do("call PostGameStatsScreen.Retry", "wait 5");
+        Assert.Contains("ChallengeText: Run 1150m", Harness.Screen());
+        Assert.Contains("ChallengeNumber: 31", Harness.Screen());
         NoExceptions();
     }
 

@@ -55,7 +55,7 @@ public class RulesTests
 
     [Theory]
     [InlineData(ENUMS.TruncateOptions.None, "hello wo")]
-    [InlineData(ENUMS.TruncateOptions.IncludeEllipsis, "hello w...")]
+    [InlineData(ENUMS.TruncateOptions.IncludeEllipsis, "hello...")]
     [InlineData(ENUMS.TruncateOptions.FinishWord, "hello")]
     [InlineData(ENUMS.TruncateOptions.FinishWord | ENUMS.TruncateOptions.IncludeEllipsis, "hello...")]
     [InlineData(ENUMS.TruncateOptions.FinishWord | ENUMS.TruncateOptions.AllowLastWordToGoOverMaxLength, "hello world")]
@@ -78,15 +78,16 @@ public class RulesTests
     [InlineData(0)]
     [InlineData(1)]
     [InlineData(98765)]
-    public void EncryptionTelsavan_ReadsBackEachScheme(int value)
+    [InlineData(2, 0.3f)]  // parts that add back only up to float rounding
+    public void EncryptionTelsavan_ReadsBackEachScheme(int value, float fraction = 0.5f)
     {
         var store = FreshStore();
         store.EncryptThisDataInt("HighScoreHard", value);
-        store.EncryptThisDataFloat("MagnetDuration", value + 0.5f);
+        store.EncryptThisDataFloat("MagnetDuration", value + fraction);
         store.EncryptThisDataIntLOWENCRYPTION("CurrentLevel", value);
         store.EncryptTheValueFloatLOWENCRYPTION("Volume", value + 0.25f);
         Assert.Equal(value, store.FetchTheValue("HighScoreHard", false));
-        Assert.Equal(value + 0.5f, store.FetchTheValueFloat("MagnetDuration", false), 2);
+        Assert.Equal(value + fraction, store.FetchTheValueFloat("MagnetDuration", false), 2);
         Assert.Equal(value, store.FetchValueLowEncryption("CurrentLevel"));
         Assert.Equal(value + 0.25f, store.FetchValueFloatLowEncryption("Volume"));
     }
