@@ -191,6 +191,9 @@ public class RunTests
     public void J32_TheSuperMeterFillsToFullAndFromEmptyAgainOnceTheRampageIsUsed()
     {
         Practice();
+        // No power-up is dropped in the goat's way while the meter is watched.
+        References.gameLogic.GetComponent<MagnetSpawner>().StopAllCoroutines();
+        foreach (var p in UnityEngine.Object.FindObjectsOfType<MagnamAI>()) EZ_Pooling.EZ_PoolManager.Despawn(p.transform);
         var bar = References.gameLogic.GetComponent<UICurryGoat>().powerFG;
         Harness.Do("call UICurryGoat.MagnamSuperEngage");
         Assert.True(Until(() => !MagnetSpawner.magnamSuperActive, 8), "a first drink's rampage empties the meter");
