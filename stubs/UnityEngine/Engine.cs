@@ -25,8 +25,6 @@ namespace UnityEngine
         static int composing;
         static float fixedAccum;
         internal static bool inFixed;
-        /// The fixed steps run since the start (the start holds a touch until one has seen it).
-        public static int FixedSteps { get; private set; }
 
         class InvokeEntry { public MonoBehaviour mb; public string method; public float time, repeat; }
 
@@ -38,7 +36,7 @@ namespace UnityEngine
             foreach (var g in objects.ToArray()) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects = new List<GameObject>(); coroutines = new List<Coroutine>(); invokes = new List<InvokeEntry>();
             destroyQueue = new List<KeyValuePair<Object, float>>(); pendingLoads = new List<KeyValuePair<string, bool>>(); pendingAsync = new List<AsyncOperation>();
-            composing = 0; fixedAccum = 0; inFixed = false; FixedSteps = 0;
+            composing = 0; fixedAccum = 0; inFixed = false;
             Time.Reset(); Input.HostTouches.Clear(); Input.HostKeys.Clear(); PlayerPrefs.Reload(); Resources.Clear();
             Application.loadedLevelName = null; Application.loadedLevel = -1; Application.targetFrameRate = -1;
             Physics.Reset();
@@ -238,7 +236,6 @@ namespace UnityEngine
             while (fixedAccum >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
             {
                 fixedAccum -= Time.fixedDeltaTime;
-                FixedSteps++;
                 inFixed = true;
                 foreach (var mb in LiveBehaviours()) if (mb.started && mb.enabledFlag && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "FixedUpdate", null, false);
                 Physics.Step(Time.fixedDeltaTime, SceneObjects().Where(g => g.activeInHierarchy).ToList());
