@@ -44,11 +44,9 @@ public class GoldCoinMidasTouchBounceEffect : MonoBehaviour
         else
         {
             // Disabling the oldest coin hands it back to the free list through FreeUpThisCoin, so
-            // it is sent again from there.
+            // the spawn sends it again from there.
             usedCoins[0].SetActive(false);
-            freeCoins[0].SetActive(true);
-            usedCoins.Add(freeCoins[0]);
-            freeCoins.RemoveAt(0);
+            SpawnACoin();
         }
     }
 
