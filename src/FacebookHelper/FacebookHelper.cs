@@ -29,12 +29,6 @@ namespace FacebookHelper
 
     public class FacebookHelper
     {
-        /// <summary>
-        /// The latest request's callbacks; each request calls back the ones it was given.
-        /// </summary>
-        private static Action<object> _successCallback;
-        private static Action<object> _failedCallback;
-
         public static void GetPermissions(Action<object> successCallback, Action<object> failedCallback)
         {
             OnlineStatic.instance.StartCoroutine(_GetPermissions(successCallback, failedCallback));
@@ -43,9 +37,6 @@ namespace FacebookHelper
         private static IEnumerator _GetPermissions(Action<object> successCallback, Action<object> failedCallback)
         {
             yield return new WaitForSeconds(1);
-
-            _successCallback = successCallback;
-            _failedCallback = failedCallback;
 
             var PERMISS_SERVICE = string.Format("https://graph.facebook.com/v2.2/me/permissions?access_token={0}", OnlineStatic.instance.userDetails.FacebookToken);
             var headers = new Dictionary<string, string>();
