@@ -30,8 +30,8 @@ public class EncryptionTelsavan : MonoBehaviour
         // Stores the value as it is under the substituted key only; no parts are made and nothing
         // goes under the plain name, so this pairs with FetchValueLowEncryption rather than
         // FetchTheValue.
-        string _oldName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
-        EncryptTheValueLowEncryption(_oldName, _newValue);
+        string _encryptedName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
+        EncryptTheValueLowEncryption(_encryptedName, _newValue);
     }
 
     /// <summary>
@@ -40,31 +40,31 @@ public class EncryptionTelsavan : MonoBehaviour
     public void EncryptTheValueFloatLOWENCRYPTION(string nameOfPlayerPrefs, float _newValue)
     {
         // Same as the int variant, but the raw float goes under the substituted key.
-        string _oldName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
-        EncryptTheValueFloatLowEncryption(_oldName, _newValue);
+        string _encryptedName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
+        EncryptTheValueFloatLowEncryption(_encryptedName, _newValue);
     }
 
     /// <summary>
     /// Fetchs the value low encryption.
     /// </summary>
     /// <returns>The value low encryption.</returns>
-    /// <param name="_prefabName">Prefab name.</param>
-    public int FetchValueLowEncryption(string _prefabName)
+    /// <param name="nameOfPlayerPrefs">Name of player prefs.</param>
+    public int FetchValueLowEncryption(string nameOfPlayerPrefs)
     {
-        string _oldPrefabName = ReturnEncryptedNameOfVariable(_prefabName);
+        string _encryptedName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
         int _returnValue = 0;
         // Lookup order is the substituted key, then the plain name, else 0. For a name saved with
         // EncryptThisDataInt the bare substituted key is never written, so this falls through to
         // the mirrored plain key and returns that value without any sum checks.
-        if(PlayerPrefs.HasKey(_oldPrefabName) == true)
+        if(PlayerPrefs.HasKey(_encryptedName) == true)
         {
-            _returnValue = PlayerPrefs.GetInt(_oldPrefabName);
+            _returnValue = PlayerPrefs.GetInt(_encryptedName);
         }
         else
         {
-            if(PlayerPrefs.HasKey(_prefabName) == true)
+            if(PlayerPrefs.HasKey(nameOfPlayerPrefs) == true)
             {
-                _returnValue = PlayerPrefs.GetInt(_prefabName);
+                _returnValue = PlayerPrefs.GetInt(nameOfPlayerPrefs);
             }
         }
         return _returnValue;
@@ -74,21 +74,21 @@ public class EncryptionTelsavan : MonoBehaviour
     /// Fetchs the value low encryption.
     /// </summary>
     /// <returns>The value low encryption.</returns>
-    /// <param name="_prefabName">Prefab name.</param>
-    public float FetchValueFloatLowEncryption(string _prefabName)
+    /// <param name="nameOfPlayerPrefs">Name of player prefs.</param>
+    public float FetchValueFloatLowEncryption(string nameOfPlayerPrefs)
     {
-        string _oldPrefabName = ReturnEncryptedNameOfVariable(_prefabName);
+        string _encryptedName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
         float _returnValue = 0;
         // Float twin of the lookup above, with the same order and the same 0 default.
-        if(PlayerPrefs.HasKey(_oldPrefabName) == true)
+        if(PlayerPrefs.HasKey(_encryptedName) == true)
         {
-            _returnValue = PlayerPrefs.GetFloat(_oldPrefabName);
+            _returnValue = PlayerPrefs.GetFloat(_encryptedName);
         }
         else
         {
-            if(PlayerPrefs.HasKey(_prefabName) == true)
+            if(PlayerPrefs.HasKey(nameOfPlayerPrefs) == true)
             {
-                _returnValue = PlayerPrefs.GetFloat(_prefabName);
+                _returnValue = PlayerPrefs.GetFloat(nameOfPlayerPrefs);
             }
         }
         return _returnValue;
@@ -102,12 +102,12 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <param name="_newValue">New value.</param>
     public void EncryptThisDataInt(string nameOfPlayerPrefs, int _newValue)
     {
-        string _oldName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
+        string _encryptedName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
         // Parts are written first so that FetchTheValue, given the already substituted name with
         // internalCall true, can read them straight back; the plain key then receives that
         // read-back value: the value itself, 1 for the marker, or 0 for a cleared entry.
-        EncryptTheValue(_oldName, _newValue);//encrypt
-        PlayerPrefs.SetInt(nameOfPlayerPrefs, FetchTheValue(_oldName, true));
+        EncryptTheValue(_encryptedName, _newValue);//encrypt
+        PlayerPrefs.SetInt(nameOfPlayerPrefs, FetchTheValue(_encryptedName, true));
     }
 
     /// <summary>
@@ -117,11 +117,11 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <param name="_newValue">New value.</param>
     public void EncryptThisDataFloat(string nameOfPlayerPrefs, float _newValue)
     {
-        string _oldName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
+        string _encryptedName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
         // Float counterpart; the mirrored value is Br+Ki, where Ki was computed as value-Br, so it
         // matches _newValue up to float rounding.
-        EncryptTheValueFloat(_oldName, _newValue);//encrypt
-        PlayerPrefs.SetFloat(nameOfPlayerPrefs, FetchTheValueFloat(_oldName, true));
+        EncryptTheValueFloat(_encryptedName, _newValue);//encrypt
+        PlayerPrefs.SetFloat(nameOfPlayerPrefs, FetchTheValueFloat(_encryptedName, true));
     }
 
 
@@ -129,14 +129,14 @@ public class EncryptionTelsavan : MonoBehaviour
     /// Returns the encrypted name of variable.
     /// </summary>
     /// <returns>The encrypted name of variable.</returns>
-    /// <param name="_oldString">Old string.</param>
-    private string ReturnEncryptedNameOfVariable(string _oldString)
+    /// <param name="nameOfPlayerPrefs">Name of player prefs.</param>
+    private string ReturnEncryptedNameOfVariable(string nameOfPlayerPrefs)
     {
         // Lower-casing first makes keys case-insensitive, so names that differ only in case share
         // storage, and a null name throws here. Letters are then replaced in alphabetical order;
         // no substitute contains a letter, so a later step never rewrites an earlier step's
         // output, and digits and other characters pass through unchanged.
-        string _oldStringToLower = _oldString.ToLower();
+        string _oldStringToLower = nameOfPlayerPrefs.ToLower();
 
         _oldStringToLower = _oldStringToLower.Replace("a", "!$");
         _oldStringToLower = _oldStringToLower.Replace("b", "_5*");
@@ -172,54 +172,54 @@ public class EncryptionTelsavan : MonoBehaviour
     /// Fetchs the and calculate the value.
     /// </summary>
     /// <returns>The value.</returns>
-    /// <param name="_prefabName">Prefab name.</param>
-    public int FetchTheValue(string _prefabName, bool internalCall)
+    /// <param name="nameOfPlayerPrefs">Name of player prefs.</param>
+    public int FetchTheValue(string nameOfPlayerPrefs, bool internalCall)
     {
-        string _oldPrefabName = string.Empty;
+        string _encryptedName = string.Empty;
         // With internalCall true the caller has already substituted the name, and that same string
         // then also serves as the fallback key below, where it finds a low-scheme value if one was
         // stored.
         if(internalCall == false)
         {
-            _oldPrefabName = ReturnEncryptedNameOfVariable(_prefabName);
+            _encryptedName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
         }
         else
         {
-            _oldPrefabName = _prefabName;
+            _encryptedName = nameOfPlayerPrefs;
         }
 
         int _returnValue = 0;
-        int _checkReset = PlayerPrefs.GetInt(_oldPrefabName+"Br".ToString());
+        int _checkReset = PlayerPrefs.GetInt(_encryptedName+"Br".ToString());
         if(_checkReset==-187)
         {
         }
 
         // No Br key means no parts were ever written for this name; the value then comes from the
         // plain key, or is 0.
-        if(PlayerPrefs.HasKey(_oldPrefabName+"Br") == false)
+        if(PlayerPrefs.HasKey(_encryptedName+"Br") == false)
         {
 
-            if(PlayerPrefs.HasKey(_prefabName) == true)
+            if(PlayerPrefs.HasKey(nameOfPlayerPrefs) == true)
             {
-                _returnValue = PlayerPrefs.GetInt(_prefabName);
+                _returnValue = PlayerPrefs.GetInt(nameOfPlayerPrefs);
             }
         }
         else
         {
             // Br, Ki, Bs and Alt all at -187 is the marker EncryptTheValue writes for the value 1;
             // Uc and Drt are not inspected.
-            if(PlayerPrefs.GetInt(_oldPrefabName+"Br") == -187 && PlayerPrefs.GetInt(_oldPrefabName+"Ki") == -187 && PlayerPrefs.GetInt(_oldPrefabName+"Bs") == -187 && PlayerPrefs.GetInt(_oldPrefabName+"Alt") == -187)
+            if(PlayerPrefs.GetInt(_encryptedName+"Br") == -187 && PlayerPrefs.GetInt(_encryptedName+"Ki") == -187 && PlayerPrefs.GetInt(_encryptedName+"Bs") == -187 && PlayerPrefs.GetInt(_encryptedName+"Alt") == -187)
             {
                 _returnValue = 1;
             }
             else
             {
-                int _br = PlayerPrefs.GetInt(_oldPrefabName+"Br");
-                int _ki = PlayerPrefs.GetInt(_oldPrefabName+"Ki");
-                int _uc = PlayerPrefs.GetInt(_oldPrefabName+"Uc");
-                int _drt = PlayerPrefs.GetInt(_oldPrefabName+"Drt");
-                int _bs = PlayerPrefs.GetInt(_oldPrefabName+"Bs");
-                int _alt = PlayerPrefs.GetInt(_oldPrefabName+"Alt");
+                int _br = PlayerPrefs.GetInt(_encryptedName+"Br");
+                int _ki = PlayerPrefs.GetInt(_encryptedName+"Ki");
+                int _uc = PlayerPrefs.GetInt(_encryptedName+"Uc");
+                int _drt = PlayerPrefs.GetInt(_encryptedName+"Drt");
+                int _bs = PlayerPrefs.GetInt(_encryptedName+"Bs");
+                int _alt = PlayerPrefs.GetInt(_encryptedName+"Alt");
 
                 // If any sum check fails, IllegalActivityResetData receives the key and the result
                 // stays 0. Example: parts Br 4, Ki 6, Uc 3, Drt 1, Bs 2, Alt 4 pass (3+1=4, 2+4=6)
@@ -227,17 +227,17 @@ public class EncryptionTelsavan : MonoBehaviour
                 if(_uc + _drt != _br)
                 {
 
-                    IllegalActivityResetData(_oldPrefabName);
+                    IllegalActivityResetData(_encryptedName);
                 }
                 else if(_bs + _alt != _ki)
                 {
 
-                    IllegalActivityResetData(_oldPrefabName);
+                    IllegalActivityResetData(_encryptedName);
                 }
                 else if(_uc + _drt + _bs + _alt != _br + _ki)
                 {
 
-                    IllegalActivityResetData(_oldPrefabName);
+                    IllegalActivityResetData(_encryptedName);
                 }
                 else
                 {
@@ -255,60 +255,60 @@ public class EncryptionTelsavan : MonoBehaviour
     /// Fetchs the and calculate the value float.
     /// </summary>
     /// <returns>The value float.</returns>
-    /// <param name="_prefabName">Prefab name.</param>
-    public float FetchTheValueFloat(string _prefabName, bool internalCall)
+    /// <param name="nameOfPlayerPrefs">Name of player prefs.</param>
+    public float FetchTheValueFloat(string nameOfPlayerPrefs, bool internalCall)
     {
-        string _oldPrefabName = string.Empty;
+        string _encryptedName = string.Empty;
         if(internalCall == false)
         {
-            _oldPrefabName = ReturnEncryptedNameOfVariable(_prefabName);
+            _encryptedName = ReturnEncryptedNameOfVariable(nameOfPlayerPrefs);
         }
         else
         {
-            _oldPrefabName = _prefabName;
+            _encryptedName = nameOfPlayerPrefs;
         }
         
         float _returnValue = 0;
         
         // Same layout, marker and checks as FetchTheValue, read through PlayerPrefs float entries;
         // the sums are compared with Mathf.Approximately, so float rounding in the parts passes.
-        if(PlayerPrefs.HasKey(_oldPrefabName+"Br") == false)
+        if(PlayerPrefs.HasKey(_encryptedName+"Br") == false)
         {
             
-            if(PlayerPrefs.HasKey(_prefabName) == true)
+            if(PlayerPrefs.HasKey(nameOfPlayerPrefs) == true)
             {
-                _returnValue = PlayerPrefs.GetFloat(_prefabName);
+                _returnValue = PlayerPrefs.GetFloat(nameOfPlayerPrefs);
             }
         }
         else
         {
-            if(PlayerPrefs.GetFloat(_oldPrefabName+"Br") == -187 && PlayerPrefs.GetFloat(_oldPrefabName+"Ki") == -187 && PlayerPrefs.GetFloat(_oldPrefabName+"Bs") == -187 && PlayerPrefs.GetFloat(_oldPrefabName+"Alt") == -187)
+            if(PlayerPrefs.GetFloat(_encryptedName+"Br") == -187 && PlayerPrefs.GetFloat(_encryptedName+"Ki") == -187 && PlayerPrefs.GetFloat(_encryptedName+"Bs") == -187 && PlayerPrefs.GetFloat(_encryptedName+"Alt") == -187)
             {
                 _returnValue = 1;
             }
             else
             {
-                float _br = PlayerPrefs.GetFloat(_oldPrefabName+"Br");
-                float _ki = PlayerPrefs.GetFloat(_oldPrefabName+"Ki");
-                float _uc = PlayerPrefs.GetFloat(_oldPrefabName+"Uc");
-                float _drt = PlayerPrefs.GetFloat(_oldPrefabName+"Drt");
-                float _bs = PlayerPrefs.GetFloat(_oldPrefabName+"Bs");
-                float _alt = PlayerPrefs.GetFloat(_oldPrefabName+"Alt");
+                float _br = PlayerPrefs.GetFloat(_encryptedName+"Br");
+                float _ki = PlayerPrefs.GetFloat(_encryptedName+"Ki");
+                float _uc = PlayerPrefs.GetFloat(_encryptedName+"Uc");
+                float _drt = PlayerPrefs.GetFloat(_encryptedName+"Drt");
+                float _bs = PlayerPrefs.GetFloat(_encryptedName+"Bs");
+                float _alt = PlayerPrefs.GetFloat(_encryptedName+"Alt");
                 
                 if(!Mathf.Approximately(_uc + _drt, _br))
                 {
                     
-                    IllegalActivityResetDataFloat(_oldPrefabName);
+                    IllegalActivityResetDataFloat(_encryptedName);
                 }
                 else if(!Mathf.Approximately(_bs + _alt, _ki))
                 {
                     
-                    IllegalActivityResetDataFloat(_oldPrefabName);
+                    IllegalActivityResetDataFloat(_encryptedName);
                 }
                 else if(!Mathf.Approximately(_uc + _drt + _bs + _alt, _br + _ki))
                 {
                     
-                    IllegalActivityResetDataFloat(_oldPrefabName);
+                    IllegalActivityResetDataFloat(_encryptedName);
                 }
                 else
                 {
@@ -323,42 +323,42 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <summary>
     /// Checks the value before updating.
     /// </summary>
-    /// <param name="_prefabName">Prefab name.</param>
-    private void CheckTheValueBeforeUpdating(string _prefabName)
+    /// <param name="_encryptedName">Encrypted name.</param>
+    private void CheckTheValueBeforeUpdating(string _encryptedName)
     {
         // Runs before new parts are written: it applies the fetch's sum checks to the parts
         // currently stored and reports a mismatch to IllegalActivityResetData. It returns nothing,
         // so the write that follows goes ahead either way.
-        if(PlayerPrefs.HasKey(_prefabName+"Br") == true)
+        if(PlayerPrefs.HasKey(_encryptedName+"Br") == true)
         {
             // The value-1 marker must be let through early, because -187 + -187 is not -187 and it
             // would otherwise fail the first check.
-            if(PlayerPrefs.GetInt(_prefabName+"Br") == -187 && PlayerPrefs.GetInt(_prefabName+"Ki") == -187 && PlayerPrefs.GetInt(_prefabName+"Bs") == -187 && PlayerPrefs.GetInt(_prefabName+"Alt") == -187)
+            if(PlayerPrefs.GetInt(_encryptedName+"Br") == -187 && PlayerPrefs.GetInt(_encryptedName+"Ki") == -187 && PlayerPrefs.GetInt(_encryptedName+"Bs") == -187 && PlayerPrefs.GetInt(_encryptedName+"Alt") == -187)
             {
                 return;
             }
 
-            int _br = PlayerPrefs.GetInt(_prefabName+"Br");
-            int _ki = PlayerPrefs.GetInt(_prefabName+"Ki");
-            int _uc = PlayerPrefs.GetInt(_prefabName+"Uc");
-            int _drt = PlayerPrefs.GetInt(_prefabName+"Drt");
-            int _bs = PlayerPrefs.GetInt(_prefabName+"Bs");
-            int _alt = PlayerPrefs.GetInt(_prefabName+"Alt");
+            int _br = PlayerPrefs.GetInt(_encryptedName+"Br");
+            int _ki = PlayerPrefs.GetInt(_encryptedName+"Ki");
+            int _uc = PlayerPrefs.GetInt(_encryptedName+"Uc");
+            int _drt = PlayerPrefs.GetInt(_encryptedName+"Drt");
+            int _bs = PlayerPrefs.GetInt(_encryptedName+"Bs");
+            int _alt = PlayerPrefs.GetInt(_encryptedName+"Alt");
 
 			if(_uc + _drt != _br)
 			{
                 
-                IllegalActivityResetData(_prefabName);
+                IllegalActivityResetData(_encryptedName);
             }
             else if(_bs + _alt != _ki)
             {
                 
-                IllegalActivityResetData(_prefabName);
+                IllegalActivityResetData(_encryptedName);
             }
             else if(_uc + _drt + _bs + _alt != _br + _ki)
             {
                 
-                IllegalActivityResetData(_prefabName);
+                IllegalActivityResetData(_encryptedName);
             }
         }
     }
@@ -367,38 +367,38 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <summary>
     /// Checks the value before updating float.
     /// </summary>
-    /// <param name="_prefabName">Prefab name.</param>
-    private void CheckTheValueBeforeUpdatingFloat(string _prefabName)
+    /// <param name="_encryptedName">Encrypted name.</param>
+    private void CheckTheValueBeforeUpdatingFloat(string _encryptedName)
     {
         // Float version of the pre-write check, with the same early exit for the marker.
-        if(PlayerPrefs.HasKey(_prefabName+"Br") == true)
+        if(PlayerPrefs.HasKey(_encryptedName+"Br") == true)
         {
-            if(PlayerPrefs.GetFloat(_prefabName+"Br") == -187 && PlayerPrefs.GetFloat(_prefabName+"Ki") == -187 && PlayerPrefs.GetFloat(_prefabName+"Bs") == -187 && PlayerPrefs.GetFloat(_prefabName+"Alt") == -187)
+            if(PlayerPrefs.GetFloat(_encryptedName+"Br") == -187 && PlayerPrefs.GetFloat(_encryptedName+"Ki") == -187 && PlayerPrefs.GetFloat(_encryptedName+"Bs") == -187 && PlayerPrefs.GetFloat(_encryptedName+"Alt") == -187)
             {
                 return;
             }
             
-            float _br = PlayerPrefs.GetFloat(_prefabName+"Br");
-            float _ki = PlayerPrefs.GetFloat(_prefabName+"Ki");
-            float _uc = PlayerPrefs.GetFloat(_prefabName+"Uc");
-            float _drt = PlayerPrefs.GetFloat(_prefabName+"Drt");
-            float _bs = PlayerPrefs.GetFloat(_prefabName+"Bs");
-            float _alt = PlayerPrefs.GetFloat(_prefabName+"Alt");
+            float _br = PlayerPrefs.GetFloat(_encryptedName+"Br");
+            float _ki = PlayerPrefs.GetFloat(_encryptedName+"Ki");
+            float _uc = PlayerPrefs.GetFloat(_encryptedName+"Uc");
+            float _drt = PlayerPrefs.GetFloat(_encryptedName+"Drt");
+            float _bs = PlayerPrefs.GetFloat(_encryptedName+"Bs");
+            float _alt = PlayerPrefs.GetFloat(_encryptedName+"Alt");
 
             if(!Mathf.Approximately(_uc + _drt, _br))
             {
                 
-                IllegalActivityResetDataFloat(_prefabName);
+                IllegalActivityResetDataFloat(_encryptedName);
             }
             else if(!Mathf.Approximately(_bs + _alt, _ki))
             {
                 
-                IllegalActivityResetDataFloat(_prefabName);
+                IllegalActivityResetDataFloat(_encryptedName);
             }
             else if(!Mathf.Approximately(_uc + _drt + _bs + _alt, _br + _ki))
             {
                 
-                IllegalActivityResetDataFloat(_prefabName);
+                IllegalActivityResetDataFloat(_encryptedName);
             }
         }
     }
@@ -406,8 +406,8 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <summary>
     /// Illegals the activity reset data.
     /// </summary>
-    /// <param name="_prefabName">Prefab name.</param>
-    private void IllegalActivityResetData(string _prefabName)
+    /// <param name="_encryptedName">Encrypted name.</param>
+    private void IllegalActivityResetData(string _encryptedName)
     {
 
     }
@@ -415,8 +415,8 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <summary>
     /// Illegals the activity reset data float.
     /// </summary>
-    /// <param name="_prefabName">Prefab name.</param>
-    private void IllegalActivityResetDataFloat(string _prefabName)
+    /// <param name="_encryptedName">Encrypted name.</param>
+    private void IllegalActivityResetDataFloat(string _encryptedName)
     {
 
     }
@@ -424,13 +424,13 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <summary>
     /// Encrypts the value float.
     /// </summary>
-    /// <param name="_prefabName">Prefab name.</param>
+    /// <param name="_encryptedName">Encrypted name.</param>
     /// <param name="_value">Value.</param>
-    private void EncryptTheValueFloat(string _prefabName, float _value)
+    private void EncryptTheValueFloat(string _encryptedName, float _value)
     {
         // Old parts are checked, then replaced: 0 clears all six parts, 1 writes the -187 marker,
         // and any other value is split at random.
-        CheckTheValueBeforeUpdatingFloat(_prefabName);
+        CheckTheValueBeforeUpdatingFloat(_encryptedName);
         
         float _br = 0;
         float _uc = 0;
@@ -446,23 +446,23 @@ public class EncryptionTelsavan : MonoBehaviour
         
         if(_isResetData == true)
         {
-            PlayerPrefs.SetFloat(_prefabName+"Br", 0);
-            PlayerPrefs.SetFloat(_prefabName+"Ki", 0);
-            PlayerPrefs.SetFloat(_prefabName+"Uc", 0);
-            PlayerPrefs.SetFloat(_prefabName+"Drt", 0);
-            PlayerPrefs.SetFloat(_prefabName+"Bs", 0);
-            PlayerPrefs.SetFloat(_prefabName+"Alt", 0);
+            PlayerPrefs.SetFloat(_encryptedName+"Br", 0);
+            PlayerPrefs.SetFloat(_encryptedName+"Ki", 0);
+            PlayerPrefs.SetFloat(_encryptedName+"Uc", 0);
+            PlayerPrefs.SetFloat(_encryptedName+"Drt", 0);
+            PlayerPrefs.SetFloat(_encryptedName+"Bs", 0);
+            PlayerPrefs.SetFloat(_encryptedName+"Alt", 0);
         }
         else if(_isResetData == false && _illegalAction == false)
         {
             if(_value == 1)
             {
-                PlayerPrefs.SetFloat(_prefabName+"Br", -187);
-                PlayerPrefs.SetFloat(_prefabName+"Ki", -187);
-                PlayerPrefs.SetFloat(_prefabName+"Uc", -187);
-                PlayerPrefs.SetFloat(_prefabName+"Drt", -187);
-                PlayerPrefs.SetFloat(_prefabName+"Bs", -187);
-                PlayerPrefs.SetFloat(_prefabName+"Alt", -187);
+                PlayerPrefs.SetFloat(_encryptedName+"Br", -187);
+                PlayerPrefs.SetFloat(_encryptedName+"Ki", -187);
+                PlayerPrefs.SetFloat(_encryptedName+"Uc", -187);
+                PlayerPrefs.SetFloat(_encryptedName+"Drt", -187);
+                PlayerPrefs.SetFloat(_encryptedName+"Bs", -187);
+                PlayerPrefs.SetFloat(_encryptedName+"Alt", -187);
             }
             else
             {
@@ -472,18 +472,18 @@ public class EncryptionTelsavan : MonoBehaviour
                 // Drt is 2.73; Bs draws 3.004 and becomes 3.00, so Alt is 3.27.
                 _br = UnityEngine.Random.Range(1, _value);
                 _br = _br - (_br % 0.01f);
-                PlayerPrefs.SetFloat(_prefabName+"Br", _br);
-                PlayerPrefs.SetFloat(_prefabName+"Ki", _value - _br);
+                PlayerPrefs.SetFloat(_encryptedName+"Br", _br);
+                PlayerPrefs.SetFloat(_encryptedName+"Ki", _value - _br);
                 
                 _uc = UnityEngine.Random.Range(0, _br);
                 _uc = _uc - (_uc % 0.01f);
-                PlayerPrefs.SetFloat(_prefabName+"Uc", _uc);
-                PlayerPrefs.SetFloat(_prefabName+"Drt", (_br - _uc));
+                PlayerPrefs.SetFloat(_encryptedName+"Uc", _uc);
+                PlayerPrefs.SetFloat(_encryptedName+"Drt", (_br - _uc));
                 
                 _bs = UnityEngine.Random.Range(0, _value - _br);
                 _bs = _bs - (_bs % 0.01f);
-                PlayerPrefs.SetFloat(_prefabName+"Bs", _bs);
-                PlayerPrefs.SetFloat(_prefabName+"Alt", (_value - _br - _bs));
+                PlayerPrefs.SetFloat(_encryptedName+"Bs", _bs);
+                PlayerPrefs.SetFloat(_encryptedName+"Alt", (_value - _br - _bs));
             }
         }
         // Flushes the changed prefs to disk now instead of at application exit.
@@ -493,23 +493,23 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <summary>
     /// Encrypts the value low encryption.
     /// </summary>
-    /// <param name="_prefabName">Prefab name.</param>
+    /// <param name="_encryptedName">Encrypted name.</param>
     /// <param name="_value">Value.</param>
-    private void EncryptTheValueLowEncryption(string _prefabName, int _value)
+    private void EncryptTheValueLowEncryption(string _encryptedName, int _value)
     {
         // Raw value under the given key, with no parts and no checks.
-        PlayerPrefs.SetInt(_prefabName, _value);
+        PlayerPrefs.SetInt(_encryptedName, _value);
         PlayerPrefs.Save();
     }
 
     /// <summary>
     /// Encrypts the value float low encryption.
     /// </summary>
-    /// <param name="_prefabName">Prefab name.</param>
+    /// <param name="_encryptedName">Encrypted name.</param>
     /// <param name="_value">Value.</param>
-    private void EncryptTheValueFloatLowEncryption(string _prefabName, float _value)
+    private void EncryptTheValueFloatLowEncryption(string _encryptedName, float _value)
     {
-        PlayerPrefs.SetFloat(_prefabName, _value);
+        PlayerPrefs.SetFloat(_encryptedName, _value);
         PlayerPrefs.Save();
     }
     
@@ -517,12 +517,12 @@ public class EncryptionTelsavan : MonoBehaviour
     /// <summary>
     /// Encrypts the value.
     /// </summary>
-    /// <param name="_prefabName">Prefab name.</param>
+    /// <param name="_encryptedName">Encrypted name.</param>
     /// <param name="_value">Value.</param>
-    private void EncryptTheValue(string _prefabName, int _value)
+    private void EncryptTheValue(string _encryptedName, int _value)
 	{
 		// Old parts are validated, then overwritten with a fresh split of the new value.
-		CheckTheValueBeforeUpdating(_prefabName);
+		CheckTheValueBeforeUpdating(_encryptedName);
 
 		int _br = 0;
 		int _uc = 0;
@@ -540,12 +540,12 @@ public class EncryptionTelsavan : MonoBehaviour
 
 		if(_isResetData == true)
 		{
-			PlayerPrefs.SetInt(_prefabName+"Br", 0);
-			PlayerPrefs.SetInt(_prefabName+"Ki", 0);
-			PlayerPrefs.SetInt(_prefabName+"Uc", 0);
-			PlayerPrefs.SetInt(_prefabName+"Drt", 0);
-			PlayerPrefs.SetInt(_prefabName+"Bs", 0);
-			PlayerPrefs.SetInt(_prefabName+"Alt", 0);
+			PlayerPrefs.SetInt(_encryptedName+"Br", 0);
+			PlayerPrefs.SetInt(_encryptedName+"Ki", 0);
+			PlayerPrefs.SetInt(_encryptedName+"Uc", 0);
+			PlayerPrefs.SetInt(_encryptedName+"Drt", 0);
+			PlayerPrefs.SetInt(_encryptedName+"Bs", 0);
+			PlayerPrefs.SetInt(_encryptedName+"Alt", 0);
 		}
 		else if(_isResetData == false && _illegalAction == false)
 		{
@@ -555,12 +555,12 @@ public class EncryptionTelsavan : MonoBehaviour
 			if(_value == 1)
 			{
                 _value = -187;
-				PlayerPrefs.SetInt(_prefabName+"Br", -187);
-				PlayerPrefs.SetInt(_prefabName+"Ki", -187);
-				PlayerPrefs.SetInt(_prefabName+"Uc", -187);
-				PlayerPrefs.SetInt(_prefabName+"Drt", -187);
-				PlayerPrefs.SetInt(_prefabName+"Bs", -187);
-				PlayerPrefs.SetInt(_prefabName+"Alt", -187);
+				PlayerPrefs.SetInt(_encryptedName+"Br", -187);
+				PlayerPrefs.SetInt(_encryptedName+"Ki", -187);
+				PlayerPrefs.SetInt(_encryptedName+"Uc", -187);
+				PlayerPrefs.SetInt(_encryptedName+"Drt", -187);
+				PlayerPrefs.SetInt(_encryptedName+"Bs", -187);
+				PlayerPrefs.SetInt(_encryptedName+"Alt", -187);
 			}
 			else
 			{
@@ -569,16 +569,16 @@ public class EncryptionTelsavan : MonoBehaviour
 				// hold by construction. Example with value 10: Br 4 gives Ki 6, Uc 3 gives Drt 1,
 				// and Bs 2 gives Alt 4.
 				_br = UnityEngine.Random.Range(1, _value);
-				PlayerPrefs.SetInt(_prefabName+"Br", _br);
-				PlayerPrefs.SetInt(_prefabName+"Ki", _value - _br);
+				PlayerPrefs.SetInt(_encryptedName+"Br", _br);
+				PlayerPrefs.SetInt(_encryptedName+"Ki", _value - _br);
 				
 				_uc = UnityEngine.Random.Range(0, _br);
-				PlayerPrefs.SetInt(_prefabName+"Uc", _uc);
-				PlayerPrefs.SetInt(_prefabName+"Drt", (_br - _uc));
+				PlayerPrefs.SetInt(_encryptedName+"Uc", _uc);
+				PlayerPrefs.SetInt(_encryptedName+"Drt", (_br - _uc));
 				
 				_bs = UnityEngine.Random.Range(0, _value - _br);
-				PlayerPrefs.SetInt(_prefabName+"Bs", _bs);
-				PlayerPrefs.SetInt(_prefabName+"Alt", (_value - _br - _bs));
+				PlayerPrefs.SetInt(_encryptedName+"Bs", _bs);
+				PlayerPrefs.SetInt(_encryptedName+"Alt", (_value - _br - _bs));
 			}
             
 		}
