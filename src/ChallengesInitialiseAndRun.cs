@@ -10,7 +10,7 @@ public class ChallengesInitialiseAndRun : MonoBehaviour
 	public Text rewardText;
 	public Text challengeNumber;
 	
-	int errorCount;
+	int challengeLevel;
 	bool unlockedOrNotEllegible;
 	string tempString = string.Empty;
 
@@ -80,35 +80,35 @@ public class ChallengesInitialiseAndRun : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("ChallengeLevel", 1);
 			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , 0);
-			errorCount = 0;
+			challengeLevel = 0;
 		}
 		else
 		{
-			errorCount = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("ChallengeLevel");
+			challengeLevel = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("ChallengeLevel");
 		}
 		
-		if(errorCount < allChallenges.Length)
+		if(challengeLevel < allChallenges.Length)
 		{
 			animateChallengeBox.Play("NewChallenge");
-			rewardText.text = "+" + allChallenges[errorCount].prizeValue.ToString() + " Coins";
-			challengeNumber.text = (errorCount+1).ToString();
+			rewardText.text = "+" + allChallenges[challengeLevel].prizeValue.ToString() + " Coins";
+			challengeNumber.text = (challengeLevel+1).ToString();
 			
-			switch (allChallenges[errorCount].challengeType)
+			switch (allChallenges[challengeLevel].challengeType)
 			{
 			case ChallengesParent.ChallengeType.BUCK:
-				challengeText.text = "Buck " + allChallenges[errorCount].challengeValue.ToString() + " People";
+				challengeText.text = "Buck " + allChallenges[challengeLevel].challengeValue.ToString() + " People";
 				break;
 				
 			case ChallengesParent.ChallengeType.COMBO:
-				challengeText.text = "Get a " + allChallenges[errorCount].challengeValue.ToString() + " Hit Combo";
+				challengeText.text = "Get a " + allChallenges[challengeLevel].challengeValue.ToString() + " Hit Combo";
 				break;
 				
 			case ChallengesParent.ChallengeType.RUN:
-				challengeText.text = "Run " + allChallenges[errorCount].challengeValue.ToString() + "m";
+				challengeText.text = "Run " + allChallenges[challengeLevel].challengeValue.ToString() + "m";
 				break;
 				
 			case ChallengesParent.ChallengeType.SCORE:
-				challengeText.text = "Score " + allChallenges[errorCount].challengeValue.ToString("###,###") + " Points";
+				challengeText.text = "Score " + allChallenges[challengeLevel].challengeValue.ToString("###,###") + " Points";
 				break;
 				
 			default:
@@ -123,15 +123,15 @@ public class ChallengesInitialiseAndRun : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1);
 		
-		if(errorCount < allChallenges.Length)
+		if(challengeLevel < allChallenges.Length)
 		{
-			switch (allChallenges[errorCount].challengeType)
+			switch (allChallenges[challengeLevel].challengeType)
 			{
 			case ChallengesParent.ChallengeType.BUCK:
-				if(MansSpawner._thisMansSpawner.ChallengesNumberOfBucked() >= allChallenges[errorCount].challengeValue)
+				if(MansSpawner._thisMansSpawner.ChallengesNumberOfBucked() >= allChallenges[challengeLevel].challengeValue)
 				{
-					EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , errorCount + 1);
-					_postGameUnlockCache.ChallengeCompreted((errorCount + 1).ToString(), challengeText.text, allChallenges[errorCount].prizeValue);
+					EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , challengeLevel + 1);
+					_postGameUnlockCache.ChallengeCompreted((challengeLevel + 1).ToString(), challengeText.text, allChallenges[challengeLevel].prizeValue);
 					
 					animateChallengeBox.Play("ChallengeComprete");
 					unlockedOrNotEllegible = true;
@@ -139,10 +139,10 @@ public class ChallengesInitialiseAndRun : MonoBehaviour
 				break;
 				
 			case ChallengesParent.ChallengeType.COMBO:
-				if(References.ScoreTrackerUI.ChallengesFetchHighestCombo() >= allChallenges[errorCount].challengeValue)
+				if(References.ScoreTrackerUI.ChallengesFetchHighestCombo() >= allChallenges[challengeLevel].challengeValue)
 				{
-					EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , errorCount + 1);
-					_postGameUnlockCache.ChallengeCompreted((errorCount + 1).ToString(), challengeText.text, allChallenges[errorCount].prizeValue);
+					EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , challengeLevel + 1);
+					_postGameUnlockCache.ChallengeCompreted((challengeLevel + 1).ToString(), challengeText.text, allChallenges[challengeLevel].prizeValue);
 					
 					animateChallengeBox.Play("ChallengeComprete");
 					unlockedOrNotEllegible = true;
@@ -150,10 +150,10 @@ public class ChallengesInitialiseAndRun : MonoBehaviour
 				break;
 				
 			case ChallengesParent.ChallengeType.RUN:
-				if(References.ScoreTrackerUI.ChallengesDistance() >= allChallenges[errorCount].challengeValue)
+				if(References.ScoreTrackerUI.ChallengesDistance() >= allChallenges[challengeLevel].challengeValue)
 				{
-					EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , errorCount + 1);
-					_postGameUnlockCache.ChallengeCompreted((errorCount + 1).ToString(), challengeText.text, allChallenges[errorCount].prizeValue);
+					EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , challengeLevel + 1);
+					_postGameUnlockCache.ChallengeCompreted((challengeLevel + 1).ToString(), challengeText.text, allChallenges[challengeLevel].prizeValue);
 					
 					animateChallengeBox.Play("ChallengeComprete");
 					unlockedOrNotEllegible = true;
@@ -161,10 +161,10 @@ public class ChallengesInitialiseAndRun : MonoBehaviour
 				break;
 
 			case ChallengesParent.ChallengeType.SCORE:
-				if(References.ScoreTrackerUI.ChallengesScore() >= allChallenges[errorCount].challengeValue)
+				if(References.ScoreTrackerUI.ChallengesScore() >= allChallenges[challengeLevel].challengeValue)
 				{
-					EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , errorCount + 1);
-					_postGameUnlockCache.ChallengeCompreted((errorCount + 1).ToString(), challengeText.text, allChallenges[errorCount].prizeValue);
+					EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ChallengeLevel" , challengeLevel + 1);
+					_postGameUnlockCache.ChallengeCompreted((challengeLevel + 1).ToString(), challengeText.text, allChallenges[challengeLevel].prizeValue);
 					
 					animateChallengeBox.Play("ChallengeComprete");
 					unlockedOrNotEllegible = true;
