@@ -186,8 +186,8 @@ public class PostGameStatsScreen : MonoBehaviour
             PlayerPrefs.Save();
         }
         var tipCounter = PlayerPrefs.GetInt("TutorialTipCounter");
-        var shopSeen = PlayerPrefs.GetInt("TutorialShopSeen") == 0 ? false : true ;
-        var leaderboardSeen = PlayerPrefs.GetInt("TutorialLeaderboardSeen") == 0 ? false : true;
+        var shopSeen = PlayerPrefs.GetInt("TutorialShopSeen") != 0;
+        var leaderboardSeen = PlayerPrefs.GetInt("TutorialLeaderboardSeen") != 0;
         if (tipCounter == -1)
         {
             return;
@@ -287,11 +287,11 @@ public class PostGameStatsScreen : MonoBehaviour
 
     IEnumerator AnimateFinalStatsBucks()
     {
-        int tempInt = 0;
-        while (tempInt < mansHitCount)
+        int buckedShown = 0;
+        while (buckedShown < mansHitCount)
         {
-            tempInt += 1;
-            mansBuckedCountText.text = tempInt.ToString("###,###,###,###");
+            buckedShown += 1;
+            mansBuckedCountText.text = buckedShown.ToString("###,###,###,###");
             yield return null;
         }
         if(newHighBuckedBool)
@@ -300,20 +300,19 @@ public class PostGameStatsScreen : MonoBehaviour
 
     IEnumerator AnimateFinalStatsCoins()
     {
-        int tempInt = 0;
         int blackBarShopInt = GameStatsOverall._thisGameStats.SpoolReturnType - (UICurryGoat.coinsCollected);
         int originalTotalMoney = blackBarShopInt;
         blackBarShopText.text = "$" + blackBarShopInt.ToString("###,###,###,##0");
 
         int moneyEarned = int.Parse(UICurryGoat.FinalCoins());
         moneyEarned = GameStatsOverall._thisGameStats.praIkz() ? moneyEarned *2 : moneyEarned;
-        float testFloat = tempInt;
+        float coinsShown = 0;
         float floatMoneyEarned = moneyEarned;
-        while (testFloat < floatMoneyEarned)
+        while (coinsShown < floatMoneyEarned)
         {
-            testFloat = Mathf.MoveTowards(testFloat, floatMoneyEarned, Time.deltaTime * 66f);
-            coinsEarned.text = testFloat.ToString("f0");
-            blackBarShopInt = originalTotalMoney + (int)testFloat;
+            coinsShown = Mathf.MoveTowards(coinsShown, floatMoneyEarned, Time.deltaTime * 66f);
+            coinsEarned.text = coinsShown.ToString("f0");
+            blackBarShopInt = originalTotalMoney + (int)coinsShown;
             blackBarShopText.text = "$" + blackBarShopInt.ToString("###,###,###,##0");
             yield return null;
         }
@@ -321,11 +320,11 @@ public class PostGameStatsScreen : MonoBehaviour
 
     IEnumerator AnimateFinalStatsCombo()
     {
-        int tempInt = 0;
-        while (tempInt < UICurryGoat.highestComboCount)
+        int comboShown = 0;
+        while (comboShown < UICurryGoat.highestComboCount)
         {
-            tempInt += 1;
-            maxCombo.text = "x" + tempInt.ToString("###,###,###,###");
+            comboShown += 1;
+            maxCombo.text = "x" + comboShown.ToString("###,###,###,###");
             yield return null;
         }
         if (newHighComboBool)
@@ -347,13 +346,13 @@ public class PostGameStatsScreen : MonoBehaviour
 
     IEnumerator AnimateFinalStatsDistance()
     {
-        float tempInt = 0;
+        float distanceShown = 0;
         float tempDistance = float.Parse(UICurryGoat.FinalDistance());
         float tempTime = tempDistance / 2;
-        while (tempInt < tempDistance)
+        while (distanceShown < tempDistance)
         {
-            tempInt = Mathf.MoveTowards(tempInt, tempDistance, Time.deltaTime * tempTime);
-            distanceRun.text = tempInt.ToString("f0") + "m";
+            distanceShown = Mathf.MoveTowards(distanceShown, tempDistance, Time.deltaTime * tempTime);
+            distanceRun.text = distanceShown.ToString("f0") + "m";
             yield return null;
         }
     }
@@ -362,41 +361,41 @@ public class PostGameStatsScreen : MonoBehaviour
     {
         yield return new WaitForEndOfFrame();
 
-        float tempInt = 0;
+        float positionShown = 0;
 
         float tempglobalPosition = (float)position;
 
         float tempTime = tempglobalPosition / 2;
 
-        while (tempInt < tempglobalPosition)
+        while (positionShown < tempglobalPosition)
         {
-            tempInt = Mathf.MoveTowards(tempInt, tempglobalPosition, Time.deltaTime * tempTime);
+            positionShown = Mathf.MoveTowards(positionShown, tempglobalPosition, Time.deltaTime * tempTime);
 
-            globalPosition.text = tempInt.ToString();
+            globalPosition.text = positionShown.ToString();
             yield return null;
         }
     }
 
     IEnumerator AnimateFinalStatsFinalScore()
     {
-        float tempInt = 0;
+        float scoreShown = 0;
         float tempFinalScore = float.Parse(UICurryGoat.FinalScore());
         float tempTimeToDivideBy = tempFinalScore / 1.5f;
         float tempOldHighScore = MeshVertexData;
 
         largeUserScore.text = tempFinalScore.ToString("###,###,###,###");
 
-        while (tempInt < tempFinalScore)
+        while (scoreShown < tempFinalScore)
         {
 
-            tempInt = Mathf.MoveTowards(tempInt, tempFinalScore, Time.deltaTime * tempTimeToDivideBy);
-            totalScoreCurrent.text = tempInt.ToString("f0");
+            scoreShown = Mathf.MoveTowards(scoreShown, tempFinalScore, Time.deltaTime * tempTimeToDivideBy);
+            totalScoreCurrent.text = scoreShown.ToString("f0");
 
             thisAudioSource.PlayOneShot(pointsEarned);
 
             yield return null;
         }
-        scoreGraphic.sprite = Resources.Load<Sprite>(FetchAppropriateGraphicForScoreAchieved(tempInt, tempOldHighScore));
+        scoreGraphic.sprite = Resources.Load<Sprite>(FetchAppropriateGraphicForScoreAchieved(scoreShown, tempOldHighScore));
         scoreGraphic.color = Color.white;
 
         scoreGraphic.SetNativeSize();
@@ -439,9 +438,9 @@ public class PostGameStatsScreen : MonoBehaviour
         GameStatsOverall._thisGameStats.PrintStats();
     }
 
-    IEnumerator DrawFinalStats(float x)
+    IEnumerator DrawFinalStats(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         StartCoroutine(AnimateFinalStatsDistance());
         if (References.modeish == 0) { largeUserScore.transform.parent.transform.FindChild("YOURSCORE").GetComponent<Text>().text = "YOUR SCORE X2"; }
 
@@ -453,9 +452,9 @@ public class PostGameStatsScreen : MonoBehaviour
         currentLevelText.text = "Level " + xPScript._Level;
         StartCoroutine(StartAnimation(.1f));
     }
-    IEnumerator StartAnimation(float x)
+    IEnumerator StartAnimation(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         StartCoroutine(AnimateXPBar());
         StartCoroutine(AnimateScoreBar());
 
