@@ -269,12 +269,11 @@ public class PostGameUnlockChecker : MonoBehaviour
 		CheckBuckAllUnlocksNow();
 		}
 
-        Vector2 tempSizeDelta = unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta;
-        float tempF = tempSizeDelta.x;
+        float windowWidth = unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta.x;
         if (numberOfUnlockedCharacters > 0)
         {
             characterUnlockedNotArea = true;
-            unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(tempF, 588);
+            unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(windowWidth, 588);
             renderView3DCharactersImage.SetActive(true);
             particleEffectsGO.SetActive(true);
             instantiatedChar = null;
@@ -297,12 +296,12 @@ public class PostGameUnlockChecker : MonoBehaviour
             thisAnimation.Play();
             numberOfUnlockedCharacters--;
 			unlockCharacterCount++;
-			unlockNumber.text = ((unlockCharacterCount)).ToString() + " of 40";
+			unlockNumber.text = unlockCharacterCount.ToString() + " of 40";
 			unlockedCharacterIDs.RemoveAt(0);
         }
         else if (numberOfUnlockedAreas > 0)
         {
-            unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(tempF, 685);
+            unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(windowWidth, 685);
             characterUnlockedNotArea = false;
 
             renderToTextureCamera.SetActive(false);
@@ -321,7 +320,7 @@ public class PostGameUnlockChecker : MonoBehaviour
             numberOfUnlockedAreas--;
 			bonusCoinsEarnedPreDelete = allAreas.areaUnlockBonusCoins[unlockedAreaIDs[0]];
             unlockedAreaCount++;
-			unlockNumber.text = ((unlockedAreaCount)).ToString() + " of 18";
+			unlockNumber.text = unlockedAreaCount.ToString() + " of 18";
 			unlockedAreaIDs.RemoveAt(0);
         }
         else
@@ -602,24 +601,23 @@ public class PostGameUnlockChecker : MonoBehaviour
     }
 
 
-    private IEnumerator WaitForCoinBurstDelayChallenge(float x)
+    private IEnumerator WaitForCoinBurstDelayChallenge(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         //check for all unlocks now
         CheckForAllUnlocksNow();
     }
 
-    private IEnumerator WaitForCoinBurstDelay(float x)
+    private IEnumerator WaitForCoinBurstDelay(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
 
         //get characters now
         bonusCoinsGO.SetActive(false);
-        Vector2 tempSizeDelta = unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta;
-        float tempF = tempSizeDelta.x;
+        float windowWidth = unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta.x;
         if (numberOfUnlockedCharacters > 0)
         {
-            unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(tempF, 588);
+            unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(windowWidth, 588);
             characterUnlockedNotArea = true;
             renderView3DCharactersImage.SetActive(true);
             Destroy(instantiatedChar, 0.0f);
@@ -641,13 +639,13 @@ public class PostGameUnlockChecker : MonoBehaviour
             numberOfUnlockedCharacters--;
 			bonusCoinsEarnedPreDelete = allCharacters[unlockedCharacterIDs[0]].BonusCoinsEarned;
 			unlockCharacterCount++;
-			unlockNumber.text = ((unlockCharacterCount)).ToString() + " of 40";
+			unlockNumber.text = unlockCharacterCount.ToString() + " of 40";
             unlockedCharacterIDs.RemoveAt(0);
 
         }
         else if (numberOfUnlockedAreas > 0)
         {
-            unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(tempF, 685);
+            unlockedNewCharWindowAnimationGO.GetComponent<Image>().rectTransform.sizeDelta = new Vector2(windowWidth, 685);
             characterUnlockedNotArea = false;
             areaUnlockedImage.color = Color.white;
             DisplayAreaSpawnDetails();
@@ -665,7 +663,7 @@ public class PostGameUnlockChecker : MonoBehaviour
             numberOfUnlockedAreas--;
 			bonusCoinsEarnedPreDelete = allAreas.areaUnlockBonusCoins[unlockedAreaIDs[0]];
 			unlockedAreaCount++;
-			unlockNumber.text = ((unlockedAreaCount)).ToString() + " of 18";
+			unlockNumber.text = unlockedAreaCount.ToString() + " of 18";
 			unlockedAreaIDs.RemoveAt(0);
 
         }
