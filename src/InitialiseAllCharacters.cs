@@ -396,7 +396,7 @@ public class InitialiseAllCharacters : MonoBehaviour
 		allCharsLockStatus = GalleryUnlockedItems._thisGalleryUnlockedItems.FetchListOfUnlockedCharacters ();
 		for (int i = 0; i < AllCharacters.Count; i++) 
 		{
-			AllCharacters [i].CharacterUnlocked = (allCharsLockStatus [i]) ?  true : false;
+			AllCharacters [i].CharacterUnlocked = allCharsLockStatus [i];
 		}
 	}
 
