@@ -648,9 +648,9 @@ public class GameStatsOverall : MonoBehaviour {
         InitialiseGameStats();
     }
 
-    public int GetCorrectStats(CharacterChildBreak.ObjectToBreak _charToBreak) {
+    public int GetCorrectStats(CharacterChildBreak.ObjectToBreak _objectToBreak) {
         int _val = 0;
-        switch (_charToBreak) {
+        switch (_objectToBreak) {
             case(CharacterChildBreak.ObjectToBreak.CRATE):
                 _val = BrokeCrate;
                 break;
