@@ -32,9 +32,9 @@ public class PostGameSpriteAI : MonoBehaviour
         StartCoroutine(EnableSpriteAndStartMoving(0));
     }
 
-    IEnumerator EnableSpriteAndStartMoving(float x)
+    IEnumerator EnableSpriteAndStartMoving(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         imageCache = GetComponent<Image>();
         //Hack to change the layer of rendering from the script (always rendered behind when I pass a new value)
         tempCanvas.overrideSorting = true;
