@@ -243,7 +243,7 @@ public class EncryptionTelsavan : MonoBehaviour
                 {
 					// A stored 0 also ends here, because its six parts are all 0 and every sum
 					// holds, giving 0+0.
-					_returnValue = (int)(_br + _ki);
+					_returnValue = _br + _ki;
                 }
             }
         }
