@@ -317,15 +317,15 @@ public class MandemsAI : MonoBehaviour
         _thisAreaMovement.enabled = true;
         if (_left)
         {
-            Vector3 _tempTransform = References.thisMansSpawner.groupLeftCentre.position;
-            _tempTransform.y = transform.position.y;
-            transform.LookAt(_tempTransform);
+            Vector3 _lookPoint = References.thisMansSpawner.groupLeftCentre.position;
+            _lookPoint.y = transform.position.y;
+            transform.LookAt(_lookPoint);
         }
         else
         {
-            Vector3 _tempTransform = References.thisMansSpawner.groupRightCentre.position;
-            _tempTransform.y = transform.position.y;
-            transform.LookAt(_tempTransform);
+            Vector3 _lookPoint = References.thisMansSpawner.groupRightCentre.position;
+            _lookPoint.y = transform.position.y;
+            transform.LookAt(_lookPoint);
         }
     }
 
@@ -731,9 +731,9 @@ public class MandemsAI : MonoBehaviour
 
     }
 
-    public IEnumerator EnableAreaMovementRagdolls(float x)
+    public IEnumerator EnableAreaMovementRagdolls(float timeToWait)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(timeToWait);
         ragdollRigidbodies[0].GetComponent<AreaMovementRagdolls>().enabled = true;
         ragdollAreaMovementEnabled = true;
 
@@ -927,11 +927,11 @@ public class MandemsAI : MonoBehaviour
         {
             if (mandemsState != MandemsState.DEAD)
             {
-                int _temp = UnityEngine.Random.Range(0, 10);
-                if (_temp == 3)
+                int tempReaction = UnityEngine.Random.Range(0, 10);
+                if (tempReaction == 3)
                 {
-                    _temp = UnityEngine.Random.Range(0, 4);
-                    switch (_temp)
+                    tempReaction = UnityEngine.Random.Range(0, 4);
+                    switch (tempReaction)
                     {
                         case 0:
                             mandemsState = MandemsState.REACTION_RUN;
