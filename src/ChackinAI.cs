@@ -688,11 +688,9 @@ public class ChackinAI : MonoBehaviour {
 		MansFrozen = false;
 
 
-		lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption ("BuckLowAngle") == 1 ? 
-			true : 
-			false;
+		lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption ("BuckLowAngle") == 1;
 		increasedBuckPower = SaveAndLoadItemsChosen.buckPower;
-		extraBuckPower = increasedBuckPower == 0 ? false : true;
+		extraBuckPower = increasedBuckPower != 0;
 		typeOfMansCache = GetComponent<TypeOfMans> ();
 		mansSpawnerCache = References.thisMansSpawner;
 	}

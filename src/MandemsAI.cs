@@ -848,10 +848,10 @@ public class MandemsAI : MonoBehaviour
  
         MansFrozen = false;
 
-        lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("BuckLowAngle") == 1 ? true : false;
+        lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("BuckLowAngle") == 1;
         increasedBuckPower = SaveAndLoadItemsChosen.buckPower;
 
-        extraBuckPower = increasedBuckPower == 0 ? false : true;
+        extraBuckPower = increasedBuckPower != 0;
         typeOfMansCache = GetComponent<TypeOfMans>();
         mansSpawnerCache = References.thisMansSpawner;
 
@@ -869,7 +869,7 @@ public class MandemsAI : MonoBehaviour
 
     float IncreasedBuckPower(float _originalValue)
     {
-        if (increasedBuckPower != 0) return _originalValue *= 1 + (increasedBuckPower / 100);
+        if (increasedBuckPower != 0) return _originalValue * (1 + (increasedBuckPower / 100));
 
         return _originalValue;
     }
