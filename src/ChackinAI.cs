@@ -184,8 +184,8 @@ public class ChackinAI : MonoBehaviour {
 	MansSpawner mansSpawnerCache;
 
 
-	void SetPosition(Transform _gO){
-		transform.position = _gO.position;
+	void SetPosition(Transform _spawnPoint){
+		transform.position = _spawnPoint.position;
 	}
 	void SetTalker (){
 		mandemsState = MandemsState.TALKING;

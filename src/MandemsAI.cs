@@ -291,9 +291,9 @@ public class MandemsAI : MonoBehaviour
         }
     }
 
-    void SetPosition(Transform _gO)
+    void SetPosition(Transform _spawnPoint)
     {
-        transform.position = _gO.position;
+        transform.position = _spawnPoint.position;
     }
 
     void SetTalker()
