@@ -109,19 +109,19 @@ public class CarHandler : MonoBehaviour {
 	{
 		if(iIsAChackinBWAAAAAK == true)
 		{
-			ChackinAI _currentMansDataScript2 = _gO.transform.root.gameObject.GetComponent<ChackinAI>();
-			_currentMansDataScript2.animatorCache.StopPlayback();
-			_currentMansDataScript2._thisRigidbody.constraints = RigidbodyConstraints.None;
-			_currentMansDataScript2._thisCapsuleCollider.enabled = false;
-			_currentMansDataScript2.EnabledRagdollMansHitMans(enemySpeed);
+			ChackinAI _currentChackinScript = _gO.transform.root.gameObject.GetComponent<ChackinAI>();
+			_currentChackinScript.animatorCache.StopPlayback();
+			_currentChackinScript._thisRigidbody.constraints = RigidbodyConstraints.None;
+			_currentChackinScript._thisCapsuleCollider.enabled = false;
+			_currentChackinScript.EnabledRagdollMansHitMans(enemySpeed);
 		}
 		else
 		{
-			MandemsAI _currentMansDataScript1 = _gO.transform.root.gameObject.GetComponent<MandemsAI>();
-			_currentMansDataScript1.animatorCache.StopPlayback();
-			_currentMansDataScript1._thisRigidbody.constraints = RigidbodyConstraints.None;
-			_currentMansDataScript1._thisCapsuleCollider.enabled = false;
-			_currentMansDataScript1.EnabledRagdollMansHitMans(enemySpeed);
+			MandemsAI _currentMandemsScript = _gO.transform.root.gameObject.GetComponent<MandemsAI>();
+			_currentMandemsScript.animatorCache.StopPlayback();
+			_currentMandemsScript._thisRigidbody.constraints = RigidbodyConstraints.None;
+			_currentMandemsScript._thisCapsuleCollider.enabled = false;
+			_currentMandemsScript.EnabledRagdollMansHitMans(enemySpeed);
 		}
 		TypeOfMans _currentMansDataScript = _gO.transform.root.GetComponent<TypeOfMans>();
 		if(_currentMansDataScript.MansBruckedMansAlready == false)
