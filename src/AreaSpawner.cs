@@ -70,17 +70,17 @@ public class AreaSpawner : MonoBehaviour
     {
 
         //Go and get our Areas we've already unlocked
-        Dictionary<int, bool> ConvoGarmUnlocked = GalleryUnlockedItems._thisGalleryUnlockedItems.FetchListOfUnlockedAreas();
+        Dictionary<int, bool> areasUnlocked = GalleryUnlockedItems._thisGalleryUnlockedItems.FetchListOfUnlockedAreas();
 
-        int numberOfUnlockedAreasBool = 0;
+        int numberOfUnlockedAreas = 0;
 
         int counter = 0;
         int[] unlockedAreaArray = new int[EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("LoadAreaCount")];
-        for (int i = 0; i < ConvoGarmUnlocked.Count; i++)
+        for (int i = 0; i < areasUnlocked.Count; i++)
         {
-            if (ConvoGarmUnlocked[i])
+            if (areasUnlocked[i])
             {
-                numberOfUnlockedAreasBool++;
+                numberOfUnlockedAreas++;
                 unlockedAreaArray[counter] = i;
                 counter++;
             }
@@ -89,9 +89,9 @@ public class AreaSpawner : MonoBehaviour
 
         for (int i = 0; i < 8; i++)
         {
-            int unlockAreaVar = unlockedAreaArray[UnityEngine.Random.Range(0, unlockedAreaArray.Length)];
+            int areaToLoad = unlockedAreaArray[UnityEngine.Random.Range(0, unlockedAreaArray.Length)];
             #if !UNITY_EDITOR
-            Application.LoadLevelAdditive(pooledAreaSceneNames[unlockAreaVar]);
+            Application.LoadLevelAdditive(pooledAreaSceneNames[areaToLoad]);
             #endif
         } 
 
