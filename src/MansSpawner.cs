@@ -125,7 +125,7 @@ public class MansSpawner : MonoBehaviour {
         int indexPosition = 0;
         //Outlines how many to take in, unlocked chackins are not counted
         int arrayValue = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("LoadCharacterCount");
-        int[] empty = new int[arrayValue];
+        int[] unlockedCharacterIndexes = new int[arrayValue];
 
         //Sets them to false when enters the method - so crossy chicken won't show in the data if they aren't unlocked
         crossyChickenUnlocked = false;
@@ -152,7 +152,7 @@ public class MansSpawner : MonoBehaviour {
                 {
                     amount++;
                     //Enter array
-                    empty[indexPosition] = i;
+                    unlockedCharacterIndexes[indexPosition] = i;
                     indexPosition++;
                 }
             }
@@ -165,7 +165,7 @@ public class MansSpawner : MonoBehaviour {
         for (int i = 0; i < actuallyUsed.Length; i++)
         {
             //take the int of the index and return the value to the list index
-            actuallyUsed[i] = mandems[empty[i]];
+            actuallyUsed[i] = mandems[unlockedCharacterIndexes[i]];
         }
 
         return actuallyUsed;
