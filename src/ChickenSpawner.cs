@@ -15,8 +15,8 @@ public class ChickenSpawner : MonoBehaviour
 	{
 		yield return new WaitForSeconds(x);
 		
-		int tempInt =  Random.Range(1, 5);
-		for(int i = 0; i < tempInt; i++)
+		int chickenCount =  Random.Range(1, 5);
+		for(int i = 0; i < chickenCount; i++)
 		{
 			EZ_PoolManager.Spawn(chicken[Random.Range(0, chicken.Length)], RandomPosition(), Quaternion.identity);
 		}
