@@ -12,11 +12,11 @@ public class GridPointsAI : MonoBehaviour
     bool aboutToDrizzable = false;
     void Awake()
     {
-        thisColor = gameObject.GetComponent<Text>();
+        thisText = gameObject.GetComponent<Text>();
     }
 
     bool holdTight = false;
-    Text thisColor;
+    Text thisText;
     Color clearColor;
     void OnEnable()
     {
@@ -30,7 +30,7 @@ public class GridPointsAI : MonoBehaviour
 
         holdTight = true;
         clearColor = Color.white;
-        thisColor.color = clearColor;
+        thisText.color = clearColor;
         StartCoroutine(UnHoldTight(1f));
         StartCoroutine(DrizzableMe(2f));
 
@@ -50,7 +50,7 @@ public class GridPointsAI : MonoBehaviour
             // At 0.03 per frame, alpha goes from 1 to at or below zero in 34 frames. After that it
             // keeps dropping below zero until the object is deactivated.
             clearColor.a -= 0.03f;
-            thisColor.color = clearColor;
+            thisText.color = clearColor;
         }
     }
 
