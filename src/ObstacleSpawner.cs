@@ -10,7 +10,7 @@ public class ObstacleSpawner : MonoBehaviour {
 	GameObject obstacleInstance;
 	public GameObject[] obstacleCache;
 	public float timeToWaitForNextSpawn;
-	private float maxSpawnTime = 0.25f;
+	private float minTimeToWaitForNextSpawn = 0.25f;
 	private float increaseSpawnRateByThisAmount = 0.005f;
 
 	// Use this for initialization
@@ -88,7 +88,7 @@ public class ObstacleSpawner : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (x);
 
-		if (timeToWaitForNextSpawn > maxSpawnTime) {
+		if (timeToWaitForNextSpawn > minTimeToWaitForNextSpawn) {
 			timeToWaitForNextSpawn -= increaseSpawnRateByThisAmount;
 			StartCoroutine(IncreaseSpawnRateOfCrates (1f));
 		}
