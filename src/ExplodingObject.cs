@@ -35,7 +35,7 @@ public class ExplodingObject : MonoBehaviour
         if (explosionFX.activeSelf)
         {
             explosionFX.SetActive(false);
-            explosionFX.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            explosionFX.transform.position = transform.position;
             explosionFX.transform.rotation = Quaternion.identity;
             explosionFX.SetActive(true);
         }

@@ -17,7 +17,7 @@ public class MansRagdollCollisionAI : MonoBehaviour {
                 References.goat.GetComponent<CarHandler>().MansBruckMans(other.gameObject, false, _thisRigidbody.velocity);
             }
 		}
-		else if(other.gameObject.CompareTag("Fence") || other.gameObject.tag == "Fence")
+		else if(other.gameObject.CompareTag("Fence"))
 			References.soundHandler.PlayWoodBreak();
 	}
 }

@@ -11,7 +11,7 @@ public class PoliceGoatSirenAI : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        policeLights = SaveAndLoadItemsChosen._thisSaveAndLoadItemsChosen.PohLeaseHatAudioSource.transform.FindChild("PoliceLight").transform.FindChild("A").gameObject;
+        policeLights = SaveAndLoadItemsChosen._thisSaveAndLoadItemsChosen.PohLeaseHatAudioSource.transform.FindChild("PoliceLight").FindChild("A").gameObject;
     }
 
 

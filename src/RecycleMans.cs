@@ -14,11 +14,11 @@ public class RecycleMans : MonoBehaviour {
     {
         if (other.CompareTag("Mandems"))
         {
-            EZ_PoolManager.Despawn(other.transform.root.gameObject.transform);
+            EZ_PoolManager.Despawn(other.transform.root);
         }
         else if (other.CompareTag("Coin") || other.CompareTag("Magnum") || other.CompareTag("Magnet"))
         {
-            EZ_PoolManager.Despawn(other.transform.root.transform);
+            EZ_PoolManager.Despawn(other.transform.root);
         }
     }
 }
