@@ -124,8 +124,8 @@ public class MansSpawner : MonoBehaviour {
         int amount = 0;
         int indexPosition = 0;
         //Outlines how many to take in, unlocked chackins are not counted
-        int arrayValue = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("LoadCharacterCount");
-        int[] unlockedCharacterIndexes = new int[arrayValue];
+        int loadCharacterCount = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("LoadCharacterCount");
+        int[] unlockedCharacterIndexes = new int[loadCharacterCount];
 
         //Sets them to false when enters the method - so crossy chicken won't show in the data if they aren't unlocked
         crossyChickenUnlocked = false;
