@@ -184,8 +184,8 @@ public class ChackinAI : MonoBehaviour {
 	MansSpawner mansSpawnerCache;
 
 
-	void SetPosition(Transform _gO){
-		transform.position = _gO.position;
+	void SetPosition(Transform _spawnPoint){
+		transform.position = _spawnPoint.position;
 	}
 	void SetTalker (){
 		mandemsState = MandemsState.TALKING;
@@ -688,11 +688,9 @@ public class ChackinAI : MonoBehaviour {
 		MansFrozen = false;
 
 
-		lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption ("BuckLowAngle") == 1 ? 
-			true : 
-			false;
+		lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption ("BuckLowAngle") == 1;
 		increasedBuckPower = SaveAndLoadItemsChosen.buckPower;
-		extraBuckPower = increasedBuckPower == 0 ? false : true;
+		extraBuckPower = increasedBuckPower != 0;
 		typeOfMansCache = GetComponent<TypeOfMans> ();
 		mansSpawnerCache = References.thisMansSpawner;
 	}

@@ -291,9 +291,9 @@ public class MandemsAI : MonoBehaviour
         }
     }
 
-    void SetPosition(Transform _gO)
+    void SetPosition(Transform _spawnPoint)
     {
-        transform.position = _gO.position;
+        transform.position = _spawnPoint.position;
     }
 
     void SetTalker()
@@ -317,15 +317,15 @@ public class MandemsAI : MonoBehaviour
         _thisAreaMovement.enabled = true;
         if (_left)
         {
-            Vector3 _tempTransform = References.thisMansSpawner.groupLeftCentre.position;
-            _tempTransform.y = transform.position.y;
-            transform.LookAt(_tempTransform);
+            Vector3 _lookPoint = References.thisMansSpawner.groupLeftCentre.position;
+            _lookPoint.y = transform.position.y;
+            transform.LookAt(_lookPoint);
         }
         else
         {
-            Vector3 _tempTransform = References.thisMansSpawner.groupRightCentre.position;
-            _tempTransform.y = transform.position.y;
-            transform.LookAt(_tempTransform);
+            Vector3 _lookPoint = References.thisMansSpawner.groupRightCentre.position;
+            _lookPoint.y = transform.position.y;
+            transform.LookAt(_lookPoint);
         }
     }
 
@@ -731,9 +731,9 @@ public class MandemsAI : MonoBehaviour
 
     }
 
-    public IEnumerator EnableAreaMovementRagdolls(float x)
+    public IEnumerator EnableAreaMovementRagdolls(float timeToWait)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(timeToWait);
         ragdollRigidbodies[0].GetComponent<AreaMovementRagdolls>().enabled = true;
         ragdollAreaMovementEnabled = true;
 
@@ -848,10 +848,10 @@ public class MandemsAI : MonoBehaviour
  
         MansFrozen = false;
 
-        lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("BuckLowAngle") == 1 ? true : false;
+        lowBuckPower = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("BuckLowAngle") == 1;
         increasedBuckPower = SaveAndLoadItemsChosen.buckPower;
 
-        extraBuckPower = increasedBuckPower == 0 ? false : true;
+        extraBuckPower = increasedBuckPower != 0;
         typeOfMansCache = GetComponent<TypeOfMans>();
         mansSpawnerCache = References.thisMansSpawner;
 
@@ -869,7 +869,7 @@ public class MandemsAI : MonoBehaviour
 
     float IncreasedBuckPower(float _originalValue)
     {
-        if (increasedBuckPower != 0) return _originalValue *= 1 + (increasedBuckPower / 100);
+        if (increasedBuckPower != 0) return _originalValue * (1 + (increasedBuckPower / 100));
 
         return _originalValue;
     }
@@ -927,11 +927,11 @@ public class MandemsAI : MonoBehaviour
         {
             if (mandemsState != MandemsState.DEAD)
             {
-                int _temp = UnityEngine.Random.Range(0, 10);
-                if (_temp == 3)
+                int tempReaction = UnityEngine.Random.Range(0, 10);
+                if (tempReaction == 3)
                 {
-                    _temp = UnityEngine.Random.Range(0, 4);
-                    switch (_temp)
+                    tempReaction = UnityEngine.Random.Range(0, 4);
+                    switch (tempReaction)
                     {
                         case 0:
                             mandemsState = MandemsState.REACTION_RUN;
