@@ -859,12 +859,12 @@ public class GalleryUnlockedItems : MonoBehaviour
 				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("CharUnlocked" + i, (i <= 3) ? 72 : 0);
 				// Only this first-run path uses Add; the other paths assign through the indexer,
 				// which creates each key too.
-				charUnlocked.Add(i, (i <= 3) ? true : false);
+				charUnlocked.Add(i, i <= 3);
 			}
-			for (int j = 0; j < 18; j++)
+			for (int i = 0; i < 18; i++)
 			{
-				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + j, (j <= 3) ? 72 : 0);
-				areaUnlocked.Add(j, ((j <= 3) ? true : false));
+				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + i, (i <= 3) ? 72 : 0);
+				areaUnlocked.Add(i, i <= 3);
 			}
 			GameStatsOverall._thisGameStats.PrintStats();
 		}
@@ -874,49 +874,61 @@ public class GalleryUnlockedItems : MonoBehaviour
 			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("DebugStats", PlayerPrefs.GetInt("DebugStats"));
 			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ReklarGtti", PlayerPrefs.GetInt("ReklarGtti"));
 			PlayerPrefs.SetInt("BestSingleRun", PlayerPrefs.GetInt("BestSingleRun"));
-			for (int k = 0; k < 42; k++)
+			for (int i = 0; i < 42; i++)
 			{
 				// Converts old values: 1 becomes 72 and anything else becomes 0.
-				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("CharUnlocked" + k, (PlayerPrefs.GetInt("CharUnlocked" + k) == 1) ? 72 : 0);
+				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("CharUnlocked" + i, (PlayerPrefs.GetInt("CharUnlocked" + i) == 1) ? 72 : 0);
 			}
-			for (int l = 0; l < 18; l++)
+			for (int i = 0; i < 18; i++)
 			{
-				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + l, (PlayerPrefs.GetInt("AreaUnlocked" + l) == 1) ? 72 : 0);
+				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + i, (PlayerPrefs.GetInt("AreaUnlocked" + i) == 1) ? 72 : 0);
 			}
-			int num = 0;
-			for (int m = 0; m < 42; m++)
+			int unlockedCount = 0;
+			for (int i = 0; i < 42; i++)
 			{
-				// A key counts as unlocked only if its value is exactly 72; num counts how many
-				// are, e.g. four unlocked characters stores 4.
-				charUnlocked[m] = (((EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("CharUnlocked" + m) == 72) ? true : false) ? true : false);
-				num = ((!charUnlocked[m]) ? num : (num + 1));
+				// A key counts as unlocked only if its value is exactly 72; unlockedCount counts
+				// how many are, e.g. four unlocked characters stores 4.
+				charUnlocked[i] = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("CharUnlocked" + i) == 72;
+				if (charUnlocked[i])
+				{
+					unlockedCount++;
+				}
 			}
-			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadCharacterCount", num);
-			num = 0;
-			for (int n = 0; n < 18; n++)
+			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadCharacterCount", unlockedCount);
+			unlockedCount = 0;
+			for (int i = 0; i < 18; i++)
 			{
-				areaUnlocked[n] = (((EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("AreaUnlocked" + n) == 72) ? true : false) ? true : false);
-				num = ((!areaUnlocked[n]) ? num : (num + 1));
+				areaUnlocked[i] = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("AreaUnlocked" + i) == 72;
+				if (areaUnlocked[i])
+				{
+					unlockedCount++;
+				}
 			}
-			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadAreaCount", num);
+			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadAreaCount", unlockedCount);
 			print("asd'");
 		}
 		else
 		{
-			int num2 = 0;
-			for (int num3 = 0; num3 < 42; num3++)
+			int unlockedCount = 0;
+			for (int i = 0; i < 42; i++)
 			{
-				charUnlocked[num3] = (((EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("CharUnlocked" + num3) == 72) ? true : false) ? true : false);
-				num2 = ((!charUnlocked[num3]) ? num2 : (num2 + 1));
+				charUnlocked[i] = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("CharUnlocked" + i) == 72;
+				if (charUnlocked[i])
+				{
+					unlockedCount++;
+				}
 			}
-			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadCharacterCount", num2);
-			num2 = 0;
-			for (int num4 = 0; num4 < 18; num4++)
+			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadCharacterCount", unlockedCount);
+			unlockedCount = 0;
+			for (int i = 0; i < 18; i++)
 			{
-				areaUnlocked[num4] = (((EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("AreaUnlocked" + num4) == 72) ? true : false) ? true : false);
-				num2 = ((!areaUnlocked[num4]) ? num2 : (num2 + 1));
+				areaUnlocked[i] = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("AreaUnlocked" + i) == 72;
+				if (areaUnlocked[i])
+				{
+					unlockedCount++;
+				}
 			}
-			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadAreaCount", num2);
+			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadAreaCount", unlockedCount);
 		}
 	}
 
