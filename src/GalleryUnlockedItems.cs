@@ -946,7 +946,7 @@ public class GalleryUnlockedItems : MonoBehaviour
 	/// </summary>
 	public bool IsCharacterLocked(int _Num)
 	{
-		return (!charUnlocked[_Num]) ? true : false;
+		return !charUnlocked[_Num];
 	}
 
 	/// <summary>
@@ -966,42 +966,42 @@ public class GalleryUnlockedItems : MonoBehaviour
 	}
 
 	/// <summary>
-	/// i is the character index and num the on-screen slot, and both always step together from 0.
+	/// i is the character index and slot the on-screen slot, and both always step together from 0.
 	/// Locked characters get lockedCharBG on both their background and sprite. A padlock is toggled
 	/// only from slot 4 on.
 	/// </summary>
 	private void HideOrShowCharacters(int _end)
 	{
-		int num = 0;
+		int slot = 0;
 		for (int i = 0; i < _end; i++)
 		{
-			galleryMenuScriptCache.characterGreenBGs[num].color = ((!charUnlocked[i]) ? lockedCharBG : notLockedCharBG);
-			galleryMenuScriptCache.characterSprites[num].color = ((!charUnlocked[i]) ? lockedCharBG : Color.white);
-			if (num > 3)
+			galleryMenuScriptCache.characterGreenBGs[slot].color = ((!charUnlocked[i]) ? lockedCharBG : notLockedCharBG);
+			galleryMenuScriptCache.characterSprites[slot].color = ((!charUnlocked[i]) ? lockedCharBG : Color.white);
+			if (slot > 3)
 			{
-				characterPadlocks[num - 4].SetActive((!charUnlocked[i]) ? true : false);
+				characterPadlocks[slot - 4].SetActive(!charUnlocked[i]);
 			}
-			num++;
+			slot++;
 		}
 	}
 
 	/// <summary>
-	/// num is the image slot counted from 0, while i is the area index counted from _start. For
+	/// slot is the image slot counted from 0, while i is the area index counted from _start. For
 	/// example, a start of 2 puts area 2 into slot 0 and drives padlocks from area 6. Each slot
 	/// also gets the area's sprite.
 	/// </summary>
 	public void HideOrShowAreas(int _start, int _end)
 	{
-		int num = 0;
+		int slot = 0;
 		for (int i = _start; i < _end; i++)
 		{
-			galleryMenuScriptCache.areasAllImages[num].color = ((!areaUnlocked[i]) ? galleryMenuScriptCache.lockedAreaColor : Color.white);
-			if (num > 3)
+			galleryMenuScriptCache.areasAllImages[slot].color = ((!areaUnlocked[i]) ? galleryMenuScriptCache.lockedAreaColor : Color.white);
+			if (slot > 3)
 			{
-				galleryMenuScriptCache.areaPadlocks[num - 4].SetActive((!areaUnlocked[i]) ? true : false);
+				galleryMenuScriptCache.areaPadlocks[slot - 4].SetActive(!areaUnlocked[i]);
 			}
-			galleryMenuScriptCache.areasAllImages[num].sprite = galleryMenuScriptCache.areasAllSprites[i];
-			num++;
+			galleryMenuScriptCache.areasAllImages[slot].sprite = galleryMenuScriptCache.areasAllSprites[i];
+			slot++;
 		}
 	}
 
@@ -1021,6 +1021,6 @@ public class GalleryUnlockedItems : MonoBehaviour
 	/// </summary>
 	public bool IsAreaLocked(int _Num)
 	{
-		return areaUnlocked[_Num] ? false : true;
+		return !areaUnlocked[_Num];
 	}
 }
