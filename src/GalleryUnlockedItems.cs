@@ -1011,8 +1011,7 @@ public class GalleryUnlockedItems : MonoBehaviour
 	public void UnlockNewArea(int _unlockedAreaNumber)
 	{
 		EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + _unlockedAreaNumber, 72);
-		string message = "AreaUnlocked Unlocked " + _unlockedAreaNumber;
-		UnityEngine.MonoBehaviour.print(message);
+		print("AreaUnlocked Unlocked " + _unlockedAreaNumber);
 	}
 
 	/// <summary>
