@@ -787,9 +787,9 @@ public class GalleryUnlockedItems : MonoBehaviour
 			}
 			case CharacterParent.UnlockType.BUCK_ALL:
 			{
-				CharacterChildBuck characterChildBuck2 = (CharacterChildBuck)allCharacters[_charViewing];
-				allCharacters[_charViewing].statsScreenUnlockDescription = "Buck Anyone" + ": " + GameStatsOverall._thisGameStats.TotalPeopleBucked + " / " + characterChildBuck2.NumberToBuck;
-				allCharacters[_charViewing].statsScreenUnlockProgressFillAmount = (float)GameStatsOverall._thisGameStats.TotalPeopleBucked / (float)characterChildBuck2.NumberToBuck;
+				CharacterChildBuck characterChildBuckAll = (CharacterChildBuck)allCharacters[_charViewing];
+				allCharacters[_charViewing].statsScreenUnlockDescription = "Buck Anyone" + ": " + GameStatsOverall._thisGameStats.TotalPeopleBucked + " / " + characterChildBuckAll.NumberToBuck;
+				allCharacters[_charViewing].statsScreenUnlockProgressFillAmount = (float)GameStatsOverall._thisGameStats.TotalPeopleBucked / (float)characterChildBuckAll.NumberToBuck;
 				break;
 			}
 			case CharacterParent.UnlockType.COINS:
