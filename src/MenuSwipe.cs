@@ -107,13 +107,13 @@ public class MenuSwipe : MonoBehaviour
     /// </summary>
     public static bool CanWeAnimateButtons()
     {
-        bool temp = true;
+        bool allFinished = true;
         for (int i = 0; i < allMenuButtonsFinishedAnimating.Length; i++)
         {
             if (allMenuButtonsFinishedAnimating[i] == false)
-                temp = false;
+                allFinished = false;
         }
-        return temp;
+        return allFinished;
     }
 
     /// <summary>
