@@ -787,9 +787,9 @@ public class GalleryUnlockedItems : MonoBehaviour
 			}
 			case CharacterParent.UnlockType.BUCK_ALL:
 			{
-				CharacterChildBuck characterChildBuck2 = (CharacterChildBuck)allCharacters[_charViewing];
-				allCharacters[_charViewing].statsScreenUnlockDescription = "Buck Anyone" + ": " + GameStatsOverall._thisGameStats.TotalPeopleBucked + " / " + characterChildBuck2.NumberToBuck;
-				allCharacters[_charViewing].statsScreenUnlockProgressFillAmount = (float)GameStatsOverall._thisGameStats.TotalPeopleBucked / (float)characterChildBuck2.NumberToBuck;
+				CharacterChildBuck characterChildBuckAll = (CharacterChildBuck)allCharacters[_charViewing];
+				allCharacters[_charViewing].statsScreenUnlockDescription = "Buck Anyone" + ": " + GameStatsOverall._thisGameStats.TotalPeopleBucked + " / " + characterChildBuckAll.NumberToBuck;
+				allCharacters[_charViewing].statsScreenUnlockProgressFillAmount = (float)GameStatsOverall._thisGameStats.TotalPeopleBucked / (float)characterChildBuckAll.NumberToBuck;
 				break;
 			}
 			case CharacterParent.UnlockType.COINS:
@@ -859,12 +859,12 @@ public class GalleryUnlockedItems : MonoBehaviour
 				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("CharUnlocked" + i, (i <= 3) ? 72 : 0);
 				// Only this first-run path uses Add; the other paths assign through the indexer,
 				// which creates each key too.
-				charUnlocked.Add(i, (i <= 3) ? true : false);
+				charUnlocked.Add(i, i <= 3);
 			}
-			for (int j = 0; j < 18; j++)
+			for (int i = 0; i < 18; i++)
 			{
-				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + j, (j <= 3) ? 72 : 0);
-				areaUnlocked.Add(j, ((j <= 3) ? true : false));
+				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + i, (i <= 3) ? 72 : 0);
+				areaUnlocked.Add(i, i <= 3);
 			}
 			GameStatsOverall._thisGameStats.PrintStats();
 		}
@@ -874,49 +874,61 @@ public class GalleryUnlockedItems : MonoBehaviour
 			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("DebugStats", PlayerPrefs.GetInt("DebugStats"));
 			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("ReklarGtti", PlayerPrefs.GetInt("ReklarGtti"));
 			PlayerPrefs.SetInt("BestSingleRun", PlayerPrefs.GetInt("BestSingleRun"));
-			for (int k = 0; k < 42; k++)
+			for (int i = 0; i < 42; i++)
 			{
 				// Converts old values: 1 becomes 72 and anything else becomes 0.
-				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("CharUnlocked" + k, (PlayerPrefs.GetInt("CharUnlocked" + k) == 1) ? 72 : 0);
+				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("CharUnlocked" + i, (PlayerPrefs.GetInt("CharUnlocked" + i) == 1) ? 72 : 0);
 			}
-			for (int l = 0; l < 18; l++)
+			for (int i = 0; i < 18; i++)
 			{
-				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + l, (PlayerPrefs.GetInt("AreaUnlocked" + l) == 1) ? 72 : 0);
+				EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + i, (PlayerPrefs.GetInt("AreaUnlocked" + i) == 1) ? 72 : 0);
 			}
-			int num = 0;
-			for (int m = 0; m < 42; m++)
+			int unlockedCount = 0;
+			for (int i = 0; i < 42; i++)
 			{
-				// A key counts as unlocked only if its value is exactly 72; num counts how many
-				// are, e.g. four unlocked characters stores 4.
-				charUnlocked[m] = (((EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("CharUnlocked" + m) == 72) ? true : false) ? true : false);
-				num = ((!charUnlocked[m]) ? num : (num + 1));
+				// A key counts as unlocked only if its value is exactly 72; unlockedCount counts
+				// how many are, e.g. four unlocked characters stores 4.
+				charUnlocked[i] = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("CharUnlocked" + i) == 72;
+				if (charUnlocked[i])
+				{
+					unlockedCount++;
+				}
 			}
-			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadCharacterCount", num);
-			num = 0;
-			for (int n = 0; n < 18; n++)
+			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadCharacterCount", unlockedCount);
+			unlockedCount = 0;
+			for (int i = 0; i < 18; i++)
 			{
-				areaUnlocked[n] = (((EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("AreaUnlocked" + n) == 72) ? true : false) ? true : false);
-				num = ((!areaUnlocked[n]) ? num : (num + 1));
+				areaUnlocked[i] = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("AreaUnlocked" + i) == 72;
+				if (areaUnlocked[i])
+				{
+					unlockedCount++;
+				}
 			}
-			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadAreaCount", num);
+			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadAreaCount", unlockedCount);
 			print("asd'");
 		}
 		else
 		{
-			int num2 = 0;
-			for (int num3 = 0; num3 < 42; num3++)
+			int unlockedCount = 0;
+			for (int i = 0; i < 42; i++)
 			{
-				charUnlocked[num3] = (((EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("CharUnlocked" + num3) == 72) ? true : false) ? true : false);
-				num2 = ((!charUnlocked[num3]) ? num2 : (num2 + 1));
+				charUnlocked[i] = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("CharUnlocked" + i) == 72;
+				if (charUnlocked[i])
+				{
+					unlockedCount++;
+				}
 			}
-			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadCharacterCount", num2);
-			num2 = 0;
-			for (int num4 = 0; num4 < 18; num4++)
+			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadCharacterCount", unlockedCount);
+			unlockedCount = 0;
+			for (int i = 0; i < 18; i++)
 			{
-				areaUnlocked[num4] = (((EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("AreaUnlocked" + num4) == 72) ? true : false) ? true : false);
-				num2 = ((!areaUnlocked[num4]) ? num2 : (num2 + 1));
+				areaUnlocked[i] = EncryptionTelsavan._thisEncryption.FetchValueLowEncryption("AreaUnlocked" + i) == 72;
+				if (areaUnlocked[i])
+				{
+					unlockedCount++;
+				}
 			}
-			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadAreaCount", num2);
+			EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("LoadAreaCount", unlockedCount);
 		}
 	}
 
@@ -934,7 +946,7 @@ public class GalleryUnlockedItems : MonoBehaviour
 	/// </summary>
 	public bool IsCharacterLocked(int _Num)
 	{
-		return (!charUnlocked[_Num]) ? true : false;
+		return !charUnlocked[_Num];
 	}
 
 	/// <summary>
@@ -954,42 +966,42 @@ public class GalleryUnlockedItems : MonoBehaviour
 	}
 
 	/// <summary>
-	/// i is the character index and num the on-screen slot, and both always step together from 0.
+	/// i is the character index and slot the on-screen slot, and both always step together from 0.
 	/// Locked characters get lockedCharBG on both their background and sprite. A padlock is toggled
 	/// only from slot 4 on.
 	/// </summary>
 	private void HideOrShowCharacters(int _end)
 	{
-		int num = 0;
+		int slot = 0;
 		for (int i = 0; i < _end; i++)
 		{
-			galleryMenuScriptCache.characterGreenBGs[num].color = ((!charUnlocked[i]) ? lockedCharBG : notLockedCharBG);
-			galleryMenuScriptCache.characterSprites[num].color = ((!charUnlocked[i]) ? lockedCharBG : Color.white);
-			if (num > 3)
+			galleryMenuScriptCache.characterGreenBGs[slot].color = ((!charUnlocked[i]) ? lockedCharBG : notLockedCharBG);
+			galleryMenuScriptCache.characterSprites[slot].color = ((!charUnlocked[i]) ? lockedCharBG : Color.white);
+			if (slot > 3)
 			{
-				characterPadlocks[num - 4].SetActive((!charUnlocked[i]) ? true : false);
+				characterPadlocks[slot - 4].SetActive(!charUnlocked[i]);
 			}
-			num++;
+			slot++;
 		}
 	}
 
 	/// <summary>
-	/// num is the image slot counted from 0, while i is the area index counted from _start. For
+	/// slot is the image slot counted from 0, while i is the area index counted from _start. For
 	/// example, a start of 2 puts area 2 into slot 0 and drives padlocks from area 6. Each slot
 	/// also gets the area's sprite.
 	/// </summary>
 	public void HideOrShowAreas(int _start, int _end)
 	{
-		int num = 0;
+		int slot = 0;
 		for (int i = _start; i < _end; i++)
 		{
-			galleryMenuScriptCache.areasAllImages[num].color = ((!areaUnlocked[i]) ? galleryMenuScriptCache.lockedAreaColor : Color.white);
-			if (num > 3)
+			galleryMenuScriptCache.areasAllImages[slot].color = ((!areaUnlocked[i]) ? galleryMenuScriptCache.lockedAreaColor : Color.white);
+			if (slot > 3)
 			{
-				galleryMenuScriptCache.areaPadlocks[num - 4].SetActive((!areaUnlocked[i]) ? true : false);
+				galleryMenuScriptCache.areaPadlocks[slot - 4].SetActive(!areaUnlocked[i]);
 			}
-			galleryMenuScriptCache.areasAllImages[num].sprite = galleryMenuScriptCache.areasAllSprites[i];
-			num++;
+			galleryMenuScriptCache.areasAllImages[slot].sprite = galleryMenuScriptCache.areasAllSprites[i];
+			slot++;
 		}
 	}
 
@@ -999,8 +1011,7 @@ public class GalleryUnlockedItems : MonoBehaviour
 	public void UnlockNewArea(int _unlockedAreaNumber)
 	{
 		EncryptionTelsavan._thisEncryption.EncryptThisDataIntLOWENCRYPTION("AreaUnlocked" + _unlockedAreaNumber, 72);
-		string message = "AreaUnlocked Unlocked " + _unlockedAreaNumber;
-		UnityEngine.MonoBehaviour.print(message);
+		print("AreaUnlocked Unlocked " + _unlockedAreaNumber);
 	}
 
 	/// <summary>
@@ -1009,6 +1020,6 @@ public class GalleryUnlockedItems : MonoBehaviour
 	/// </summary>
 	public bool IsAreaLocked(int _Num)
 	{
-		return areaUnlocked[_Num] ? false : true;
+		return !areaUnlocked[_Num];
 	}
 }
