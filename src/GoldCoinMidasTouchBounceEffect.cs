@@ -54,12 +54,12 @@ public class GoldCoinMidasTouchBounceEffect : MonoBehaviour
     /// <summary>
     /// Finds the disabled coin in the used list by reference and moves it back to the free list.
     /// </summary>
-    public void FreeUpThisCoin(GameObject _number)
+    public void FreeUpThisCoin(GameObject _coin)
     {
         int usedNumber = 0;
         for (int x = 0; x < usedCoins.Count; x++)
         {
-            if (usedCoins[x] == _number)
+            if (usedCoins[x] == _coin)
             {
                 usedNumber = x;
                 break;
