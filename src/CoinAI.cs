@@ -7,10 +7,10 @@ public class CoinAI : MonoBehaviour
 	public AreaMovement thisAreaMovement;
 	bool collected;
 
-	public void MagnetEnabled(float magnetReenableScript)
+	public void MagnetEnabled(float magnetTimeLeft)
 	{
 		thisAreaMovement.enabled = false;
-		StartCoroutine(MagnetDisabled(magnetReenableScript));
+		StartCoroutine(MagnetDisabled(magnetTimeLeft));
 	}
 	
 	public System.Collections.IEnumerator MagnetDisabled(float x)
