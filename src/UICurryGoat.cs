@@ -214,12 +214,12 @@ public class UICurryGoat : MonoBehaviour {
 			comboMetreAnimation.Rewind();
 			comboMetreAnimation.Play("UIComboAlpha");
 			comboMetre.text = "x" + currentComboCount.ToString();
-			if(ienumCache1 != null)StopCoroutine(ienumCache1);
-			ienumCache1 = ResetComboCounter(1.6F);
-			StartCoroutine(ienumCache1);
+			if(resetComboCoroutine != null)StopCoroutine(resetComboCoroutine);
+			resetComboCoroutine = ResetComboCounter(1.6F);
+			StartCoroutine(resetComboCoroutine);
 		}
 		
-		IEnumerator ienumCache1;
+		IEnumerator resetComboCoroutine;
 		IEnumerator ienumCache2;
 		
 		IEnumerator ResetComboCounter(float x){
