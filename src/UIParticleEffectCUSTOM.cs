@@ -27,9 +27,9 @@ public class UIParticleEffectCUSTOM : MonoBehaviour {
 				StartCoroutine(StopAnimation(2F));
 				break;
 			case AnimationType.SPARKLE:
-				Vector2 _newVector2 = new Vector2(Random.Range(3, 10), 0);
-				_newVector2.y = _newVector2.x;
-				imageToAnimate.rectTransform.sizeDelta = _newVector2;
+				Vector2 sparkleSize = new Vector2(Random.Range(3, 10), 0);
+				sparkleSize.y = sparkleSize.x;
+				imageToAnimate.rectTransform.sizeDelta = sparkleSize;
 				animationSpeed = Random.Range(5, 8);
 				StartCoroutine("AnimateSparkle");
 				StartCoroutine(StopAnimationSparkle(2F));
