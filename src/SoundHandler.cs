@@ -135,8 +135,7 @@ public class SoundHandler : MonoBehaviour {
 
 		PlayHitSound ();// General Hit Sound
 
-		int rand = Random.Range (0, 10);
-		if (rand == 0) {
+		if (Random.Range (0, 10) == 0) {
 			DecideIfBuckedPersonRespondsVerbally (_mansType);
 		}
 
@@ -147,8 +146,7 @@ public class SoundHandler : MonoBehaviour {
 	public void PlayPositiveGender (MandemsAI.GENDER _gender, AudioSource _mansAudioSource) {
 		PlayHitSound (); // General Hit Sound
 
-		int rand1 = Random.Range (0, 3);
-		if (rand1 == 1) {
+		if (Random.Range (0, 3) == 1) {
 			if (_gender == MandemsAI.GENDER.MALE) {
 				_mansAudioSource.clip = audioMen [Random.Range (0, audioMen.Length)];
 			} else {
