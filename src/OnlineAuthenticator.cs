@@ -160,17 +160,17 @@ public class OnlineAuthenticator : MonoBehaviour {
 		}
 		
 		
-		FacebookLoginResponse newObject = null;
+		FacebookLoginResponse loginResponse = null;
 		using (var stream = new System.IO.MemoryStream(client.bytes))
 			using (var reader = new BsonReader (stream))
 		{
 			var serializer = new JsonSerializer ();
-			newObject =  serializer.Deserialize<FacebookLoginResponse> (reader);
+			loginResponse =  serializer.Deserialize<FacebookLoginResponse> (reader);
 		}
 		
 		_AuthResponse = null;
-		if (newObject != null) {
-			switch (newObject.status) {
+		if (loginResponse != null) {
+			switch (loginResponse.status) {
 			case ENUMS.FacebookLoginStatus.None:
 				break;
 			case ENUMS.FacebookLoginStatus.Success:
@@ -180,11 +180,11 @@ public class OnlineAuthenticator : MonoBehaviour {
 
 				if (string.IsNullOrEmpty(OnlineStatic.instance.userDetails.FacebookToken))
 				{
-					_AuthResponse = _Run_LoginToCurryGoatRevenge_FromOffline(newObject);
+					_AuthResponse = _Run_LoginToCurryGoatRevenge_FromOffline(loginResponse);
 				}
 				else
 				{
-					_AuthResponse = _Run_LoginToCurryGoatRevenge_FromOnline(newObject);
+					_AuthResponse = _Run_LoginToCurryGoatRevenge_FromOnline(loginResponse);
 				}
 
 				OnlineStatic.instance.SocialMenu5_LoadFriendsScores();
@@ -198,7 +198,7 @@ public class OnlineAuthenticator : MonoBehaviour {
 				{
 					MessageBoxPlayer.ShowBasicMessage("This username isn't available. Please choose another username.", null);
 				}
-				ShowNewUsernameSubMenu(newObject.suggestedUsername);
+				ShowNewUsernameSubMenu(loginResponse.suggestedUsername);
 				isTryingToRegister = true;
 				break;
 			case ENUMS.FacebookLoginStatus.NewUsernameRequired_Suggested:
@@ -210,7 +210,7 @@ public class OnlineAuthenticator : MonoBehaviour {
 				{
 					MessageBoxPlayer.ShowBasicMessage("This username isn't available. Please choose another username.", null);
 				}
-				ShowNewUsernameSubMenu(newObject.suggestedUsername);
+				ShowNewUsernameSubMenu(loginResponse.suggestedUsername);
 				isTryingToRegister = true;
 				break;
 			case ENUMS.FacebookLoginStatus.UsernameExists:
@@ -222,7 +222,7 @@ public class OnlineAuthenticator : MonoBehaviour {
 				{
 					MessageBoxPlayer.ShowBasicMessage("This username isn't available. Please choose another username.", null);
 				}
-				ShowNewUsernameSubMenu(newObject.suggestedUsername);
+				ShowNewUsernameSubMenu(loginResponse.suggestedUsername);
 				isTryingToRegister = true;
 				break;
 			case ENUMS.FacebookLoginStatus.EmailExists:
@@ -236,32 +236,32 @@ public class OnlineAuthenticator : MonoBehaviour {
 		}
 	}
 
-	private static AuthResponse _Run_LoginToCurryGoatRevenge_FromOffline (FacebookLoginResponse newObject)
+	private static AuthResponse _Run_LoginToCurryGoatRevenge_FromOffline (FacebookLoginResponse loginResponse)
 	{
 		MessageBoxPlayer.ShowBasicMessage ("Successfully logged in.", null);
 
-		OnlineStatic.instance.userDetails.UserName = newObject.suggestedUsername;
+		OnlineStatic.instance.userDetails.UserName = loginResponse.suggestedUsername;
 		if (string.IsNullOrEmpty (OnlineStatic.instance.userDetails.FacebookToken)) {
-			OnlineStatic.instance.userDetails.FacebookToken = newObject.extendedFacebookToken;
+			OnlineStatic.instance.userDetails.FacebookToken = loginResponse.extendedFacebookToken;
 			OnlineStatic.instance.userDetails.DateLoggedIn = System.DateTime.Now;
 		}
 		OnlineStatic.LogUserIn (OnlineStatic.instance.userDetails.UserName);
 
 		OnlineStatic.instance.userDetails.LoggedInMethod = ENUMS.LoggedInMethod.FacebookUser;
-		AuthResponse resToken = newObject.token;
+		AuthResponse resToken = loginResponse.token;
 		WARAccountService.SetUserToken(resToken.access_token);
 		OnlineStatic.instance.StartCoroutine(OnlineStatic.instance.GetUserProfilePicture(resToken.access_token));
 		OnlineStatic.instance.userDetails.SaveData();
 		return resToken;
 	}
 
-	private static AuthResponse _Run_LoginToCurryGoatRevenge_FromOnline(FacebookLoginResponse newObject)
+	private static AuthResponse _Run_LoginToCurryGoatRevenge_FromOnline(FacebookLoginResponse loginResponse)
 	{
 		if (string.IsNullOrEmpty (OnlineStatic.instance.userDetails.FacebookToken)) 
 		{
-			OnlineStatic.instance.userDetails.FacebookToken = newObject.extendedFacebookToken;
+			OnlineStatic.instance.userDetails.FacebookToken = loginResponse.extendedFacebookToken;
 		}
-		AuthResponse resToken = newObject.token;
+		AuthResponse resToken = loginResponse.token;
 		WARAccountService.SetUserToken(resToken.access_token);
 		OnlineStatic.instance.StartCoroutine(OnlineStatic.instance.GetUserProfilePicture(resToken.access_token));
 		return resToken;
