@@ -323,9 +323,9 @@ public class OnlineAuthenticator : MonoBehaviour {
 	
 	public static void _Run_ConnectWithFacebook_SuccessResponse(System.Object token)
 	{
-		string TOKEN_ = (string) token;
+		string accessToken = (string) token;
 		Debug.Log(string.Format("fbtoken"));
-		_FbToken = TOKEN_;
+		_FbToken = accessToken;
 		isTryingToRegister = false;
 		MessageBoxPlayer.ShowWaitingMessage ("Logging into Curry Goat Revenge...");
 
