@@ -130,7 +130,7 @@ public class OnlineAuthenticator : MonoBehaviour {
 			}
 			serializedData = stream.ToArray();
 			var serialized = Convert.ToBase64String(serializedData);
-			Debug.Log(String.Format("requesting"));
+			Debug.Log("requesting");
 		}
 		
 		WWW client = new WWW(url, serializedData, headers);
@@ -143,7 +143,7 @@ public class OnlineAuthenticator : MonoBehaviour {
 		{
 			Debug.Log( String.Format("error not null: {0}",client.error));
 		}
-		Debug.Log(String.Format("response"));
+		Debug.Log("response");
 		
 		switch (GlobalFunctions.CheckHttpRequestStatus (client)) {
 		case ENUMS.WWWStatus.NO_STATUS:
@@ -324,7 +324,7 @@ public class OnlineAuthenticator : MonoBehaviour {
 	public static void _Run_ConnectWithFacebook_SuccessResponse(System.Object token)
 	{
 		string accessToken = (string) token;
-		Debug.Log(string.Format("fbtoken"));
+		Debug.Log("fbtoken");
 		_FbToken = accessToken;
 		isTryingToRegister = false;
 		MessageBoxPlayer.ShowWaitingMessage ("Logging into Curry Goat Revenge...");
