@@ -38,13 +38,13 @@ namespace FacebookHelper
         {
             yield return new WaitForSeconds(1);
 
-            var PERMISS_SERVICE = string.Format("https://graph.facebook.com/v2.2/me/permissions?access_token={0}", OnlineStatic.instance.userDetails.FacebookToken);
+            var permissionsUrl = string.Format("https://graph.facebook.com/v2.2/me/permissions?access_token={0}", OnlineStatic.instance.userDetails.FacebookToken);
             var headers = new Dictionary<string, string>();
             headers.Add("Accept", "application/json");
             // The method-override header asks for a GET.
             headers.Add("X-HTTP-Method-Override", "GET");
 
-            WWW client = new WWW(PERMISS_SERVICE, null, headers);
+            WWW client = new WWW(permissionsUrl, null, headers);
 
             FacebookPermissions deserialized = null;
 
