@@ -208,10 +208,10 @@ public class OnlineStatic : MonoBehaviour
 
     public void SocialMenu1_Screen1_RegisterAccount()
     {
-        string username = (string)Account_Username.GetComponent<InputField>().text;
-        string password = (string)Account_Password.GetComponent<InputField>().text;
-        string confirmPassword = (string)Account_ConfirmPassword.GetComponent<InputField>().text;
-        string email = (string)Account_Email.GetComponent<InputField>().text;
+        string username = Account_Username.GetComponent<InputField>().text;
+        string password = Account_Password.GetComponent<InputField>().text;
+        string confirmPassword = Account_ConfirmPassword.GetComponent<InputField>().text;
+        string email = Account_Email.GetComponent<InputField>().text;
         
         TryToRegister(username, password, confirmPassword, email);
     }
