@@ -331,7 +331,7 @@ public class OnlineStatic : MonoBehaviour
             
             ES2.Delete("PROFILE_PICTUREfile.png");
             instance.userDetails.SaveData();
-            instance.GetUserProfilePictureExtracted();  
+            instance.ShowSavedProfilePicture();  
         }
         else
         {
@@ -434,11 +434,11 @@ public class OnlineStatic : MonoBehaviour
         
         ES2.SaveRaw(pic, "PROFILE_PICTUREfile.png"); 
 
-        GetUserProfilePictureExtracted();
+        ShowSavedProfilePicture();
         
     }
 
-    protected internal void GetUserProfilePictureExtracted()
+    protected internal void ShowSavedProfilePicture()
     {
         if (ES2.Exists("PROFILE_PICTUREfile.png"))
         {
