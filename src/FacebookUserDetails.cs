@@ -21,7 +21,7 @@ public class FacebookUserDetails
         UserName = InitialiseOrLoadData_String("PLAYER_USERNAME");
         Password = InitialiseOrLoadData_String("PLAYER_PASSWORD");
 
-        LoggedInMethod = ((ES2.Exists("LOGGED_IN_METHOD" + ".cgr?encrypt=true&password=" + GlobalValues.GetAESIVBRO)) ? ((ENUMS.LoggedInMethod)ES2.Load<int>("LOGGED_IN_METHOD" + ".cgr?encrypt=true&password=" + GlobalValues.GetAESIVBRO)) : ENUMS.LoggedInMethod.None);
+        LoggedInMethod = ES2.Exists("LOGGED_IN_METHOD" + ".cgr?encrypt=true&password=" + GlobalValues.GetAESIVBRO) ? (ENUMS.LoggedInMethod)ES2.Load<int>("LOGGED_IN_METHOD" + ".cgr?encrypt=true&password=" + GlobalValues.GetAESIVBRO) : ENUMS.LoggedInMethod.None;
 
         FacebookToken = InitialiseOrLoadData_String("FBTOKEN");
 
