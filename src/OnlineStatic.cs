@@ -208,10 +208,10 @@ public class OnlineStatic : MonoBehaviour
 
     public void SocialMenu1_Screen1_RegisterAccount()
     {
-        string username = (string)Account_Username.GetComponent<InputField>().text;
-        string password = (string)Account_Password.GetComponent<InputField>().text;
-        string confirmPassword = (string)Account_ConfirmPassword.GetComponent<InputField>().text;
-        string email = (string)Account_Email.GetComponent<InputField>().text;
+        string username = Account_Username.GetComponent<InputField>().text;
+        string password = Account_Password.GetComponent<InputField>().text;
+        string confirmPassword = Account_ConfirmPassword.GetComponent<InputField>().text;
+        string email = Account_Email.GetComponent<InputField>().text;
         
         TryToRegister(username, password, confirmPassword, email);
     }
@@ -331,7 +331,7 @@ public class OnlineStatic : MonoBehaviour
             
             ES2.Delete("PROFILE_PICTUREfile.png");
             instance.userDetails.SaveData();
-            instance.GetUserProfilePictureExtracted();  
+            instance.ShowSavedProfilePicture();  
         }
         else
         {
@@ -434,11 +434,11 @@ public class OnlineStatic : MonoBehaviour
         
         ES2.SaveRaw(pic, "PROFILE_PICTUREfile.png"); 
 
-        GetUserProfilePictureExtracted();
+        ShowSavedProfilePicture();
         
     }
 
-    protected internal void GetUserProfilePictureExtracted()
+    protected internal void ShowSavedProfilePicture()
     {
         if (ES2.Exists("PROFILE_PICTUREfile.png"))
         {
