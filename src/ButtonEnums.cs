@@ -37,9 +37,9 @@ public class ButtonEnums : MonoBehaviour {
 		StartCoroutine(Initialize(0.2f));
 	}
 	
-	IEnumerator Initialize(float x)
+	IEnumerator Initialize(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 
 		CurrentPosition = currentPosition;
 
@@ -231,9 +231,9 @@ public class ButtonEnums : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator ResetCamMove(float x)
+	IEnumerator ResetCamMove(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		canMoveCam = true;
 	}
 	

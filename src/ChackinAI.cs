@@ -57,8 +57,8 @@ public class ChackinAI : MonoBehaviour {
 	}
 
 
-	IEnumerator AnimationRunAway(float x){
-		yield return new WaitForSeconds (x);
+	IEnumerator AnimationRunAway(float delay){
+		yield return new WaitForSeconds (delay);
 		animatorCache.CrossFade(AnimationRandomRunning(),0.3f);			
 	}
 
@@ -197,8 +197,8 @@ public class ChackinAI : MonoBehaviour {
 
 
 
-	IEnumerator EnablePositionUpdating(float x){
-		yield return new WaitForSeconds (x);
+	IEnumerator EnablePositionUpdating(float delay){
+		yield return new WaitForSeconds (delay);
 		updatePosition = true;
 		startTime = Time.time;
 	}
@@ -339,8 +339,8 @@ public class ChackinAI : MonoBehaviour {
 		UpdateStateAnimation ();
 	}
 
-	IEnumerator CheckPositionRecycling (float x){
-		yield return new WaitForSeconds (x);
+	IEnumerator CheckPositionRecycling (float delay){
+		yield return new WaitForSeconds (delay);
 		if (ragdollRigidbodies [1].transform.position.y < -20f || ragdollRigidbodies [1].transform.position.z < -100f) {
 			EZ_PoolManager.Despawn (transform);
 			yield break;
@@ -380,8 +380,8 @@ public class ChackinAI : MonoBehaviour {
 	private float speed = 30.0f;                      //The speed of this object
 	Animation animationCache;
 
-	IEnumerator CanBeHitReset (float x){
-		yield return new WaitForSeconds (x);
+	IEnumerator CanBeHitReset (float delay){
+		yield return new WaitForSeconds (delay);
 		CanBeHit = true;
 	}
 
@@ -549,8 +549,8 @@ public class ChackinAI : MonoBehaviour {
 
 
 	}
-	IEnumerator EnableCanHitGround (float x){
-		yield return new WaitForSeconds (x);
+	IEnumerator EnableCanHitGround (float delay){
+		yield return new WaitForSeconds (delay);
 		canHitGroundRagdoll = true;
 	}
 
@@ -731,8 +731,8 @@ public class ChackinAI : MonoBehaviour {
 	private IEnumerator corouteCache3;
 
 
-	IEnumerator SecondCheckpoint(float x){
-		yield return new WaitForSeconds (x);
+	IEnumerator SecondCheckpoint(float delay){
+		yield return new WaitForSeconds (delay);
 		checkpoint = new Vector3 (UnityEngine.Random.Range (References.leftSpawn.transform.position.x, References.rightSpawn.transform.position.x), 0, -105);
 
 		speed = typeOfMansCache.MansSpeed;

@@ -11,9 +11,9 @@ public class ChickenSpawner : MonoBehaviour
 		StartCoroutine(SpawnChicken(Random.Range(2,5)));
 	}
 	
-	System.Collections.IEnumerator SpawnChicken(float x)
+	System.Collections.IEnumerator SpawnChicken(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		
 		int chickenCount =  Random.Range(1, 5);
 		for(int i = 0; i < chickenCount; i++)

@@ -13,9 +13,9 @@ public class CoinAI : MonoBehaviour
 		StartCoroutine(MagnetDisabled(magnetTimeLeft));
 	}
 	
-	public System.Collections.IEnumerator MagnetDisabled(float x)
+	public System.Collections.IEnumerator MagnetDisabled(float delay)
 	{
-		yield return new WaitForSeconds (x);
+		yield return new WaitForSeconds (delay);
 		thisAreaMovement.enabled = true;
 	}
 	

@@ -63,9 +63,9 @@ public class ExplodingObject : MonoBehaviour
         StartCoroutine(ResetExplosion(3f));
     }
 
-    IEnumerator ResetExplosion(float x)
+    IEnumerator ResetExplosion(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         explosionFX.transform.SetParent(transform, false);
         explosionFX.transform.localPosition = Vector3.zero;
         hasExploded = false;

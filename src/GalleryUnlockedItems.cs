@@ -231,12 +231,12 @@ public class GalleryUnlockedItems : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Waits x seconds and clears the animation guard. Overlapping calls can each start one of
+	/// Waits delay seconds and clears the animation guard. Overlapping calls can each start one of
 	/// these, and the earliest to finish clears the flag.
 	/// </summary>
-	private IEnumerator ResetCurentlyPlayingAnimationBool(float x)
+	private IEnumerator ResetCurentlyPlayingAnimationBool(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		currentlyPlayAnimation = false;
 	}
 
@@ -406,9 +406,9 @@ public class GalleryUnlockedItems : MonoBehaviour
 	/// Re-enables the dismiss button before hiding the window, so it is ready the next time the
 	/// window opens.
 	/// </summary>
-	private IEnumerator DisableUnlockWindow(float x)
+	private IEnumerator DisableUnlockWindow(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		newUnlockedCharacterDismissWindowButton.interactable = true;
 		unlockedNewCharacterWindow.SetActive(false);
 	}
@@ -741,9 +741,9 @@ public class GalleryUnlockedItems : MonoBehaviour
 		}
 	}
 
-	private IEnumerator ShowAreasAfterDelay(float x)
+	private IEnumerator ShowAreasAfterDelay(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		HideOrShowAreas(0, 18);
 	}
 

@@ -48,9 +48,9 @@ public class GameStartIntro : MonoBehaviour {
         arcadeButtons.gameObject.SetActive(true);
     }
 
-    IEnumerator Coin3DAwake(float x)
+    IEnumerator Coin3DAwake(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         coin3DSpinning.SetActive(true);
     }
 

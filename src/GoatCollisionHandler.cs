@@ -491,12 +491,12 @@ public class GoatCollisionHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Re-arms the smash effect after x seconds; each Enemy contact that plays the effect starts
+    /// Re-arms the smash effect after delay seconds; each Enemy contact that plays the effect starts
     /// this with 0.8.
     /// </summary>
-    private IEnumerator ResetSmashEffectToggle(float x)
+    private IEnumerator ResetSmashEffectToggle(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         canPlaySmashEffect = true;
     }
 }

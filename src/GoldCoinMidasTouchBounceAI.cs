@@ -27,9 +27,9 @@ public class GoldCoinMidasTouchBounceAI : MonoBehaviour
         StartCoroutine(DisableThis(2f));
     }
 
-    private IEnumerator DisableThis(float x)
+    private IEnumerator DisableThis(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         gameObject.SetActive(false);
     }
 

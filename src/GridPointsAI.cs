@@ -37,9 +37,9 @@ public class GridPointsAI : MonoBehaviour
         aboutToDrizzable = true;
     }
 
-    IEnumerator UnHoldTight(float x)
+    IEnumerator UnHoldTight(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         holdTight = false;
     }
 
@@ -54,9 +54,9 @@ public class GridPointsAI : MonoBehaviour
         }
     }
 
-    IEnumerator DrizzableMe(float x)
+    IEnumerator DrizzableMe(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         aboutToDrizzable = false;
         gameObject.SetActive(false);
     }

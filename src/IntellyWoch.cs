@@ -24,17 +24,17 @@ public class IntellyWoch : MonoBehaviour {
 		}
 	}
 
-	IEnumerator PlayLolAnimation(float x)
+	IEnumerator PlayLolAnimation(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		lolGO.SetActive(true);
 		lolAnim.Play();
 		StartCoroutine(DrizzableLolGO(3.2f));
 	}
 
-	IEnumerator DrizzableLolGO(float x)
+	IEnumerator DrizzableLolGO(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		lolGO.SetActive(false);
 		StartCoroutine(PlayLolAnimation(Random.Range(15, 25)));
 	}

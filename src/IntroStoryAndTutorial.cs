@@ -115,27 +115,27 @@ public class IntroStoryAndTutorial : MonoBehaviour {
 
 	}
 
-	IEnumerator  StopMansStartNext(float x)
+	IEnumerator  StopMansStartNext(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		MansSpawner._thisMansSpawner.StopAllCoroutines();
 		interactiveTutorialCount ++;
 		StartCoroutine(AnimateText());
 		_thisAnimation.Play("GoatHeadMoveUp");
 	}
 
-	IEnumerator  StopCratesStartNext(float x)
+	IEnumerator  StopCratesStartNext(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		References.gameLogic.GetComponent<ObstacleSpawner>().StopAllCoroutines();
 		interactiveTutorialCount ++;
 		_thisAnimation.Play("GoatHeadMoveUp");
 		StartCoroutine(AnimateText());
 	}
 
-	IEnumerator DelayedOnScreenTutBeginner(float x)
+	IEnumerator DelayedOnScreenTutBeginner(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		_thisAnimation.Play("LeftFlash");
 	}
 

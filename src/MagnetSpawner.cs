@@ -217,9 +217,9 @@ public class MagnetSpawner : MonoBehaviour {
 
 	//for a few seconds after the magnet is activated or after it is collected, 
 	//keep the game object active to see the particle effect die out
-	IEnumerator DisableFX(float x)
+	IEnumerator DisableFX(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		//disable the obj
 		particleFX.SetActive(false);
 		//stop playing the magnet sound
@@ -227,9 +227,9 @@ public class MagnetSpawner : MonoBehaviour {
 	}
 	
 	//--------------- SPAWNING THE MAGNETS/MAGIC HAY --------------
-	IEnumerator SpawnMagnet(float x)
+	IEnumerator SpawnMagnet(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		EZ_Pooling.EZ_PoolManager.Spawn(magnetPrefab, SelectRandomPosition(), Quaternion.identity);
 		StartCoroutine(SpawnMagnet(Random.Range((magnetDuration + 2.0f) , magnetDuration + 10.0f)));
 	}

@@ -205,9 +205,9 @@ public class MandemsAI : MonoBehaviour
         }
     }
 
-    IEnumerator AnimationRunAway(float x)
+    IEnumerator AnimationRunAway(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         animatorCache.CrossFade(AnimationRandomRunning(), 0.3f);
 
     }
@@ -304,9 +304,9 @@ public class MandemsAI : MonoBehaviour
         RunningAwayAnimation();
     }
 
-    IEnumerator EnablePositionUpdating(float x)
+    IEnumerator EnablePositionUpdating(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         updatePosition = true;
         startTime = Time.time;
     }
@@ -483,9 +483,9 @@ public class MandemsAI : MonoBehaviour
     }
 
 
-    IEnumerator CanBeHitReset(float x)
+    IEnumerator CanBeHitReset(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         CanBeHit = true;
     }
 
@@ -724,9 +724,9 @@ public class MandemsAI : MonoBehaviour
         StartCoroutine(EnableCanHitGround(0.2f));
     }
 
-    IEnumerator EnableCanHitGround(float x)
+    IEnumerator EnableCanHitGround(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         canHitGroundRagdoll = true;
 
     }
@@ -886,9 +886,9 @@ public class MandemsAI : MonoBehaviour
         _thisCapsuleCollider.enabled = true;
     }
 
-    IEnumerator SecondCheckpoint(float x)
+    IEnumerator SecondCheckpoint(float delay)
     {
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(delay);
         checkpoint = new Vector3(UnityEngine.Random.Range(References.leftSpawn.transform.position.x, References.rightSpawn.transform.position.x), 0, -105);
         speed = typeOfMansCache.MansSpeed;
     }

@@ -361,9 +361,9 @@ public class MansSpawner : MonoBehaviour {
         }
     }
 	
-	private IEnumerator SpawnMandemsRunningAtUser(float x)
+	private IEnumerator SpawnMandemsRunningAtUser(float delay)
 	{
-		yield return new WaitForSeconds (x);
+		yield return new WaitForSeconds (delay);
 		
 		//Spawn a man based on the count of the size of the mandems array
 		tempInstantiatedTransform = EZ_Pooling.EZ_PoolManager.Spawn(mandems[Random.Range(0, mandems.Length)].transform, Vector3.zero, Quaternion.identity);
@@ -373,9 +373,9 @@ public class MansSpawner : MonoBehaviour {
 		StartCoroutine (SpawnMandemsRunningAtUser(Random.Range(timerRunningAtUser.x, timerRunningAtUser.y)));
 	}
 	
-	private IEnumerator SpawnCrosser(float x)
+	private IEnumerator SpawnCrosser(float delay)
 	{
-		yield return new WaitForSeconds (x);
+		yield return new WaitForSeconds (delay);
 		
 		//Spawn a man based on the count of the size of the mandems array
 		tempInstantiatedTransform = EZ_Pooling.EZ_PoolManager.Spawn(mandems[Random.Range(0, mandems.Length)].transform, Vector3.zero, Quaternion.identity);
@@ -397,9 +397,9 @@ public class MansSpawner : MonoBehaviour {
 		StartCoroutine (SpawnCrosser(Random.Range(timerCrossing.x, timerCrossing.y)));
 	}
 	
-	private IEnumerator SpawnCrossyChicken(float x)
+	private IEnumerator SpawnCrossyChicken(float delay)
 	{
-		yield return new WaitForSeconds (x);
+		yield return new WaitForSeconds (delay);
 		
 		groupSpawnPointsNotUsedList.Clear ();
 		
@@ -441,9 +441,9 @@ public class MansSpawner : MonoBehaviour {
 		StartCoroutine (SpawnCrossyChicken(Random.Range(timerChicken.x, timerChicken.y)));
 	}
 
-	private IEnumerator SpawnBothChicken(float x)
+	private IEnumerator SpawnBothChicken(float delay)
 	{
-		yield return new WaitForSeconds (x);
+		yield return new WaitForSeconds (delay);
 
 		groupSpawnPointsNotUsedList.Clear ();
 
@@ -481,9 +481,9 @@ public class MansSpawner : MonoBehaviour {
 		StartCoroutine (SpawnBothChicken(Random.Range(timerChicken.x, timerChicken.y)));
 	}
 	
-	private IEnumerator SpawnGroup(float x)
+	private IEnumerator SpawnGroup(float delay)
 	{
-		yield return new WaitForSeconds (x);
+		yield return new WaitForSeconds (delay);
 
         groupSpawnPointsNotUsedList.Clear();
         for (int i = 0; i < 5; i++)

@@ -16,8 +16,8 @@ public class ObstacleAI : MonoBehaviour {
 		StopAllCoroutines ();
 	}
 
-	IEnumerator DespawnThis(float x ){
-		yield return new WaitForSeconds (x);
+	IEnumerator DespawnThis(float delay){
+		yield return new WaitForSeconds (delay);
 		_thisRigidbody.velocity = Vector3.zero;
 		EZ_PoolManager.Despawn (transform);
 	}

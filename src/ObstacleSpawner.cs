@@ -84,9 +84,9 @@ public class ObstacleSpawner : MonoBehaviour {
 		StartCoroutine(SpawnHandlerNightTime());
 	}
 
-	IEnumerator IncreaseSpawnRateOfCrates(float x)
+	IEnumerator IncreaseSpawnRateOfCrates(float delay)
 	{
-		yield return new WaitForSeconds (x);
+		yield return new WaitForSeconds (delay);
 
 		if (timeToWaitForNextSpawn > minTimeToWaitForNextSpawn) {
 			timeToWaitForNextSpawn -= increaseSpawnRateByThisAmount;

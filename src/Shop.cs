@@ -103,9 +103,9 @@ public class Shop : MonoBehaviour {
 	}
 	
 	
-	IEnumerator DrizzablePFXForUnlocks(float x)
+	IEnumerator DrizzablePFXForUnlocks(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		
 		for(int i = 0 ; i < goatUnlockPFX.Length ; i++)
 		{
@@ -737,9 +737,9 @@ public class Shop : MonoBehaviour {
 	
 	IEnumerator ienumCache;
 	
-	IEnumerator ClosenPurchaseWindowGO(float x)
+	IEnumerator ClosenPurchaseWindowGO(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		
 		puchaseDescriptionGO.SetActive(false);
 		
@@ -1208,9 +1208,9 @@ public class Shop : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator ResetCurentlyPlayingAnimationBool(float x)
+	IEnumerator ResetCurentlyPlayingAnimationBool(float delay)
 	{
-		yield return new WaitForSeconds(x);
+		yield return new WaitForSeconds(delay);
 		
 		currentlyPlayAnimation = false;
 	}

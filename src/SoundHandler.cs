@@ -194,8 +194,8 @@ public class SoundHandler : MonoBehaviour {
 		}
 	}
 
-	IEnumerator ResetCanHit (float x) {
-		yield return new WaitForSeconds (x);
+	IEnumerator ResetCanHit (float delay) {
+		yield return new WaitForSeconds (delay);
 		canHitOuch = true;
 	}
 

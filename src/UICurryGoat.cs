@@ -222,8 +222,8 @@ public class UICurryGoat : MonoBehaviour {
 		IEnumerator resetComboCoroutine;
 		IEnumerator ienumCache2;
 		
-		IEnumerator ResetComboCounter(float x){
-			yield return new WaitForSeconds(x);
+		IEnumerator ResetComboCounter(float delay){
+			yield return new WaitForSeconds(delay);
 			currentComboCount = 1;
 		}
 

@@ -45,15 +45,15 @@ public class UIParticleEffectCUSTOM : MonoBehaviour {
 	}
 	
 		
-	IEnumerator StopAnimation(float x){
-		yield return new WaitForSeconds(x);
+	IEnumerator StopAnimation(float delay){
+		yield return new WaitForSeconds(delay);
 		_thisRigidbody2D.velocity = Vector2.zero;
 		StopAllCoroutines();
 		gameObject.SetActive(false);
 	}
 
-	IEnumerator StopAnimationSparkle(float x){
-		yield return new WaitForSeconds(x);
+	IEnumerator StopAnimationSparkle(float delay){
+		yield return new WaitForSeconds(delay);
 		StopAllCoroutines();
 	}
 

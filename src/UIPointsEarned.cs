@@ -14,8 +14,8 @@ public class UIPointsEarned : MonoBehaviour {
 			StartCoroutine(DespawnThis(1F));
 		}
 
-		IEnumerator DespawnThis(float x){
-			yield return new WaitForSeconds(x);
+		IEnumerator DespawnThis(float delay){
+			yield return new WaitForSeconds(delay);
 			EZ_Pooling.EZ_PoolManager.Despawn(transform);
 		}
 	
