@@ -345,19 +345,19 @@ public class ChackinAI : MonoBehaviour {
 			EZ_PoolManager.Despawn (transform);
 			yield break;
 		}
-		corouteCache2 = CheckPositionRecycling (0.5f);
-		StartCoroutine (corouteCache2);
+		checkPositionRecyclingCoroutine = CheckPositionRecycling (0.5f);
+		StartCoroutine (checkPositionRecyclingCoroutine);
 	}
 
 	void OnDisable(){
 		MansElectrocuted = false;
 		MansFrozen = false;
 		tag = "Mandems";
-		if (corouteCache1 != null) {
-			StopCoroutine (corouteCache1);
+		if (canBeHitResetCoroutine != null) {
+			StopCoroutine (canBeHitResetCoroutine);
 		}
-		if (corouteCache2 != null) {
-			StopCoroutine (corouteCache2);
+		if (checkPositionRecyclingCoroutine != null) {
+			StopCoroutine (checkPositionRecyclingCoroutine);
 		}
 		gameObject.transform.rotation = Quaternion.identity;
 		_thisRigidbody.isKinematic = false;
@@ -407,8 +407,8 @@ public class ChackinAI : MonoBehaviour {
 		gameObject.tag = "Untagged";
 		if (CanBeHit) {
 			CanBeHit = false;
-			corouteCache1 = CanBeHitReset (0.2f);
-			StartCoroutine (corouteCache1);
+			canBeHitResetCoroutine = CanBeHitReset (0.2f);
+			StartCoroutine (canBeHitResetCoroutine);
 		}
 		mandemsState = MandemsState.DEAD;
 		animatorCache.enabled = false;
@@ -426,8 +426,8 @@ public class ChackinAI : MonoBehaviour {
 			ragdollSphereColliders [i].enabled = true;
 		}
 		_thisAreaMovement.enabled = false;
-		corouteCache3 = EnableAreaMovementRagdolls (0.3f);
-		StartCoroutine (corouteCache3);
+		enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls (0.3f);
+		StartCoroutine (enableAreaMovementRagdollsCoroutine);
 		StartCoroutine (EnableCanHitGround (0.2f));
 	}
 	public void EnabledRagdollExplosion(){
@@ -443,15 +443,15 @@ public class ChackinAI : MonoBehaviour {
 			ragdollSphereColliders [i].enabled = true;
 		}
 		_thisAreaMovement.enabled = false;
-		corouteCache3 = EnableAreaMovementRagdolls (0.3f);
-		StartCoroutine (corouteCache3);
+		enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls (0.3f);
+		StartCoroutine (enableAreaMovementRagdollsCoroutine);
 	}
 	public void EnabledRagdollCrateHit(){
 		gameObject.tag = "Untagged";
 		if (CanBeHit) {
 			CanBeHit = false;
-			corouteCache1 = CanBeHitReset (0.2f);
-			StartCoroutine (corouteCache1);
+			canBeHitResetCoroutine = CanBeHitReset (0.2f);
+			StartCoroutine (canBeHitResetCoroutine);
 		}
 		mandemsState = MandemsState.DEAD;
 		animatorCache.enabled = false;
@@ -470,16 +470,16 @@ public class ChackinAI : MonoBehaviour {
 				ragdollRigidbodies [i].velocity = -velocity;
 			}
 		}
-		corouteCache3 = EnableAreaMovementRagdolls (0.3f);
-		StartCoroutine (corouteCache3);
+		enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls (0.3f);
+		StartCoroutine (enableAreaMovementRagdollsCoroutine);
 		StartCoroutine (EnableCanHitGround (0.2f));
 	}
 	public void EnabledRagdollReindeerRandomDirection(){
 		gameObject.tag = "Untagged";
 		if (CanBeHit) {
 			CanBeHit = false;
-			corouteCache1 = CanBeHitReset (0.2f);
-			StartCoroutine (corouteCache1);
+			canBeHitResetCoroutine = CanBeHitReset (0.2f);
+			StartCoroutine (canBeHitResetCoroutine);
 		}
 		mandemsState = MandemsState.DEAD;
 		animatorCache.enabled = false;
@@ -494,16 +494,16 @@ public class ChackinAI : MonoBehaviour {
 			ragdollRigidbodies [i].isKinematic = false;
 			ragdollRigidbodies [i].velocity = velocity;
 		}
-		corouteCache3 = EnableAreaMovementRagdolls (1.0f);
-		StartCoroutine (corouteCache3);
+		enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls (1.0f);
+		StartCoroutine (enableAreaMovementRagdollsCoroutine);
 		StartCoroutine (EnableCanHitGround (0.2f));
 	}
 	public void EnabledRagdoll(float _velocityX) {
 		gameObject.tag = "Untagged";
 		if (CanBeHit) {
 			CanBeHit = false;
-			corouteCache1 = CanBeHitReset (0.2f);
-			StartCoroutine (corouteCache1);
+			canBeHitResetCoroutine = CanBeHitReset (0.2f);
+			StartCoroutine (canBeHitResetCoroutine);
 		}
 		mandemsState = MandemsState.DEAD;
 		animatorCache.enabled = false;
@@ -521,8 +521,8 @@ public class ChackinAI : MonoBehaviour {
 			ragdollRigidbodies [i].isKinematic = false;
 			ragdollRigidbodies [i].velocity = velocity;
 		}
-		corouteCache3 = EnableAreaMovementRagdolls (1.0f);
-		StartCoroutine (corouteCache3);
+		enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls (1.0f);
+		StartCoroutine (enableAreaMovementRagdollsCoroutine);
 		StartCoroutine (EnableCanHitGround (0.2f));
 		_thisCapsuleCollider.enabled = false;
 
@@ -530,8 +530,8 @@ public class ChackinAI : MonoBehaviour {
 	public void ReBuckRagdoll(float _velocityX) {
 		if (CanBeHit) {
 			CanBeHit = false;
-			corouteCache1 = CanBeHitReset (0.2f);
-			StartCoroutine (corouteCache1);
+			canBeHitResetCoroutine = CanBeHitReset (0.2f);
+			StartCoroutine (canBeHitResetCoroutine);
 		}
 		mandemsState = MandemsState.DEAD;
 		ragdollRigidbodies [0].GetComponent<AreaMovementRagdolls> ().enabled = false;
@@ -543,8 +543,8 @@ public class ChackinAI : MonoBehaviour {
 		for (int i = 0; i < ragdollRigidbodies.Length; i++) {
 			ragdollRigidbodies [i].velocity = velocity;
 		}
-		corouteCache3 = EnableAreaMovementRagdolls (1.0f);
-		StartCoroutine (corouteCache3);
+		enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls (1.0f);
+		StartCoroutine (enableAreaMovementRagdollsCoroutine);
 		StartCoroutine (EnableCanHitGround (0.2f));
 
 
@@ -563,8 +563,8 @@ public class ChackinAI : MonoBehaviour {
 		gameObject.tag = "Untagged";
 		if (CanBeHit) {
 			CanBeHit = false;
-			corouteCache1 = CanBeHitReset (0.2f);
-			StartCoroutine (corouteCache1);
+			canBeHitResetCoroutine = CanBeHitReset (0.2f);
+			StartCoroutine (canBeHitResetCoroutine);
 		}
 		mandemsState = MandemsState.DEAD;
 		animatorCache.enabled = false;
@@ -580,8 +580,8 @@ public class ChackinAI : MonoBehaviour {
 			ragdollRigidbodies [i].isKinematic = false;
 			ragdollRigidbodies [i].velocity = velocity * UnityEngine.Random.Range (0.8f, 1f);
 		}
-		corouteCache3 = EnableAreaMovementRagdolls (1.0f);
-		StartCoroutine (corouteCache3);
+		enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls (1.0f);
+		StartCoroutine (enableAreaMovementRagdollsCoroutine);
 		StartCoroutine (EnableCanHitGround (0.2f));
 	}
 	public void DisableRagdoll() {
@@ -722,13 +722,13 @@ public class ChackinAI : MonoBehaviour {
 		updatePosition = true;
 		_thisCapsuleCollider.enabled = true;
 		animatorCache.enabled = true;
-		corouteCache2 = CheckPositionRecycling (0.5f);
-		StartCoroutine (corouteCache2);
+		checkPositionRecyclingCoroutine = CheckPositionRecycling (0.5f);
+		StartCoroutine (checkPositionRecyclingCoroutine);
 	}
 	public CapsuleCollider _thisCapsuleCollider;
-	private IEnumerator corouteCache1;
-	private IEnumerator corouteCache2;
-	private IEnumerator corouteCache3;
+	private IEnumerator canBeHitResetCoroutine;
+	private IEnumerator checkPositionRecyclingCoroutine;
+	private IEnumerator enableAreaMovementRagdollsCoroutine;
 
 
 	IEnumerator SecondCheckpoint(float delay){
@@ -798,11 +798,11 @@ public class ChackinAI : MonoBehaviour {
 				if (canHitGroundRagdoll) {
 					if (!ragdollAreaMovementEnabled) {
 						if (other.gameObject.CompareTag ("Ground")) {
-							if (corouteCache3 != null) {
-								StopCoroutine(corouteCache3); 
+							if (enableAreaMovementRagdollsCoroutine != null) {
+								StopCoroutine(enableAreaMovementRagdollsCoroutine); 
 							}
-							corouteCache3 = EnableAreaMovementRagdolls (0);
-							StartCoroutine (corouteCache3);
+							enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls (0);
+							StartCoroutine (enableAreaMovementRagdollsCoroutine);
 						}
 					}
 				}

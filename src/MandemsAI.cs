@@ -471,7 +471,7 @@ public class MandemsAI : MonoBehaviour
         MansElectrocuted = false;
         MansFrozen = false;
         tag = "Mandems";
-        if (corouteCache1 != null) StopCoroutine(corouteCache1);
+        if (canBeHitResetCoroutine != null) StopCoroutine(canBeHitResetCoroutine);
         gameObject.transform.rotation = Quaternion.identity;
         _thisRigidbody.isKinematic = false;
         _thisRigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ;
@@ -533,8 +533,8 @@ public class MandemsAI : MonoBehaviour
         if (CanBeHit)
         {
             CanBeHit = false;
-            corouteCache1 = CanBeHitReset(0.2f);
-            StartCoroutine(corouteCache1);
+            canBeHitResetCoroutine = CanBeHitReset(0.2f);
+            StartCoroutine(canBeHitResetCoroutine);
         }
         mandemsState = MandemsState.DEAD;
         animatorCache.enabled = false;
@@ -548,8 +548,8 @@ public class MandemsAI : MonoBehaviour
         ragdollRigidbodies[0].gameObject.SetActive(true);
         for (int i = 0; i < ragdollRigidbodies.Length; i++) ragdollRigidbodies[i].velocity = _tempVelocity;
         _thisAreaMovement.enabled = false;
-        corouteCache3 = EnableAreaMovementRagdolls(0.3f);
-        StartCoroutine(corouteCache3);
+        enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls(0.3f);
+        StartCoroutine(enableAreaMovementRagdollsCoroutine);
         StartCoroutine(EnableCanHitGround(0.2f));
     }
 
@@ -564,8 +564,8 @@ public class MandemsAI : MonoBehaviour
         ragdollRigidbodies[0].gameObject.SetActive(true);
         _thisAreaMovement.enabled = false;
 
-        corouteCache3 = EnableAreaMovementRagdolls(0.3f);
-        StartCoroutine(corouteCache3);
+        enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls(0.3f);
+        StartCoroutine(enableAreaMovementRagdollsCoroutine);
     }
 
 
@@ -577,8 +577,8 @@ public class MandemsAI : MonoBehaviour
         if (CanBeHit)
         {
             CanBeHit = false;
-            corouteCache1 = CanBeHitReset(0.2f);
-            StartCoroutine(corouteCache1);
+            canBeHitResetCoroutine = CanBeHitReset(0.2f);
+            StartCoroutine(canBeHitResetCoroutine);
         }
         mandemsState = MandemsState.DEAD;
         animatorCache.enabled = false;
@@ -596,8 +596,8 @@ public class MandemsAI : MonoBehaviour
         {
             if (i < ragdollRigidbodies.Length / 2) ragdollRigidbodies[i].velocity = -(_tempVelocity);
         }
-        corouteCache3 = EnableAreaMovementRagdolls(0.3f);
-        StartCoroutine(corouteCache3);
+        enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls(0.3f);
+        StartCoroutine(enableAreaMovementRagdollsCoroutine);
         StartCoroutine(EnableCanHitGround(0.2f));
     }
 
@@ -640,8 +640,8 @@ public class MandemsAI : MonoBehaviour
         if (CanBeHit)
         {
             CanBeHit = false;
-            corouteCache1 = CanBeHitReset(0.2f);
-            StartCoroutine(corouteCache1);
+            canBeHitResetCoroutine = CanBeHitReset(0.2f);
+            StartCoroutine(canBeHitResetCoroutine);
         }
         mandemsState = MandemsState.DEAD;
         animatorCache.enabled = false;
@@ -658,8 +658,8 @@ public class MandemsAI : MonoBehaviour
             ragdollRigidbodies[i].velocity = _tempVelocity;
         }
 
-        corouteCache3 = EnableAreaMovementRagdolls(1f);
-        StartCoroutine(corouteCache3);
+        enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls(1f);
+        StartCoroutine(enableAreaMovementRagdollsCoroutine);
         StartCoroutine(EnableCanHitGround(0.2f));
     }
 
@@ -671,8 +671,8 @@ public class MandemsAI : MonoBehaviour
         if (CanBeHit)
         {
             CanBeHit = false;
-            corouteCache1 = CanBeHitReset(0.2f);
-            StartCoroutine(corouteCache1);
+            canBeHitResetCoroutine = CanBeHitReset(0.2f);
+            StartCoroutine(canBeHitResetCoroutine);
         }
         mandemsState = MandemsState.DEAD;
         animatorCache.enabled = false;
@@ -693,8 +693,8 @@ public class MandemsAI : MonoBehaviour
             ragdollRigidbodies[i].velocity = _tempVelocity;
         }
 
-        corouteCache3 = EnableAreaMovementRagdolls(1f);
-        StartCoroutine(corouteCache3);
+        enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls(1f);
+        StartCoroutine(enableAreaMovementRagdollsCoroutine);
         StartCoroutine(EnableCanHitGround(0.2f));
     }
 
@@ -704,8 +704,8 @@ public class MandemsAI : MonoBehaviour
         if (CanBeHit)
         {
             CanBeHit = false;
-            corouteCache1 = CanBeHitReset(0.2f);
-            StartCoroutine(corouteCache1);
+            canBeHitResetCoroutine = CanBeHitReset(0.2f);
+            StartCoroutine(canBeHitResetCoroutine);
         }
         mandemsState = MandemsState.DEAD;
         ragdollRigidbodies[0].GetComponent<AreaMovementRagdolls>().enabled = false;
@@ -719,8 +719,8 @@ public class MandemsAI : MonoBehaviour
         {
             this.ragdollRigidbodies[i].velocity = _tempVelocity;
         }
-        corouteCache3 = EnableAreaMovementRagdolls(1f);
-        StartCoroutine(corouteCache3);
+        enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls(1f);
+        StartCoroutine(enableAreaMovementRagdollsCoroutine);
         StartCoroutine(EnableCanHitGround(0.2f));
     }
 
@@ -747,8 +747,8 @@ public class MandemsAI : MonoBehaviour
         if (CanBeHit)
         {
             CanBeHit = false;
-            corouteCache1 = CanBeHitReset(0.2f);
-            StartCoroutine(corouteCache1);
+            canBeHitResetCoroutine = CanBeHitReset(0.2f);
+            StartCoroutine(canBeHitResetCoroutine);
         }
         mandemsState = MandemsState.DEAD;
         animatorCache.enabled = false;
@@ -767,8 +767,8 @@ public class MandemsAI : MonoBehaviour
         }
         ragdollRigidbodies[0].GetComponent<AreaMovementRagdolls>().enabled = true;
 
-        corouteCache3 = EnableAreaMovementRagdolls(1f);
-        StartCoroutine(corouteCache3);
+        enableAreaMovementRagdollsCoroutine = EnableAreaMovementRagdolls(1f);
+        StartCoroutine(enableAreaMovementRagdollsCoroutine);
         StartCoroutine(EnableCanHitGround(0.2f));
     }
 
@@ -893,7 +893,7 @@ public class MandemsAI : MonoBehaviour
         speed = typeOfMansCache.MansSpeed;
     }
 
-    IEnumerator corouteCache1, corouteCache2, corouteCache3 ;
+    IEnumerator canBeHitResetCoroutine, checkPositionRecyclingCoroutine, enableAreaMovementRagdollsCoroutine ;
 
     void Start()
     {
@@ -971,8 +971,8 @@ public class MandemsAI : MonoBehaviour
 
                 if (canHitGroundRagdoll == true && ragdollAreaMovementEnabled == false && other.gameObject.CompareTag("Ground"))
                 {
-                    if (corouteCache3 != null) StopCoroutine(corouteCache3);
-                    StartCoroutine(corouteCache3);
+                    if (enableAreaMovementRagdollsCoroutine != null) StopCoroutine(enableAreaMovementRagdollsCoroutine);
+                    StartCoroutine(enableAreaMovementRagdollsCoroutine);
                 }
             }
             else
